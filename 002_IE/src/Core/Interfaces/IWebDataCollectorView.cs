@@ -1,0 +1,46 @@
+namespace ZENMEREX.NCapture.IE.Extension.Core.Interfaces
+{
+    using System.Collections.Generic;
+
+
+    public delegate void RunningCollectionCancelledDelegate();
+
+    public interface IWebDataCollectorView
+    {
+        event RunningCollectionCancelledDelegate OnRunningCollectionCancelled;
+
+        event CaptureDataDelegate OnCaptureData;
+
+        event EndUserLicenseAgreementDelegate OnEndUserLicenseAgreementAcceptance;
+
+        event CaptureCanceledDelegate OnCaptureCancelled;
+
+        void ShowAsModal();
+
+        void BringFormToFront();
+
+        void CloseForm();
+
+        void ShowProgress();
+
+        void DisplayErrorMessage(string anErrorMessage);
+
+        void DisplayInfoMessage(string aMessage);
+
+        void HideProgress();
+
+        void UpdateProgressMessage1(string aMessage);
+
+        void UpdateProgressMessage2(string aMessage);
+
+        IEnumerable<IDataCollector> Collectors { set; }
+
+        IDataCollector SelectedCollector { get; }
+
+        CapturedDataProperties DataProperties { get; set; }
+
+        bool HasAgreeToEndUserLicense { get; set; }
+
+        int GetScreenDpi();
+    }
+}

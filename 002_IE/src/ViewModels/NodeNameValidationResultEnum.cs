@@ -1,0 +1,9 @@
+namespace ZENMEREX.NCapture.IE.Extension.ViewModels
+{
+    public enum NodeNameValidationResultEnum
+    {
+        Valid,
+        InvalidName,
+        DuplicateName
+    }
+}

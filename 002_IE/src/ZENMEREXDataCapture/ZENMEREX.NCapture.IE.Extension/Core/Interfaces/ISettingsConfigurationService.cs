@@ -1,0 +1,7 @@
+namespace ZENMEREX.NCapture.IE.Extension.Core.Interfaces
+{
+    public interface ISettingsConfigurationService
+    {
+        string ApplicationSettingsPath { get; }
+    }
+}

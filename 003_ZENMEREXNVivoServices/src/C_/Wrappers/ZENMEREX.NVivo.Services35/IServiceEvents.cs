@@ -1,0 +1,7 @@
+namespace ZENMEREX.NVivo.Services
+{
+    public interface IServiceEvents
+    {
+        event ServiceMethodCompleteEventHandler ServiceMethodCompletedEvent;
+    }
+}

@@ -1,0 +1,34 @@
+namespace ZENMEREX.NVivo.Services {
+  using System;
+  using System.Runtime.InteropServices;
+  
+  public class DisableConsoleLoggingResult : ResultBase {
+  
+    public DisableConsoleLoggingResult() {
+    }
+  
+    public DisableConsoleLoggingResult(IntPtr structPtr) {
+      FromIntPtr(structPtr);
+    }
+  
+    internal sealed override void FromIntPtr(IntPtr structPtr) {
+      var eventData = (nvDisableConsoleLoggingResultStruct)Marshal.PtrToStructure(structPtr, typeof(nvDisableConsoleLoggingResultStruct));
+      this.ErrorCode = eventData.ErrorCode;
+      this.Cancelled = eventData.Cancelled;
+      this.Undoable = eventData.Undoable;
+      this.RequestId = eventData.RequestId;
+      this.RevisionId = eventData.RevisionId;
+    }
+  
+    internal sealed override IntPtr AsStruct() {
+      var eventData = new nvDisableConsoleLoggingResultStruct();
+      var structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(eventData));
+      Marshal.StructureToPtr(eventData, structPtr, false);
+      return structPtr;
+    }
+  
+    internal static void ReleaseStruct(IntPtr structPtr) {
+      Marshal.FreeHGlobal(structPtr);
+    }
+  }
+}

@@ -1,0 +1,34 @@
+namespace ZENMEREX.NVivo.Services {
+  using System;
+  using System.Runtime.InteropServices;
+  
+  public class RenameFolderResult : ResultBase {
+  
+    public RenameFolderResult() {
+    }
+  
+    public RenameFolderResult(IntPtr structPtr) {
+      FromIntPtr(structPtr);
+    }
+  
+    internal sealed override void FromIntPtr(IntPtr structPtr) {
+      var eventData = (nvRenameFolderResultStruct)Marshal.PtrToStructure(structPtr, typeof(nvRenameFolderResultStruct));
+      this.ErrorCode = eventData.ErrorCode;
+      this.Cancelled = eventData.Cancelled;
+      this.Undoable = eventData.Undoable;
+      this.RequestId = eventData.RequestId;
+      this.RevisionId = eventData.RevisionId;
+    }
+  
+    internal sealed override IntPtr AsStruct() {
+      var eventData = new nvRenameFolderResultStruct();
+      var structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(eventData));
+      Marshal.StructureToPtr(eventData, structPtr, false);
+      return structPtr;
+    }
+  
+    internal static void ReleaseStruct(IntPtr structPtr) {
+      Marshal.FreeHGlobal(structPtr);
+    }
+  }
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ZENMEREX.NVivo.Services
+{
+  public class PredicateQueryResult : ResultBase
+  {
+
+    public object results { get; set; }
+
+    public PredicateQueryResult()
+    {
+
+    }
+
+    public PredicateQueryResult(IntPtr structPtr)
+    {
+      FromIntPtr(structPtr);
+    }
+
+    internal override sealed void FromIntPtr(IntPtr structPtr)
+    {
+
+      var obj = (nvPredicateQueryResultStruct)Marshal.PtrToStructure(structPtr, typeof(nvPredicateQueryResultStruct));
+
+      this.ErrorCode = obj.ErrorCode;
+      this.Cancelled = obj.Cancelled;
+      this.Undoable = obj.Undoable;
+      this.RequestId = obj.RequestId;
+      this.RevisionId = obj.RevisionId;
+
+      if (Successful) {
+        this.results = Conversions.GenericToObject(obj.results);
+      }
+
+    }
+
+    internal override sealed IntPtr AsStruct()
+    {
+
+      var obj = new nvPredicateQueryResultStruct {
+
+        results = Conversions.ObjectToGeneric(this.results),
+
+      };
+
+      IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(obj));
+      Marshal.StructureToPtr(obj, ptr, false);
+      return ptr;
+
+    }
+
+    internal static void ReleaseStruct(IntPtr structPtr)
+    {
+
+      Marshal.FreeHGlobal(structPtr);
+
+    }
+  }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+
+namespace ZENMEREX.NVivo.Services
+{
+    public class UpdateDocumentResult : ResultBase
+    {
+
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        public UpdateDocumentResult()
+        {
+        }
+
+        /// <summary>
+        /// Constructs an object from an unmanaged code structure
+        /// </summary>
+        public UpdateDocumentResult(IntPtr structPtr)
+        {
+            FromIntPtr(structPtr);
+        }
+
+        /// <summary>
+        /// Creates an object from an unmanaged code structure
+        /// </summary>
+        internal sealed override void FromIntPtr(IntPtr structPtr)
+        {
+            //pinvoke struct
+            nvUpdateDocumentResultStruct s = (nvUpdateDocumentResultStruct)Marshal.PtrToStructure(structPtr, typeof(nvUpdateDocumentResultStruct));
+            //unwrap
+            this.ErrorCode = s.ErrorCode;
+            this.Cancelled = s.Cancelled;
+            this.Undoable = s.Undoable;
+			this.RequestId = s.RequestId;
+            this.RevisionId = s.RevisionId;
+        }
+
+        /// <summary>
+        /// Organises the data contained in this object into an unmanaged code structure
+        /// </summary>
+        internal sealed override IntPtr AsStruct()
+        {
+            nvUpdateDocumentResultStruct s = new nvUpdateDocumentResultStruct();
+            IntPtr structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(s));
+            Marshal.StructureToPtr(s, structPtr, false);
+            return structPtr;
+        }
+
+        /// <summary>
+        /// Static function to release the resources held in an unmanaged structure by calling FreeHGlobal
+        /// </summary>
+        internal static void ReleaseStruct(IntPtr structPtr)
+        {
+            Marshal.FreeHGlobal(structPtr);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZENMEREX.NVivo.Services
+{
+    /// <summary>
+    /// TestDictionaryErrorCodes
+    /// </summary>
+    public enum TestDictionaryErrorCodes
+    {
+        TESTDICTIONARY_OK = 0,
+    }
+}

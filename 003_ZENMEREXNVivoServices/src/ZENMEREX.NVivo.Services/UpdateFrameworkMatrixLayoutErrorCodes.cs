@@ -1,0 +1,14 @@
+namespace ZENMEREX.NVivo.Services
+{
+    /// <summary>
+    /// UpdateFrameworkMatrixLayoutErrorCodes
+    /// </summary>
+    public enum UpdateFrameworkMatrixLayoutErrorCodes
+    {
+        UPDATEFRAMEWORKMATRIXLAYOUT_OK = 0,
+        UPDATEFRAMEWORKMATRIXLAYOUT_ERROR_FRAMEWORKMATRIXID_UUID = 100,
+        UPDATEFRAMEWORKMATRIXLAYOUT_ERROR_FAILED = 1,
+        UPDATEFRAMEWORKMATRIXLAYOUT_ERROR_INVALID_FRAMEWORK_MATRIX = 2,
+        UPDATEFRAMEWORKMATRIXLAYOUT_ERROR_ORDER_ID_OUT_OF_RANGE = 3,
+    }
+}

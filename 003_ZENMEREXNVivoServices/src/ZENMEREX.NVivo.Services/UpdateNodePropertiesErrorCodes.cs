@@ -1,0 +1,16 @@
+namespace ZENMEREX.NVivo.Services
+{
+    /// <summary>
+    /// UpdateNodePropertiesErrorCodes
+    /// </summary>
+    public enum UpdateNodePropertiesErrorCodes
+    {
+        UPDATENODEPROPERTIES_OK = 0,
+        UPDATENODEPROPERTIES_ERROR_NODEID_UUID = 100,
+        UPDATENODEPROPERTIES_ERROR_FAILED = 1,
+        UPDATENODEPROPERTIES_ERROR_NAME_NOT_UNIQUE = 2,
+        UPDATENODEPROPERTIES_ERROR_NAME_HAS_INVALIDCHARACTERS = 3,
+        UPDATENODEPROPERTIES_ERROR_FIELD_TOO_LONG = 4,
+        UPDATENODEPROPERTIES_ERROR_NAME_EMPTY = 5,
+    }
+}

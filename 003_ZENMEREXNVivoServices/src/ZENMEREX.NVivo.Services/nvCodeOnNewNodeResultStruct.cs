@@ -1,0 +1,20 @@
+using System.Runtime.InteropServices;
+
+namespace ZENMEREX.NVivo.Services
+{
+    /// <summary>
+    /// nvCodeOnNewNodeResultStruct
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct nvCodeOnNewNodeResultStruct
+    {
+        public int ErrorCode;
+        public bool Cancelled;
+        public ulong RequestId;
+        public ulong RevisionId;
+        public bool Undoable;
+
+        [MarshalAs(UnmanagedType.LPWStr)]
+        public string nodeId;
+    }
+}
