@@ -88,7 +88,7 @@ namespace ZENMEREX.NCapture.IE.Utility
 			string aUniqueFilenameWithPath = aFullPathFileName;
 			while (File.Exists(aUniqueFilenameWithPath))
 			{
-				aUniqueFilenameWithPath = aDirectory + @"\" + aFilenameNoExtension + " (" + aCount + ")" + aExtension;
+				aUniqueFilenameWithPath = Path.Combine(aDirectory, aFilenameNoExtension + " (" + aCount + ")" + aExtension);
 				aCount++;
 			}
 			return aUniqueFilenameWithPath;
