@@ -4,9 +4,6 @@ using System.Security.Permissions;
 using System.Threading;
 using System.Threading.Tasks;
 using ZENMEREX.NVivo.Services;
-using ZENMEREX.NVivo.Services.Args;
-using ZENMEREX.NVivo.Services.Dtos;
-using ZENMEREX.NVivo.Services.Utils;
 
 namespace ZENMEREX.NVivo.Services
 {

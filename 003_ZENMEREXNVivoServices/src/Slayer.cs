@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using arg_Vector = System.Collections.Generic.Dictionary<string, object>;
 using argret_Vector = System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>;
 using arg_Timestamp = System.DateTime;
-using ZENMEREX.NVivo.Outcome;
 namespace ZENMEREX.NVivo.Services {
     public partial class Slayer : ISlayerProject, Services.IClassificationService, Services.IContainerService, Services.IFolderService, Services.IFrameworkMatrixService, Services.ILoggingService, Services.INodeService, Services.IPermissionsService, Services.IPretzelService, Services.IProjectService, Services.IQueryService, Services.IShortcutService, Services.ISourceService, Services.ISubscriptionService, Services.ITestService, Services.ITransactionService, Services.IUndoService, Services.IServiceEvents, IDisposable {
         /// <summary>

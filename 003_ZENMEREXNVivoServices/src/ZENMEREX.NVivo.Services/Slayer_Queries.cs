@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using ZENMEREX.NVivo.Services.ManagedFacade;
 using System.Threading;
 namespace ZENMEREX.NVivo.Services
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ZENMEREX.NVivo.Services.ManagedFacade;
 using System.Threading;
 namespace ZENMEREX.NVivo.Services
 {

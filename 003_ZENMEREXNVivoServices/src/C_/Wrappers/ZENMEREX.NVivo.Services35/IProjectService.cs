@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Threading;
-using ZENMEREX.NVivo.Services.Async;
 
 namespace ZENMEREX.NVivo.Services
 {
@@ -39,15 +38,15 @@ namespace ZENMEREX.NVivo.Services
         Task<SetStopWordsForIndexLanguageResult> SetStopWordsForIndexLanguageAsync(List<string> stopWords, int language);
         Task<SetStopWordsForIndexLanguageResult> SetStopWordsForIndexLanguageAsync(List<string> stopWords, int language, CancellationToken cancellationToken, IProgress<int> progress);
         Task<ResetStopWordsForIndexLanguageResult> ResetStopWordsForIndexLanguageAsync(int language);
-        Task<ResetStopWordsForIndexLanguageResult> ResetStopWordsForIndexLanguageAsync(int language, System.Threading.CancellationToken cancellationToken, System.IProgress<int> progress);
+        Task<ResetStopWordsForIndexLanguageResult> ResetStopWordsForIndexLanguageAsync(int language, System.Threading.CancellationToken cancellationToken, IProgress<int> progress);
         Task<GetStopWordsForIndexLanguageResult> GetStopWordsForIndexLanguageAsync(int language);
-        Task<GetStopWordsForIndexLanguageResult> GetStopWordsForIndexLanguageAsync(int language, System.Threading.CancellationToken cancellationToken, System.IProgress<int> progress);
+        Task<GetStopWordsForIndexLanguageResult> GetStopWordsForIndexLanguageAsync(int language, System.Threading.CancellationToken cancellationToken, IProgress<int> progress);
         Task<GetDefaultStopWordsForIndexLanguageResult> GetDefaultStopWordsForIndexLanguageAsync(int language);
         Task<GetDefaultStopWordsForIndexLanguageResult> GetDefaultStopWordsForIndexLanguageAsync(int language, CancellationToken cancellationToken, IProgress<int> progress);
         Task<GetIndexLanguageResult> GetIndexLanguageAsync();
-        Task<GetIndexLanguageResult> GetIndexLanguageAsync(System.Threading.CancellationToken cancellationToken, System.IProgress<int> progress);
+        Task<GetIndexLanguageResult> GetIndexLanguageAsync(System.Threading.CancellationToken cancellationToken, IProgress<int> progress);
         Task<SetIndexLanguageResult> SetIndexLanguageAsync(int language);
-        Task<SetIndexLanguageResult> SetIndexLanguageAsync(int language, System.Threading.CancellationToken cancellationToken, System.IProgress<int> progress);
+        Task<SetIndexLanguageResult> SetIndexLanguageAsync(int language, System.Threading.CancellationToken cancellationToken, IProgress<int> progress);
         Task<GetAbsolutePathToObjectResult> GetAbsolutePathToObjectAsync(string id);
         Task<GetAbsolutePathToObjectResult> GetAbsolutePathToObjectAsync(string id, CancellationToken cancellationToken, IProgress<int> progress);
         Task<UpdateGeneralPropertiesResult> UpdateGeneralPropertiesAsync(BusinessObjectIdDto id, bool absoluteName, Dictionary<string, object> optionalArguments);

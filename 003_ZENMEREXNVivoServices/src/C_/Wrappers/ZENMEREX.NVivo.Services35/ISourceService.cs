@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Threading;
-using ZENMEREX.NVivo.Services.Async;
 
 namespace ZENMEREX.NVivo.Services
 {

@@ -4,8 +4,6 @@ namespace ZENMEREX.NVivo.Services
     using System.Diagnostics.CodeAnalysis;
     using System.Runtime.InteropServices;
     using System.Linq;
-    using NVivoServices;
-    using BusinessObjectUids = NVivoServices.NVivoBusinessObjectUids;
 
     /// <summary>
     /// Provides information about SqfReferenceRangeId.

@@ -364,7 +364,19 @@ namespace ZENMEREX.NVivo.Services
 
         public static IntPtr SubscriptionIdArrayFromSubscriptionIdList(List<UInt64> theList)
         {
-            return ArrayFromList(theList.Cast<SlayerDtoBase>().ToList());  
+            var arr = new nvSubscriptionIdArray();
+            arr.array = Marshal.AllocHGlobal(IntPtr.Size * theList.Count);
+            arr.count = theList.Count;
+            for (int i = 0; i < theList.Count; i++)
+            {
+                IntPtr item = Marshal.AllocHGlobal(sizeof(UInt64)); // one allocation per id, as ReleaseArray frees them
+                Marshal.WriteInt64(item, (Int64)theList[i]);
+                Marshal.WriteIntPtr(arr.array, i * IntPtr.Size, item);
+            }
+
+            IntPtr ptArr = Marshal.AllocHGlobal(Marshal.SizeOf(arr));
+            Marshal.StructureToPtr(arr, ptArr, false);
+            return ptArr;
         }
 
         internal static List<FolderItemsInfoDto> ListFromFolderItemsInfoArray(IntPtr otherPtr)
