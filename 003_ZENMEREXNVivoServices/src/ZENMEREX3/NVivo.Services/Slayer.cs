@@ -521,6 +521,33 @@ namespace ZENMEREX.NVivo.Services
 		[DllImport("slayer.dll", EntryPoint = "ProjectCommands_CloseProject", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
 		private static extern int ProjectCommands_CloseProject(IntPtr projectid);
 
+		[DllImport("slayer.dll", EntryPoint = "ProjectCommands_OpenProject", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern IntPtr ProjectCommands_OpenProject(string fileName, bool convertSchema, int logLevel, SubscriptionCallback subscriptionCallback, Guid stackIdentifier, out int errorCode);
+
+		[DllImport("slayer.dll", EntryPoint = "ProjectCommands_CreateProject", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern int ProjectCommands_CreateProject(string filePath, string projectTitle, string projectDescription, string userName, string userInitials, bool embedSources, int embeddedFileSizeLimitBytes, IntPtr optionalArguments);
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_StartStack", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern int StackCommands_StartStack();
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_StopStack", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern void StackCommands_StopStack();
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_VersionString", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern string StackCommands_VersionString();
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_BuildIdentifier", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern string StackCommands_BuildIdentifier();
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_MajorVersion", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern int StackCommands_MajorVersion();
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_MinorVersion", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern int StackCommands_MinorVersion();
+
+		[DllImport("slayer.dll", EntryPoint = "StackCommands_ProjectSchemaVersion", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
+		internal static extern string StackCommands_ProjectSchemaVersion();
+
 		[DllImport("slayer.dll", EntryPoint = "nvCancelRequest", ExactSpelling = true, CallingConvention = CallingConvention.Cdecl)]
 		private static extern void nvCancelRequest(IntPtr s, ulong rid);
 
