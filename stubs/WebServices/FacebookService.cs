@@ -130,7 +130,7 @@ namespace WebServices
 				}
 				else if (path.Count == 2 && path[1] == "comments")
 				{
-					aCall.Json(200, Comments(aCall, (string)node["id"], aCall.Query["limit"], aCall.Query["after"], aCall.Query["fields"]));
+					aCall.Json(200, Comments(aCall, (string)node["id"], aCall.Query["limit"], aCall.Query["after"], aCall.Query["fields"], aCall.RawQuery));
 				}
 				else
 				{
@@ -213,9 +213,10 @@ namespace WebServices
 		}
 
 		/// <summary>
-		/// The comments on a post or a comment, one page of them, with the URL of the next.
+		/// The comments on a post or a comment, one page of them, with the URL of the next (the query of the comments
+		/// edge as asked, or for the comments inlined in a post, the query the edge takes).
 		/// </summary>
-		private JObject Comments(ServiceCall aCall, string aParentId, string aLimit, string anAfter, string aFields)
+		private JObject Comments(ServiceCall aCall, string aParentId, string aLimit, string anAfter, string aFields, string aQuery = null)
 		{
 			var comments = Collection("comments").Where(c => (string)c["parent"] == aParentId)
 				.OrderBy(c => (string)c["created_time"], StringComparer.Ordinal).ToList();
@@ -224,11 +225,7 @@ namespace WebServices
 			var result = new JObject { { "data", new JArray(page.Select(c => Project(RenderComment(aCall, c), aFields))) } };
 			if (next != null)
 			{
-				string query = string.Format("access_token={0}&limit={1}", aCall.Query["access_token"], aLimit ?? DEFAULT_LIMIT.ToString(CultureInfo.InvariantCulture));
-				if (aFields != null)
-				{
-					query += "&fields=" + Uri.EscapeDataString(aFields);
-				}
+				string query = aQuery ?? string.Format("access_token={0}&limit={1}&fields={2}", aCall.Query["access_token"], DEFAULT_LIMIT, Uri.EscapeDataString(aFields));
 				result["paging"] = new JObject { { "next", NextUrl(aCall.Base + "/" + aParentId + "/comments", query, next) } };
 			}
 			return result;
@@ -252,12 +249,9 @@ namespace WebServices
 			var attachment = aPost["attachment"] as JObject;
 			if (attachment != null)
 			{
-				var rendered = new JObject { { "media_type", attachment["media_type"] }, { "title", attachment["title"] }, { "unshimmed_url", attachment["unshimmed_url"] } };
+				var rendered = new JObject(attachment.Properties().Where(p => p.Name != "target"));
 				JObject target = attachment["target"] == null ? null : Find((string)attachment["target"]);
-				if (attachment["target"] != null)
-				{
-					rendered["target"] = new JObject { { "id", attachment["target"] } };
-				}
+				rendered["target"] = attachment["target"] != null ? new JObject { { "id", attachment["target"] } } : new JObject { { "url", attachment["unshimmed_url"] } };
 				if (target != null && target["image"] != null)
 				{
 					string picture = PictureUrl(aCall, target);
