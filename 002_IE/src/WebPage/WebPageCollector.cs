@@ -121,7 +121,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
 
             if (document != null)
             {
-                var htmlDocument = new HtmlDocument();
+                var htmlDocument = new HtmlAgilityPack.HtmlDocument();
                 htmlDocument.LoadHtml(aContext.OriginalHtmlContent);
 
                 document.parentWindow.execScript("for (var k=0;k < document.styleSheets.length; k+=1) {if (document.styleSheets[k].href !== null && document.styleSheets[k].href.lastIndexOf('readability') === -1) {document.styleSheets[k].disabled = false;}}", "JScript");

@@ -139,7 +139,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Controls
             {
                 MessageBox.Show(
                     showMessage,
-                    Resources.ProductName,
+                    Properties.Resources.ProductName,
                     MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
 
@@ -151,8 +151,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Controls
             while (FileHelper.IsPathTooLong(folderBrowserDialog.SelectedPath) && folderBrowserDialogResult == DialogResult.OK)
             {
                 MessageBox.Show(
-                    Resources.CollectorForm_PathTooLong,
-                    Resources.ProductName,
+                    Properties.Resources.CollectorForm_PathTooLong,
+                    Properties.Resources.ProductName,
                     MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
 
@@ -171,8 +171,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Controls
             if (string.IsNullOrEmpty(sourceNameTextBox.Text.Trim()))
             {
                 MessageBox.Show(
-                    Resources.CollectorForm_EmptySourceName_Msg,
-                    Resources.ErrorDlgTitle,
+                    Properties.Resources.CollectorForm_EmptySourceName_Msg,
+                    Properties.Resources.ErrorDlgTitle,
                     MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
                 sourceNameTextBox.Focus();
@@ -186,7 +186,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Controls
             {
                 MessageBox.Show(
                     showMessage,
-                    Resources.ProductName,
+                    Properties.Resources.ProductName,
                     MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
                 return;
@@ -195,8 +195,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Controls
             if (FileHelper.IsPathTooLong(locationTextBox.Text))
             {
                 MessageBox.Show(
-                    Resources.CollectorForm_PathTooLong,
-                    Resources.ProductName,
+                    Properties.Resources.CollectorForm_PathTooLong,
+                    Properties.Resources.ProductName,
                     MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
                 return;
@@ -234,7 +234,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Controls
                         {
                             MessageBox.Show(
                                 configureViewErrorMsg,
-                                Resources.ProductName,
+                                Properties.Resources.ProductName,
                                 MessageBoxButton.OK,
                                 MessageBoxImage.Exclamation);
 

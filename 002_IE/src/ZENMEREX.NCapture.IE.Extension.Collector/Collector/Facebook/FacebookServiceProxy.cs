@@ -97,7 +97,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 				//For logged in users, our users are not verified yet, so we need to do a 
 				//search to check if Facebook returns back result for the user in subject
 				path = string.Format("search?q={0}&type=page&{1}={2}", aFacebookContext.ObjectId, QUERY_ACCESS_TOKEN, aFacebookContext.OAuthAccessToken);
-				FacebookSearchObject facebookObject = this.Request<FacebookSearchObject>(path, restClient, serviceResponse);
+				FacebookSearchObject facebookObject = Request<FacebookSearchObject>(path, restClient, serviceResponse);
 				if (facebookObject == null || facebookObject.Data.Count == 0)
 				{
 					return new FacebookServiceResponse
@@ -113,7 +113,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 				}
 			}
 			path = string.Format("{0}?{1}={2}", aFacebookContext.ObjectId, QUERY_ACCESS_TOKEN, aFacebookContext.OAuthAccessToken);
-			serviceResponse.FacebookObject = this.Request<FacebookObject>(path, restClient, serviceResponse);
+			serviceResponse.FacebookObject = Request<FacebookObject>(path, restClient, serviceResponse);
 			return serviceResponse;
 		}
 
@@ -350,7 +350,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 			RestClient restClient = this.myClientFactory.CreateClient();
 			restClient.Authority = FACEBOOK_GRAPH_API;
 			string fields = "?access_token=" + aFacebookContext.OAuthAccessToken + "&id=" + url + "&" + QUERY_OBJECT_TYPE;
-			PageInfo facebookObject = this.Request<PageInfo>(fields, restClient, serviceResponse);
+			PageInfo facebookObject = Request<PageInfo>(fields, restClient, serviceResponse);
 			if (facebookObject != null)
 			{
 				serviceResponse.pageInfo = facebookObject;
@@ -365,7 +365,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 			RestClient restClient = this.myClientFactory.CreateClient();
 			restClient.Authority = FACEBOOK_GRAPH_API;
 			string fields = "/me?access_token=" + token;
-			LoggedInUser facebookObject = this.Request<LoggedInUser>(fields, restClient, serviceResponse);
+			LoggedInUser facebookObject = Request<LoggedInUser>(fields, restClient, serviceResponse);
 			if (facebookObject != null)
 			{
 				serviceResponse.loggedInUser = facebookObject;
@@ -380,7 +380,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 			RestClient restClient = this.myClientFactory.CreateClient();
 			restClient.Authority = FACEBOOK_GRAPH_API;
 			string fields = "/me/groups?access_token=" + token;
-			GroupList groups = this.Request<GroupList>(fields, restClient, serviceResponse);
+			GroupList groups = Request<GroupList>(fields, restClient, serviceResponse);
 
 			if (groups != null)
 			{
@@ -402,7 +402,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 			RestClient restClient = this.myClientFactory.CreateClient();
 			restClient.Authority = FACEBOOK_GRAPH_API;
 			string fields = "/" + postId + "/?fields=full_picture&access_token=" + token;
-			AlbumImage facebookObject = this.Request<AlbumImage>(fields, restClient, serviceResponse);
+			AlbumImage facebookObject = Request<AlbumImage>(fields, restClient, serviceResponse);
 			if (facebookObject != null)
 			{
 				return facebookObject;
@@ -518,7 +518,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 			aPost.Comments.Data = new List<Comment>();
 			while (!string.IsNullOrEmpty(path))
 			{
-				ObjectList<Comment> objectList = this.Request<ObjectList<Comment>>(path, aRestClient, aServiceResponse);
+				ObjectList<Comment> objectList = Request<ObjectList<Comment>>(path, aRestClient, aServiceResponse);
 
 				if (aNotificationToken.CancellationPending)
 				{
