@@ -5,6 +5,12 @@ namespace ZENMEREX.NCapture.IE.Extension.Core.Interfaces
 
     public delegate void RunningCollectionCancelledDelegate();
 
+    public delegate void CaptureDataDelegate();
+
+    public delegate void EndUserLicenseAgreementDelegate();
+
+    public delegate void CaptureCanceledDelegate();
+
     public interface IWebDataCollectorView
     {
         event RunningCollectionCancelledDelegate OnRunningCollectionCancelled;

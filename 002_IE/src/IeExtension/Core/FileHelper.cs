@@ -64,7 +64,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
         /// Folder for the NCapture temporary exported files, relative to the local low folder,
         /// so that it can be shared between IE instances running with different write permissions.
         /// </summary>
-        public static readonly string EXPORT_TEMP_DIRECTORY = "\\Temp\\Export";
+        public static readonly string EXPORT_TEMP_DIRECTORY = Path.DirectorySeparatorChar + Path.Combine("Temp", "Export");
 
         /// <summary>
         /// The "Resource" folder inside the TEMP folder.
@@ -133,10 +133,10 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
             string filename = Path.GetFileNameWithoutExtension(aFullPathFileName);
             string extension = Path.GetExtension(aFullPathFileName);
-            string value = path + "\\" + filename + extension;
+            string value = Path.Combine(path, filename + extension);
             while (File.Exists(value))
             {
-                value = path + "\\" + filename + " (" + counter.ToString(CultureInfo.InvariantCulture) + ")" + extension;
+                value = Path.Combine(path, filename + " (" + counter.ToString(CultureInfo.InvariantCulture) + ")" + extension);
                 ++counter;
             }
             return value;
@@ -226,7 +226,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             Process process = new Process();
             var directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             process.StartInfo.FileName = Path.Combine(directory, NCAPTURE_UTILITY_FILENAME);
-            process.StartInfo.Arguments = String.Format("\"{0}", aFolderPath + "\\");
+            // the broker checks the folder its argument is in: "<folder>\." names the folder itself, with the quotes balanced
+            process.StartInfo.Arguments = String.Format("\"{0}\"", Path.Combine(aFolderPath, "."));
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.Start();
             process.WaitForExit();

@@ -1,0 +1,120 @@
+// Stands in for Internet Explorer's document (mshtml): the page's HTML parsed into a tree that the add-on reads
+// and changes through the mshtml interfaces. Scripts are not run: this host has no script engine.
+namespace ZENMEREX.NCapture.IEHost
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Linq;
+	using HtmlAgilityPack;
+	using mshtml;
+
+	public class HostDocument : IHTMLDocument2, IHTMLDocument3, IHTMLWindow2
+	{
+		private readonly HtmlDocument aDocument = new HtmlDocument();
+		private readonly Dictionary<HtmlNode, HostElement> anElements = new Dictionary<HtmlNode, HostElement>();
+
+		public HostDocument(string aFile, Uri anAddress)
+		{
+			aDocument.Load(aFile);
+			url = anAddress.AbsoluteUri;
+		}
+
+		public IHTMLElementCollection all
+		{
+			get { return new HostElementCollection(aDocument.DocumentNode.Descendants().Where(n => n.NodeType == HtmlNodeType.Element).Select(Wrap)); }
+		}
+
+		public IHTMLElement body
+		{
+			get { return Wrap(aDocument.DocumentNode.SelectSingleNode("//body")); }
+		}
+
+		public string title
+		{
+			get
+			{
+				HtmlNode aTitle = aDocument.DocumentNode.SelectSingleNode("//title");
+				return aTitle != null ? HtmlEntity.DeEntitize(aTitle.InnerText).Trim() : string.Empty;
+			}
+
+			set
+			{
+				HtmlNode aTitle = aDocument.DocumentNode.SelectSingleNode("//title");
+				if (aTitle != null)
+				{
+					aTitle.InnerHtml = HtmlEntity.Entitize(value);
+				}
+			}
+		}
+
+		public string url { get; set; }
+
+		public IHTMLWindow2 parentWindow
+		{
+			get { return this; }
+		}
+
+		public IHTMLStyleSheetsCollection styleSheets
+		{
+			get { return new HostStyleSheets(aDocument.DocumentNode.Descendants().Where(IsStyleSheet).Select(n => new HostStyleSheet(n))); }
+		}
+
+		public IHTMLElement documentElement
+		{
+			get { return Wrap(aDocument.DocumentNode.SelectSingleNode("/html")); }
+		}
+
+		public IHTMLElement createElement(string eTag)
+		{
+			return Wrap(aDocument.CreateElement(eTag));
+		}
+
+		public IHTMLStyleSheet createStyleSheet(string bstrHref = "", int lIndex = -1)
+		{
+			HtmlNode aStyle = aDocument.CreateElement("style");
+			HtmlNode aHead = aDocument.DocumentNode.SelectSingleNode("//head") ?? aDocument.DocumentNode;
+			aHead.AppendChild(aStyle);
+			return new HostStyleSheet(aStyle);
+		}
+
+		public IHTMLElement getElementById(string v)
+		{
+			return Wrap(aDocument.GetElementbyId(v));
+		}
+
+		public IHTMLElementCollection getElementsByTagName(string v)
+		{
+			return new HostElementCollection(aDocument.DocumentNode.Descendants(v.ToLowerInvariant()).Select(Wrap));
+		}
+
+		/// <summary>
+		/// No script engine here: the script is not run.
+		/// </summary>
+		public object execScript(string code, string language = "JScript")
+		{
+			return null;
+		}
+
+		internal HostElement Wrap(HtmlNode aNode)
+		{
+			if (aNode == null || aNode.NodeType != HtmlNodeType.Element)
+			{
+				return null;
+			}
+
+			HostElement anElement;
+			if (!anElements.TryGetValue(aNode, out anElement))
+			{
+				anElement = new HostElement(this, aNode);
+				anElements.Add(aNode, anElement);
+			}
+
+			return anElement;
+		}
+
+		private static bool IsStyleSheet(HtmlNode aNode)
+		{
+			return aNode.Name == "style" || (aNode.Name == "link" && string.Equals(aNode.GetAttributeValue("rel", string.Empty), "stylesheet", StringComparison.OrdinalIgnoreCase));
+		}
+	}
+}
