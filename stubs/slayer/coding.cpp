@@ -47,6 +47,8 @@ static void addRef(Project& p, const string& nodeId, const string& sourceId, int
 	Obj* s = p.get(sourceId);
 	int total = s ? (int)text16(*s).size() : 0;
 	if (type == REF_ENTIRE) { start = 0; length = total; }
+	start = std::min(std::max(start, 0), total);	// ranges end with the text
+	length = std::min(std::max(length, 0), total - start);
 	// joins with overlapping or touching ranges already coded at the node
 	for (auto it = p.s.refs.begin(); it != p.s.refs.end();)
 		if (it->node == nodeId && it->source == sourceId && it->start <= start + length && start <= it->start + it->length)
