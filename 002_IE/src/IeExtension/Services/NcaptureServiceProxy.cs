@@ -84,7 +84,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
         private string GetServiceURL()
         {
-			return "https://capture-service.example/";
+			return Environment.GetEnvironmentVariable("NCAPTURE_SERVICE_URL") ?? "https://capture-service.example/";
 		}
 				
         /// <summary>
