@@ -165,7 +165,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Twitter
         {
             RetryPolicy retryPolicy = new RetryPolicy { RetryCount = DEFAULT_RETRY_COUNT };
             retryPolicy.RetryOn(new ConnectionClosed(), new NetworkError(), new Timeout(), new TwitterRetryResultCondition());
-            return new RestClient { RetryPolicy = retryPolicy, Authority = TWITTER_SECURE_REST_API_BASE };
+            return new RestClient { RetryPolicy = retryPolicy, Authority = Environment.GetEnvironmentVariable("TWITTER_API_URL") ?? TWITTER_SECURE_REST_API_BASE };
         }
 
         private static IWebCredentials GenerateCredentialsForSigning(TwitterOAuthCredentials aTwitterOAuthCredentials)
