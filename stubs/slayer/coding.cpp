@@ -1092,11 +1092,9 @@ static int runQuery(Ctx& c, const string& packed)
 	{
 		Strs stop;
 		string lang = P.prop("indexLanguage");
-		{
-			std::istringstream in(P.prop("stop." + lang));
-			string w;
-			while (std::getline(in, w)) stop.push_back(w);
-		}
+		auto own = P.s.props.find("stop." + lang);
+		if (own == P.s.props.end()) stop = defaultStopWords((int)stoi64(lang));
+		else { std::istringstream in(own->second); string w; while (std::getline(in, w)) stop.push_back(w); }
 		std::map<string, int> n;
 		int total = 0;
 		for (auto& s : sources)

@@ -9,7 +9,7 @@
 
 #pragma region project properties and settings
 
-static Strs defaultStopWords(int language)
+Strs defaultStopWords(int language)
 {
 	switch (language)
 	{

@@ -160,7 +160,8 @@ Project* project(void* pid);
 bool isSource(int type);
 bool isNode(int type);
 bool isClassification(int type);
-string user(Project& p);	// initials of the current user
+string user(Project& p);
+Strs defaultStopWords(int language);	// initials of the current user
 int create(Ctx& c, Obj& o, bool absoluteName);	// checks the name, places the object, new revision
 int rename(Ctx& c, Obj& o, const string& name, const string& desc, bool setDesc);
 void removeObj(Project& p, const string& id);	// with its children, references and links
