@@ -18,8 +18,9 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
     {
         public static readonly Guid FACEBOOK_SERVICE_GUID = new Guid("DFE7BD94-5C1F-43F4-9131-0DD1D9702A15");
  
-        public const string CALLBACK_URL = "https://www.facebook.com/connect/login_success.html";
-        public const string AUTHENTICATION_DIALOG_URL = "https://www.facebook.com/dialog/oauth?client_id={0}&redirect_uri=https://www.facebook.com/connect/login_success.html&response_type=token";
+        public static string FACEBOOK_WWW_URL { get { return Environment.GetEnvironmentVariable("FACEBOOK_WWW_URL") ?? "https://www.facebook.com"; } }
+        public static string CALLBACK_URL { get { return FACEBOOK_WWW_URL + "/connect/login_success.html"; } }
+        public static string AUTHENTICATION_DIALOG_URL { get { return FACEBOOK_WWW_URL + "/dialog/oauth?client_id={0}&redirect_uri=" + CALLBACK_URL + "&response_type=token"; } }
         public const double DEFAULT_EXPIRATION = 3600.0;
 
         private static readonly List<string> PERMISSIONS = new List<string>

@@ -33,7 +33,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 
 		public const int DEFAULT_RETRY_COUNT = 4;
 
-		public const string FACEBOOK_GRAPH_API = "https://graph.facebook.com/v3.3";
+		public static string FACEBOOK_GRAPH_API { get { return Environment.GetEnvironmentVariable("FACEBOOK_GRAPH_URL") ?? "https://graph.facebook.com/v3.3"; } }
 
 		private const string QUERY_ACCESS_TOKEN = "access_token";
 
