@@ -899,7 +899,7 @@ EXPORT uint64_t nvExportClassificationMatrix_Async(void* pid, const void* classi
 {
 	RUN {
 		Strs t = tokens(pack("iwiiwwww", options));
-		if (t[0] != "0") return 2;	// EXPORTCLASSIFICATIONMATRIX_ERROR_UNSUPPORTED_EXPORT_TYPE: text only
+		if (t[0] != "1") return 2;	// EXPORTCLASSIFICATIONMATRIX_ERROR_UNSUPPORTED_EXPORT_TYPE: ExportMatrixFileFormat.Text (1) only
 		string sep = t[7].empty() ? "," : t[7], out;
 		for (auto& id : strs(classificationIds))
 		{
