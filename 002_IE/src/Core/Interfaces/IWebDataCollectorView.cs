@@ -33,6 +33,11 @@ namespace ZENMEREX.NCapture.IE.Extension.Core.Interfaces
 
         void DisplayInfoMessage(string aMessage);
 
+        /// <summary>
+        /// Tells the user a newer version is available; returns true when the user skips that version.
+        /// </summary>
+        bool DisplayUpdateAvailable(string aMessage, string anUpdateUrl);
+
         void HideProgress();
 
         void UpdateProgressMessage1(string aMessage);

@@ -3,13 +3,17 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
+
+    using Newtonsoft.Json;
 
     using SHDocVw;
 
     using ZENMEREX.NCapture.IE.Extension.Collector.Document;
     using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
+    using ZENMEREX.NCapture.IE.Extension.Core.DTO;
     using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
     using ZENMEREX.NCapture.IE.Extension.Forms;
     using ZENMEREX.NCapture.IE.Extension.Properties;
@@ -26,6 +30,11 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
         /// The version of the end user license agreement the user must have accepted before capturing.
         /// </summary>
         public const string END_USER_LICENSE_AGREEMENT_VERSION = "1.0";
+
+        /// <summary>
+        /// The days from one check for a product update to the next.
+        /// </summary>
+        public const int UPDATE_CHECK_INTERVAL_DAYS = 7;
 
         #endregion constants
 
@@ -105,6 +114,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             ISettingsService settings = LocalServices.Instance.SettingsStorageService;
             settings.Load();
             LocalServices.Instance.CredentialStorageService.Load();
+            CheckForProductUpdate();
 
             List<IDataCollector> collectors = CreateCollectors().Where(c => c.CanCollect(aContext)).ToList();
 
@@ -149,6 +159,46 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             yield return new WebPageCollector();
             yield return new ArticleCollector();
             yield return new DocumentCollector();
+        }
+
+        private void CheckForProductUpdate()
+        {
+            ISettingsService settings = LocalServices.Instance.SettingsStorageService;
+            if (settings.IsNextCheckForUpdateInit && DateTime.Now < settings.NextCheckForUpdate)
+            {
+                return;
+            }
+
+            // the next check is one interval away whatever the answer, so an unreachable service is tried once per interval
+            settings.NextCheckForUpdate = DateTime.Now.AddDays(UPDATE_CHECK_INTERVAL_DAYS);
+            settings.IsNextCheckForUpdateInit = true;
+            settings.Save();
+
+            UpdateResponse response = LocalServices.Instance.NCaptureServiceProxy.FindProductUpdate(
+                Resources.ProductName,
+                typeof(WebDataController).Assembly.GetName().Version.ToString(),
+                CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
+            if (response == null)
+            {
+                return;
+            }
+
+            settings.CheckUpdateResponse = JsonConvert.SerializeObject(response);
+            if (response.ResponseId == ResponseEnum.UpdateAvailable && response.VersionId != settings.SkipUpdateVersion)
+            {
+                string message = string.Format(Resources.VersionUpdateForm_NewVersionBlurb, response.VersionId);
+                if (!string.IsNullOrEmpty(response.Description))
+                {
+                    message += Environment.NewLine + Environment.NewLine + response.Description;
+                }
+
+                if (myView.DisplayUpdateAvailable(message, response.URL))
+                {
+                    settings.SkipUpdateVersion = response.VersionId;
+                }
+            }
+
+            settings.Save();
         }
 
         private static bool IsEndUserLicenseAgreementAccepted()
