@@ -33,7 +33,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook.DTO
         [JsonProperty("source")]
         public string Source { get; set; }
 
-        [JsonProperty("likes")]
+        [JsonProperty("likes", ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public object Likes
         {
             get { return myLikeCount; }
