@@ -12,6 +12,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
     using SHDocVw;
 
     using ZENMEREX.NCapture.IE.Extension.Collector.Document;
+    using ZENMEREX.NCapture.IE.Extension.Collector.Facebook;
     using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
     using ZENMEREX.NCapture.IE.Extension.Core.DTO;
     using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
@@ -159,6 +160,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             yield return new WebPageCollector();
             yield return new ArticleCollector();
             yield return new DocumentCollector();
+            yield return new FacebookDataCollector { AuthenticationProvider = myAuthenticationProvider, NotificationToken = myNotificationToken };
         }
 
         private void CheckForProductUpdate()
