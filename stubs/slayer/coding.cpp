@@ -23,6 +23,8 @@ enum { REF_TEXT = 0, REF_ENTIRE = 3 };
 static string stem(const string& url) { string f = pathOf(url); f = f.substr(f.find_last_of('/') + 1); return f.substr(0, f.find_last_of('.')); }
 
 static Obj* node(Ctx& c, const string& id) { Obj* o = P.get(id); return o && isNode(o->type) ? o : nullptr; }
+// the codes of create()/rename() as the call's own error enum numbers them
+static int code(int e, int noSuch, int notUnique, int empty) { return e == E_NOSUCH ? noSuch : e == E_NOTUNIQUE ? notUnique : e == E_EMPTY ? empty : e; }
 
 // nvNode {nvItemGeneralProperties* {name; description; ownerId}; parentId; BOOL isAggregate}
 static int makeNode(Ctx& c, const void* nodeInfo, bool absoluteName, const string& guid, Obj& o)
@@ -631,7 +633,8 @@ EXPORT uint64_t nvCreateClassification_Async(void* pid, const char* newClassific
 		o.name = r.s16(); o.desc = r.s16(); o.parent = o.owner = r.s16();
 		if (o.parent.empty()) o.parent = o.owner = kSourceClassifications;
 		o.type = o.parent == kNodeClassifications ? T_NODECLASS : T_SRCCLASS;
-		if (int e = create(c, o, absoluteName)) return e;
+		if (!o.id.empty() && P.get(o.id)) return 6;	// CREATECLASSIFICATION_ERROR_RESERVED_ID
+		if (int e = create(c, o, absoluteName)) return code(e, 5, 2, E_FAILED);
 		c.w.s16(o.id).s16(o.name);
 		return 0;
 	});
@@ -639,17 +642,17 @@ EXPORT uint64_t nvCreateClassification_Async(void* pid, const char* newClassific
 
 EXPORT uint64_t nvGetClassificationProperties_Async(void* pid, const char* classificationId, CB)
 {
-	RUN { Obj* k = classification(c, classificationId ? classificationId : ""); if (!k) return E_NOSUCH; c.w.ptr(W(&P).s16(k->name).s16(k->desc).s16(k->x("bibId")).done()); return 0; });
+	RUN { Obj* k = classification(c, classificationId ? classificationId : ""); if (!k) return E_FAILED; c.w.ptr(W(&P).s16(k->name).s16(k->desc).s16(k->x("bibId")).done()); return 0; });
 }
 
 EXPORT uint64_t nvUpdateClassificationProperties_Async(void* pid, const char* classificationId, const void* properties, CB)
 {
 	RUN {
 		Obj* k = classification(c, classificationId ? classificationId : "");
-		if (!k) return E_NOSUCH;
+		if (!k) return 5;	// UPDATECLASSIFICATIONPROPERTIES_ERROR_INVALID_BUSINESSOBJECT
 		R r(properties);
 		string name = r.s16(), desc = r.s16(), bib = r.s16(), id = k->id;
-		if (int e = rename(c, *k, name, desc, true)) return e;
+		if (int e = rename(c, *k, name, desc, true)) return code(e, 5, 2, E_FAILED);
 		P.s.objs[id].ext["bibId"] = bib;
 		return 0;
 	});
@@ -727,9 +730,10 @@ EXPORT uint64_t nvCreateAttribute_Async(void* pid, const char* newAttributeId, c
 		Obj a;
 		a.type = T_ATTRIBUTE; a.id = newAttributeId ? newAttributeId : "";
 		a.name = t[0]; a.desc = t[1]; a.parent = a.owner = t[2];
-		if (!classification(c, a.parent)) return E_NOSUCH;
+		if (!classification(c, a.parent)) return 10;	// CREATEATTRIBUTE_ERROR_INVALID_CLASSIFICATION
+		if (!a.id.empty() && P.get(a.id)) return 11;	// CREATEATTRIBUTE_ERROR_RESERVED_ID
 		a.ext = {{"dataType", t[3]}, {"decimals", t[4]}, {"bibId", t[5]}, {"order", itos(attributes(c, a.parent).size())}};
-		if (int e = create(c, a, absoluteName)) return e;
+		if (int e = create(c, a, absoluteName)) return code(e, 10, 2, E_FAILED);
 		newValue(c, a.id, newGuid(), P.prop("unassignedLabel"), "", true, true);
 		newValue(c, a.id, newGuid(), P.prop("notApplicableLabel"), "", true, false);
 		if (int e = applyValues(c, a.id, t, 6, nullptr)) return e;
@@ -741,7 +745,7 @@ EXPORT uint64_t nvCreateAttribute_Async(void* pid, const char* newAttributeId, c
 
 EXPORT uint64_t nvGetAttributeProperties_Async(void* pid, const char* attributeId, CB)
 {
-	RUN { Obj* a = P.get(attributeId ? attributeId : "", {T_ATTRIBUTE}); if (!a) return E_NOSUCH; c.w.ptr(attributeStruct(c, *a)); return 0; });
+	RUN { Obj* a = P.get(attributeId ? attributeId : "", {T_ATTRIBUTE}); if (!a) return E_FAILED; c.w.ptr(attributeStruct(c, *a)); return 0; });
 }
 
 EXPORT uint64_t nvUpdateAttributeProperties_Async(void* pid, const char* attributeId, const void* attributeProperties, const char* replacementAttributeValue,
@@ -749,11 +753,11 @@ EXPORT uint64_t nvUpdateAttributeProperties_Async(void* pid, const char* attribu
 {
 	RUN {
 		Obj* a = P.get(attributeId ? attributeId : "", {T_ATTRIBUTE});
-		if (!a) return E_NOSUCH;
+		if (!a) return 12;	// UPDATEATTRIBUTEPROPERTIES_ERROR_INVALID_BUSINESSOBJECT
 		string id = a->id;
 		Strs t = tokens(pack(kAttributeSpec, attributeProperties));
 		string oldDefault = defaultValue(c, id);
-		if (int e = rename(c, *a, t[0], t[1], true)) return e;
+		if (int e = rename(c, *a, t[0], t[1], true)) return code(e, 12, 2, E_FAILED);
 		P.s.objs[id].ext["dataType"] = t[3];
 		P.s.objs[id].ext["decimals"] = t[4];
 		if (int e = applyValues(c, id, t, 6, nullptr)) return e;
@@ -811,8 +815,10 @@ EXPORT uint64_t nvAssignClassification_Async(void* pid, const char* classificati
 {
 	RUN {
 		string k = classificationId ? classificationId : "";
-		if (!classification(c, k)) return E_NOSUCH;
-		for (auto& i : strs(itemIds)) if (int e = assign(c, i, k, {})) return e;
+		if (!classification(c, k)) return 2;	// ASSIGNCLASSIFICATION_ERROR_INVALID_CLASSIFICATION
+		Strs items = strs(itemIds);
+		for (auto& i : items) if (!P.get(i)) return 3;	// ASSIGNCLASSIFICATION_ERROR_INVALID_BUSINESSOBJECT
+		for (auto& i : items) if (int e = assign(c, i, k, {})) return e;
 		return 0;
 	});
 }
@@ -904,7 +910,7 @@ EXPORT uint64_t nvExportClassificationMatrix_Async(void* pid, const void* classi
 		for (auto& id : strs(classificationIds))
 		{
 			Obj* k = classification(c, id);
-			if (!k) return E_NOSUCH;
+			if (!k) return E_FAILED;
 			auto attrs = attributes(c, k->id);
 			out += csvCell(k->name);
 			for (Obj* a : attrs) out += sep + csvCell(a->name);
@@ -1123,7 +1129,7 @@ EXPORT uint64_t nvCreateQuery_Async(void* pid, const char* newQueryId, const voi
 		q.ext["query"] = pack(kQuerySpec, r.ptr());
 		q.type = (int)stoi64(tokens(q.ext["query"])[0]);
 		if (q.type != T_TEXTQUERY && q.type != T_CODINGQUERY && q.type != T_WORDFREQQUERY) return 7;
-		if (int e = create(c, q, absoluteName)) return e;
+		if (int e = create(c, q, absoluteName)) return code(e, 6, 3, 2);
 		c.w.s16(q.id).s16(q.name);
 		return 0;
 	});
@@ -1140,7 +1146,7 @@ EXPORT uint64_t nvUpdateQueryExtendedProperties_Async(void* pid, const char* que
 {
 	RUN {
 		Obj* q = query(c, queryId);
-		if (!q) return E_NOSUCH;
+		if (!q) return 7;	// UPDATEQUERYEXTENDEDPROPERTIES_ERROR_INVALID_BUSINESSOBJECT
 		string packed = pack(kQuerySpec, properties), id = q->id;
 		if (stoi64(tokens(packed)[0]) != q->type) return E_FAILED;
 		P.change();
@@ -1158,11 +1164,12 @@ EXPORT uint64_t nvGetQuerySaveSettings_Async(void* pid, const char* queryId, CB)
 EXPORT uint64_t nvRunQuery_Async(void* pid, const char* queryId, CB) { RUN { Obj* q = query(c, queryId); if (!q) return E_NOSUCH; return runQuery(c, q->x("query")); }); }
 EXPORT uint64_t nvRunAdHocQuery_Async(void* pid, const void* adhocQuery, CB) { RUN { return runQuery(c, pack(kQuerySpec, adhocQuery)); }); }
 
-// SaveOption: 1 new item (named node in a folder or below a node), 2 existing node; the result's references are copied
-static int storeResult(Ctx& c, const char* resultNodeId, const void* saveSettings, const string& queryId)
+// SaveOption: 1 new item (named node in a folder or below a node), 2 existing node; the result's references are copied.
+// err: the call's codes for an invalid result node, save option, new node folder, new node parent, existing node, empty name
+static int storeResult(Ctx& c, const char* resultNodeId, const void* saveSettings, const string& queryId, const int (&err)[6])
 {
-	Obj* res = P.get(resultNodeId ? resultNodeId : "");
-	if (!res) return E_NOSUCH;
+	Obj* res = node(c, resultNodeId ? resultNodeId : "");
+	if (!res) return err[0];
 	Strs t = tokens(pack(kSaveSpec, saveSettings));
 	string target;
 	if (t[0] == "1")
@@ -1171,11 +1178,11 @@ static int storeResult(Ctx& c, const char* resultNodeId, const void* saveSetting
 		n.type = T_NODE; n.name = t[4]; n.desc = t[5];
 		n.owner = t[2].empty() ? kNodes : t[2];
 		n.parent = t[3].empty() ? n.owner : t[3];
-		if (int e = create(c, n, false)) return e;
+		if (int e = create(c, n, false)) return code(e, t[3].empty() ? err[2] : err[3], E_FAILED, err[5]);
 		target = n.id;
 	}
-	else if (t[0] == "2") { if (!node(c, t[7])) return E_NOSUCH; P.change(); target = t[7]; }
-	else return E_FAILED;
+	else if (t[0] == "2") { if (!node(c, t[7])) return err[4]; P.change(); target = t[7]; }
+	else return err[1];
 	for (auto r : std::vector<Ref>(P.s.refs)) if (r.node == res->id) addRef(P, target, r.source, r.start, r.length, r.type);
 	if (!queryId.empty()) P.s.objs[queryId].ext["save"] = pack(kSaveSpec, saveSettings);
 	c.w.s8(target).s8(P.get(target)->name);
@@ -1184,12 +1191,12 @@ static int storeResult(Ctx& c, const char* resultNodeId, const void* saveSetting
 
 EXPORT uint64_t nvStoreExistingQueryResult_Async(void* pid, const char* queryId, const char* resultNodeId, const void* saveSettings, CB)
 {
-	RUN { Obj* q = query(c, queryId); if (!q) return E_NOSUCH; return storeResult(c, resultNodeId, saveSettings, q->id); });
+	RUN { Obj* q = query(c, queryId); if (!q) return 2; return storeResult(c, resultNodeId, saveSettings, q->id, {3, 4, 6, 7, 9, 10}); });
 }
 
 EXPORT uint64_t nvStoreAdHocQueryResult_Async(void* pid, const void* adhocQuery, const char* resultNodeId, const void* saveSettings, CB)
 {
-	RUN { return storeResult(c, resultNodeId, saveSettings, ""); });
+	RUN { return storeResult(c, resultNodeId, saveSettings, "", {2, 6, 8, 9, 11, 12}); });
 }
 
 #pragma endregion
@@ -1339,7 +1346,7 @@ EXPORT uint64_t nvCreateFrameworkMatrix_Async(void* pid, const void* generalProp
 		m.name = r.s16(); m.desc = r.s16(); m.parent = m.owner = r.s16();
 		if (m.parent.empty()) m.parent = m.owner = kFrameworks;
 		m.ext["layout"] = pack(kFrameworkSpec, layout);
-		if (int e = create(c, m, absoluteName)) return e;
+		if (int e = create(c, m, absoluteName)) return code(e, 7, 5, 2);
 		c.w.s16(m.id).s16(m.name);
 		return 0;
 	});

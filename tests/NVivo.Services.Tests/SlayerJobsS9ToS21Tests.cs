@@ -102,7 +102,7 @@ namespace NVivo.Services.Tests
 				await t.Project.AssignClassificationAsync(site, new List<string> { doc2 });
 				await t.Project.MergeClassificationsAsync(new List<string> { site }, cls, true, true, true, true);
 				Assert.Equal(cls, (await t.Project.GetSourcePropertiesAsync(doc2)).assignedClassification.classificationId);
-				Assert.Equal(2, (await t.Project.GetClassificationPropertiesAsync(site)).ErrorCode);
+				Assert.Equal(1, (await t.Project.GetClassificationPropertiesAsync(site)).ErrorCode);
 
 				await t.Project.UpdateClassificationPropertiesAsync(cls, new ClassificationPropertiesDto { name = "Participant", description = "People", bibliographicalId = "" });
 				Assert.Equal("Participant", (await t.Project.GetClassificationPropertiesAsync(cls)).classificationProperties.name);
@@ -129,6 +129,7 @@ namespace NVivo.Services.Tests
 				Assert.Equal("River mentions", stored.savedNodeName);
 				Assert.Equal(3, (await t.Project.GetNodeRelatedCountsAsync(stored.savedNode)).nodeReferenceCount);
 				Assert.Equal("River mentions", (await t.Project.GetQuerySaveSettingsAsync(query.queryId)).querySaveSettings.saveNewSettings.saveNewItemName);
+				Assert.Equal(3, (await t.Project.StoreExistingQueryResultAsync(query.queryId, query.queryId, save)).ErrorCode);
 
 				await t.Project.UpdateQueryExtendedPropertiesAsync(query.queryId, Query(22, "cold"));
 				Assert.Equal("cold", (await t.Project.GetQueryExtendedPropertiesAsync(query.queryId)).queryExtendedProperties.textSearchOption.searchCriteria);
