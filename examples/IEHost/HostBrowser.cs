@@ -8,18 +8,29 @@ namespace ZENMEREX.NCapture.IEHost
 
 	public class HostBrowser : InternetExplorer
 	{
+		private readonly string aFile;
+
 		public HostBrowser(string aFile, Uri anAddress)
 		{
+			this.aFile = aFile;
 			LocationURL = anAddress.AbsoluteUri;
-			Document = new HostDocument(aFile, anAddress);
+
+			// a PDF is shown by the PDF reader's control, which is no HTML document (and this host has none)
+			Type = aFile.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase) ? "Adobe Acrobat Document" : "HTML Document";
+			Refresh();
+		}
+
+		/// <summary>
+		/// Loads the page again from its file.
+		/// </summary>
+		public void Refresh()
+		{
+			Document = Type == "HTML Document" ? new HostDocument(aFile, new Uri(LocationURL)) : null;
 		}
 
 		public object Document { get; private set; }
 
-		public string Type
-		{
-			get { return "HTML Document"; }
-		}
+		public string Type { get; private set; }
 
 		public string LocationURL { get; private set; }
 
