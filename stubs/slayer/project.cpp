@@ -256,7 +256,7 @@ EXPORT uint64_t nvGetShortcutFolderContents_Async(void* pid, const char* folderI
 {
 	RUN {
 		Obj* f = P.get(folderId ? folderId : "");
-		if (!f) return E_NOSUCH;
+		if (!f) return E_FAILED;
 		std::vector<void*> v;
 		for (Obj* s : children(P, f->id, [](const Obj& o) { return o.type == T_SHORTCUT; }))
 		{
@@ -436,7 +436,7 @@ EXPORT uint64_t nvCreateShortcuts_Async(void* pid, const void* businessObjectIds
 {
 	RUN {
 		Obj* f = P.get(folderId ? folderId : "");
-		if (!f || !isFolder(*f)) return E_NOSUCH;
+		if (!f || !isFolder(*f)) return 3;	// CREATESHORTCUTS_ERROR_INVALID_FOLDER
 		Strs targets = strs(businessObjectIds), made;
 		for (auto& t : targets) if (!P.get(t)) return E_NOSUCH;
 		P.change();
@@ -590,7 +590,16 @@ static int save(Ctx& c) { return P.accessLevel < 2 || !P.save(P.path) ? E_FAILED
 EXPORT uint64_t nvSave_Async(void* pid, CB) { RUN { return save(c); }); }
 EXPORT uint64_t nvSaveOld_Async(void* pid, CB) { RUN { c.w.i32(save(c) == 0); return 0; }); }
 EXPORT uint64_t nvUndo_Async(void* pid, uint64_t revisionId, CB) { RUN { return undoTo(c, revisionId); }); }
-EXPORT uint64_t nvUndoOld_Async(void* pid, const char* transactionId, CB) { RUN { return undoTo(c, stoi64(transactionId ? transactionId : "")); }); }
+// undoes the revisions named, newest first; all of them or, when one is not among the latest undoable, none (FAILED)
+static int undoAll(Ctx& c, std::vector<uint64_t> ids)
+{
+	std::sort(ids.rbegin(), ids.rend());
+	for (size_t i = 0; i < ids.size(); i++) if (P.undo.size() <= i || P.undo[P.undo.size() - 1 - i].first != ids[i]) return E_FAILED;
+	for (uint64_t id : ids) undoTo(c, id);
+	return 0;
+}
+
+EXPORT uint64_t nvUndoOld_Async(void* pid, const char* transactionId, CB) { RUN { return undoAll(c, {(uint64_t)stoi64(transactionId ? transactionId : "")}); }); }
 EXPORT uint64_t nvRedoOld_Async(void* pid, const char* transactionId, CB) { RUN { return redoTo(c, stoi64(transactionId ? transactionId : "")); }); }
 
 EXPORT uint64_t nvUndoGroup_Async(void* pid, const void* revisionIds, CB)	// nvInt64Array, contiguous
@@ -599,14 +608,13 @@ EXPORT uint64_t nvUndoGroup_Async(void* pid, const void* revisionIds, CB)	// nvI
 		R r(revisionIds);
 		auto ids = (const uint64_t*)r.ptr();
 		int n = r.i32();
-		for (int i = 0; i < n && ids; i++) if (int e = undoTo(c, ids[i])) return e;
-		return 0;
+		return undoAll(c, ids ? std::vector<uint64_t>(ids, ids + n) : std::vector<uint64_t>());
 	});
 }
 
 EXPORT uint64_t nvUndoGroupOld_Async(void* pid, const void* transactionIds, CB)
 {
-	RUN { for (auto& t : strs(transactionIds)) if (int e = undoTo(c, stoi64(t))) return e; return 0; });
+	RUN { std::vector<uint64_t> ids; for (auto& t : strs(transactionIds)) ids.push_back(stoi64(t)); return undoAll(c, ids); });
 }
 
 EXPORT uint64_t nvRedoGroupOld_Async(void* pid, const void* transactionIds, CB)
@@ -634,7 +642,8 @@ EXPORT uint64_t nvAreTransactionsPendingOld_Async(void* pid, CB) { RUN { c.w.i32
 
 static int subscribe(Ctx& c, Strs guids, std::vector<int> types, int flags, int eventType)
 {
-	for (auto& g : guids) if (!P.get(g)) return E_NOSUCH;
+	for (auto& g : guids) if (!P.get(g)) return 1;
+	if (flags <= 0 || flags & ~0x7F) return 2;	// SubscriptionFlags
 	Sub s{++P.nextSub, newGuid(), guids, types, flags, eventType};
 	P.subs.push_back(s);
 	c.w.u64(s.id).s8(s.key);
@@ -654,7 +663,7 @@ EXPORT uint64_t nvSubscribeToEventType_Async(void* pid, int32_t eventType, CB)
 static int unsubscribe(Ctx& c, uint64_t id)
 {
 	auto it = std::find_if(P.subs.begin(), P.subs.end(), [&](const Sub& s) { return s.id == id; });
-	if (it == P.subs.end()) return E_NOSUCH;
+	if (it == P.subs.end()) return 1;
 	P.subs.erase(it);
 	return 0;
 }
@@ -663,7 +672,12 @@ EXPORT uint64_t nvUnsubscribe_Async(void* pid, uint64_t subscriptionID, CB) { RU
 
 EXPORT uint64_t nvUnsubscribeFromSubscriptions_Async(void* pid, const void* subscriptionIds, CB)
 {
-	RUN { for (uint64_t id : revisions(subscriptionIds)) if (int e = unsubscribe(c, id)) return e; return 0; });
+	RUN {
+		auto ids = revisions(subscriptionIds);
+		for (uint64_t id : ids) if (std::none_of(P.subs.begin(), P.subs.end(), [&](const Sub& s) { return s.id == id; })) return 1;	// all or none
+		for (uint64_t id : ids) unsubscribe(c, id);
+		return 0;
+	});
 }
 
 #pragma endregion

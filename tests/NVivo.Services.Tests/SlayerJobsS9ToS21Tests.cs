@@ -234,6 +234,10 @@ namespace NVivo.Services.Tests
 				Assert.Equal(2, (await undo.UndoAsync(folder.RevisionId)).ErrorCode);
 				Assert.Equal(0, (await undo.RedoOldAsync(folder.RevisionId.ToString())).ErrorCode);
 				Assert.Equal("Internals\\Round 1", (await t.Project.GetAbsolutePathToObjectAsync(folder.guid)).path);
+				var second = await t.Project.CreateFolderAsync(TestProject.General("Round 2", Internals), false, None);
+				var third = await t.Project.CreateFolderAsync(TestProject.General("Round 3", Internals), false, None);
+				Assert.Equal(0, (await undo.UndoGroupAsync(new List<ulong> { second.RevisionId, third.RevisionId })).ErrorCode);
+				Assert.Equal(2, (await t.Project.GetAbsolutePathToObjectAsync(second.guid)).ErrorCode);
 
 				Assert.True((await transactions.AreTransactionsPendingOldAsync()).pendingTransactions);
 				Assert.Equal(0, (await transactions.SaveAsync()).ErrorCode);
@@ -263,6 +267,7 @@ namespace NVivo.Services.Tests
 				Assert.True(arrives(e => e == (onNodes.subscriptionKey, node, 16, 1)));
 
 				Assert.Equal(0, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
+				Assert.Equal(1, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
 				await t.Project.UpdateGeneralPropertiesAsync(TestProject.Id(doc), false, new Dictionary<string, object> { { "name", "Interview 2" } });
 				string after = await t.Node("Care");
 				Assert.True(arrives(e => e.guid == after));
