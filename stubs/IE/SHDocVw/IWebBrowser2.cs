@@ -13,6 +13,9 @@ namespace SHDocVw
 	public interface IWebBrowser2
 	{
 		/// <summary>The active document (an mshtml document for an HTML page).</summary>
+		[DispId(-550)]
+		void Refresh();
+
 		[DispId(203)]
 		object Document { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 

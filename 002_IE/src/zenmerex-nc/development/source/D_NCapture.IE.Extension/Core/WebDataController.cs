@@ -314,6 +314,13 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             FileHelper.CleanExportTempDirectory();
             myView.HideProgress();
 
+            // a collector that signed the user in asks for the page to be shown again as the signed-in user sees it
+            if (myIsRefreshRequired && myBrowserInstance != null)
+            {
+                myIsRefreshRequired = false;
+                myBrowserInstance.Refresh();
+            }
+
             if (anEventArgs.Error != null)
             {
                 myView.DisplayErrorMessage(anEventArgs.Error.Message);
