@@ -615,8 +615,8 @@ EXPORT uint64_t nvUnlinkMemo_Async(void* pid, const void* businessObjectId, CB)
 {
 	RUN {
 		Obj* o = P.get(R(businessObjectId).s16());
-		if (!o) return E_NOSUCH;
-		if (o->x("memo").empty()) return E_FAILED;
+		if (!o) return 3;	// UNLINKMEMO_ERROR_INVALID_BUSINESSOBJECT
+		if (o->x("memo").empty()) return 2;	// UNLINKMEMO_ERROR_NO_LINKED_MEMO
 		string oid = o->id;
 		P.change();
 		P.s.objs[oid].ext.erase("memo");
@@ -627,14 +627,14 @@ EXPORT uint64_t nvUnlinkMemo_Async(void* pid, const void* businessObjectId, CB)
 
 EXPORT uint64_t nvFindLinkedMemo_Async(void* pid, const char* businessObjectId, CB)
 {
-	RUN { Obj* o = P.get(businessObjectId ? businessObjectId : ""); if (!o) return E_NOSUCH; c.w.s16(o->x("memo")); return 0; });
+	RUN { Obj* o = P.get(businessObjectId ? businessObjectId : ""); if (!o) return E_FAILED; c.w.s16(o->x("memo")); return 0; });
 }
 
 EXPORT uint64_t nvFindLinkedBusinessObject_Async(void* pid, const char* memoId, CB)
 {
 	RUN {
 		Obj* m = P.get(memoId ? memoId : "", {T_MEMO});
-		if (!m) return E_NOSUCH;
+		if (!m) return E_FAILED;
 		string found;
 		for (auto& e : P.s.objs) if (e.second.x("memo") == m->id) found = e.first;
 		c.w.s16(found);
@@ -663,7 +663,7 @@ static string html(const string& text)
 
 EXPORT uint64_t nvGetSupportedExportFormatsForSource_Async(void* pid, const char* id, CB)
 {
-	RUN { Obj* o = source(c, id); if (!o) return E_NOSUCH; c.w.ptr(sarr(P, formats(*o))); return 0; });
+	RUN { Obj* o = P.get(id ? id : ""); if (!o) return E_NOSUCH; if (!isSource(o->type)) return 3; c.w.ptr(sarr(P, formats(*o))); return 0; });	// 3: NOT_A_SOURCE
 }
 
 EXPORT uint64_t nvExport_Async(void* pid, const char* id, const char* mimeType, const void* options, CB)
@@ -674,7 +674,7 @@ EXPORT uint64_t nvExport_Async(void* pid, const char* id, const char* mimeType, 
 		if (!isSource(item->type)) return 6;	// EXPORT_ERROR_INVALID_ENTITY_TYPE
 		string mime = mimeType ? mimeType : "";
 		Strs ok = formats(*item);
-		if (std::find(ok.begin(), ok.end(), mime) == ok.end()) return E_FAILED;
+		if (std::find(ok.begin(), ok.end(), mime) == ok.end()) return 5;	// EXPORT_ERROR_UNSUPPORTED_CONVERSION
 		string f = tempFile(P, mime == "text/html" ? ".html" : mime == "text/csv" ? ".csv" : ".txt");
 		if (!writeFile(f, mime == "text/html" ? html(item->content) : item->content)) return E_FAILED;
 		c.w.s16(f);

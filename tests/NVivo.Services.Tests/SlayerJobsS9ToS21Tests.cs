@@ -58,6 +58,7 @@ namespace NVivo.Services.Tests
 				Assert.Equal(("Interview 1", "Internals", "Thoughts", "Memos"), (link.fromObjectName, link.fromObjectFolder, link.memoName, link.memoFolder));
 
 				Assert.Equal(0, (await t.Project.UnlinkMemoAsync(TestProject.Id(doc))).ErrorCode);
+				Assert.Equal(2, (await t.Project.UnlinkMemoAsync(TestProject.Id(doc))).ErrorCode);
 				Assert.True(string.IsNullOrEmpty((await t.Project.FindLinkedMemoAsync(doc)).memoId));
 				Assert.Empty((await t.Project.GetMemoLinkFolderContentsAsync()).memoLinkFolderContents);
 			}
@@ -306,7 +307,7 @@ namespace NVivo.Services.Tests
 				Assert.Equal(new[] { "text/plain", "text/html" }, (await t.Project.GetSupportedExportFormatsForSourceAsync(doc)).mimeTypes);
 				Assert.Equal("Fish & <chips>", File.ReadAllText((await t.Project.ExportAsync(doc, "text/plain", None)).url));
 				Assert.Contains("Fish &amp; &lt;chips&gt;", File.ReadAllText((await t.Project.ExportAsync(doc, "text/html", None)).url));
-				Assert.NotEqual(0, (await t.Project.ExportAsync(doc, "video/mp4", None)).ErrorCode);
+				Assert.Equal(5, (await t.Project.ExportAsync(doc, "video/mp4", None)).ErrorCode);
 				Assert.Equal(6, (await t.Project.ExportAsync(Internals, "text/plain", None)).ErrorCode);
 			}
 		}
