@@ -66,10 +66,17 @@ namespace ZENMEREX.NCapture.IEHost
 			set { aNode.SetAttributeValue("src", value); }
 		}
 
+		/// <summary>
+		/// A script's text is kept as it is, not parsed as HTML.
+		/// </summary>
 		public string text
 		{
 			get { return aNode.InnerHtml; }
-			set { aNode.InnerHtml = value; }
+			set
+			{
+				aNode.RemoveAllChildren();
+				aNode.AppendChild(aNode.OwnerDocument.CreateTextNode(value));
+			}
 		}
 
 		public string type

@@ -1,0 +1,308 @@
+namespace ZENMEREX.NCapture.Tests
+{
+	using System;
+	using System.Collections.Generic;
+	using System.IO;
+	using System.IO.Compression;
+	using System.Linq;
+	using System.Net;
+	using System.Net.Sockets;
+	using System.Text;
+	using System.Threading;
+	using System.Windows.Forms;
+	using mshtml;
+	using Xunit;
+	using ZENMEREX.NCapture.IE.Extension.Collector.Document;
+	using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
+	using ZENMEREX.NCapture.IE.Extension.Core;
+	using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
+	using ZENMEREX.NCapture.IE.Extension.Properties;
+	using ZENMEREX.NCapture.IEHost;
+
+	/// <summary>
+	/// N3-N5: a page loaded into the IE stand-in, its images, CSS and PDF served on loopback, captured as the toolbar
+	/// click and the dialog drive it: the chosen collector on the controller's worker, then the package in the chosen folder.
+	/// </summary>
+	[Collection("LocalServices")]
+	public class PageCaptureTests : IDisposable
+	{
+		private const string PAGE = "<html><head><title>Rivers</title><meta name=\"keywords\" content=\"water, rivers\"><meta name=\"description\" content=\"On rivers\">"
+			+ "<link rel=\"stylesheet\" href=\"style.css\"></head><body><h1>Rivers</h1><img src=\"logo.png\"><a href=\"more.html\">more</a></body></html>";
+
+		private static readonly byte[] aLogo = { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10 };
+
+		private readonly string aRoot = Path.Combine(Path.GetTempPath(), "ncapture-" + Guid.NewGuid().ToString("N"));
+
+		private readonly string aPreviousConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+		private readonly string aPreviousServiceUrl = Environment.GetEnvironmentVariable("NCAPTURE_SERVICE_URL");
+
+		private readonly Dictionary<string, byte[]> aFiles = new Dictionary<string, byte[]>();
+
+		private readonly HttpListener aServer = new HttpListener();
+
+		private readonly string anAddress;
+
+		private Action<string> anOnRequest = aPath => { };
+
+		public PageCaptureTests()
+		{
+			Directory.CreateDirectory(Path.Combine(aRoot, "out"));
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aRoot);
+			LocalServices.Instance.Reset();
+
+			var aPort = new TcpListener(IPAddress.Loopback, 0);
+			aPort.Start();
+			anAddress = "http://127.0.0.1:" + ((IPEndPoint)aPort.LocalEndpoint).Port + "/";
+			aPort.Stop();
+			aServer.Prefixes.Add(anAddress);
+			aServer.Start();
+			Environment.SetEnvironmentVariable("NCAPTURE_SERVICE_URL", anAddress);
+			new Thread(Serve) { IsBackground = true }.Start();
+			aFiles["/logo.png"] = aLogo;
+			aFiles["/style.css"] = Encoding.UTF8.GetBytes("h1 { color: teal; }");
+		}
+
+		public void Dispose()
+		{
+			aServer.Close();
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aPreviousConfigHome);
+			Environment.SetEnvironmentVariable("NCAPTURE_SERVICE_URL", aPreviousServiceUrl);
+			LocalServices.Instance.Reset();
+			Directory.Delete(aRoot, true);
+		}
+
+		[Fact]
+		public void AWebPageIsPackagedWithItsImagesCssLinksAndMetadata()
+		{
+			Capture(PAGE, "rivers.html", aView => { });
+
+			using (var aPackage = OpenPackage("Rivers"))
+			{
+				string aPage = Read(aPackage.GetEntry("page.html"));
+				ZipArchiveEntry anImage = aPackage.Entries.Single(e => e.Name.EndsWith("_logo.png"));
+				ZipArchiveEntry aStyle = aPackage.Entries.Single(e => e.Name.EndsWith(".zenmerex.css"));
+				Assert.Contains("src=\"" + anImage.Name + "\"", aPage);
+				Assert.Contains("href=\"" + aStyle.Name + "\"", aPage);
+				Assert.Contains("href=\"" + anAddress + "more.html\"", aPage);
+				Assert.Equal(aLogo, ReadBytes(anImage));
+				Assert.Equal("h1 { color: teal; }", Read(aStyle));
+
+				string aManifest = Read(aPackage.GetEntry("manifest.xml"));
+				Assert.Contains("kind=\"WebPage\"", aManifest);
+				foreach (string anItem in new[] { "\"url\" value=\"" + anAddress + "rivers.html\"", "\"title\" value=\"Rivers\"", "\"keywords\" value=\"water, rivers\"", "\"description\" value=\"On rivers\"", "\"width\" value=\"1024\"", "\"accessDate\"" })
+				{
+					Assert.Contains("key=" + anItem, aManifest);
+				}
+			}
+		}
+
+		[Fact]
+		public void AnArticleGetsTheReadabilityScriptAndStyleInTheDocument()
+		{
+			HostDocument aDocument = null;
+			Capture(PAGE, "rivers.html", aView =>
+			{
+				// what the dialog does when the article is chosen
+				var anArticle = aView.Offered.OfType<ArticleCollector>().Single();
+				Assert.True(anArticle.PreparePage(aView.DataProperties.Context));
+				aView.DataProperties.SelectedCollector = anArticle;
+				aDocument = (HostDocument)aView.DataProperties.Context.BrowserInstance.Document;
+			});
+
+			IHTMLElementCollection aScripts = aDocument.getElementsByTagName("script");
+			Assert.Equal(Resources.ReadabilityJs, ((IHTMLScriptElement)aScripts.item(aScripts.length - 1, 0)).text);
+			using (var aPackage = OpenPackage("Rivers"))
+			{
+				string aPage = Read(aPackage.GetEntry("page.html"));
+				Assert.Contains("#readability-content img { max-width: 100%; height: auto; }", aPage);
+				Assert.DoesNotContain("<script", aPage);
+			}
+		}
+
+		[Fact]
+		public void AnArticleTheScriptFailedOnIsReportedToTheUser()
+		{
+			string aFile = Path.Combine(aRoot, "broken.html");
+			File.WriteAllText(aFile, PAGE.Replace("</h1>", "</h1><div id=\"errorDiv\">failed</div>"));
+			var aBrowser = new HostBrowser(aFile, new Uri(anAddress + "broken.html"));
+			var aContext = new BrowserContext(new Uri(aBrowser.LocationURL), new ResourceProvider(aBrowser), aBrowser);
+			aContext.SerialiseDom();
+			string aTitle = null;
+			new Thread(() =>
+			{
+				Form aMessage;
+				while ((aMessage = Application.OpenForms.Cast<Form>().FirstOrDefault()) == null)
+				{
+					Thread.Sleep(50);
+				}
+
+				aTitle = aMessage.Text;
+				aMessage.Invoke(new Action(aMessage.Close));
+			}) { IsBackground = true }.Start();
+
+			// what the dialog does when the article is chosen; false makes it fall back to the web page
+			Assert.False(new ArticleCollector().PreparePage(aContext));
+			Assert.Equal(Resources.ArticleCollector_ReadabilityScriptErrorTitle, aTitle);
+		}
+
+		[Fact]
+		public void AnOnlinePdfIsPackaged()
+		{
+			const string aPdf = "%PDF-1.4\n1 0 obj << /Type /Catalog >> endobj\ntrailer << /Root 1 0 R >>\n%%EOF\n";
+			Capture(aPdf, "paper.pdf", aView => Assert.IsType<DocumentCollector>(aView.Offered.Single()));
+
+			using (var aPackage = OpenPackage(Resources.SourceName_Untitled))
+			{
+				Assert.Contains("kind=\"Document\"", Read(aPackage.GetEntry("manifest.xml")));
+				Assert.Equal(aPdf, Read(aPackage.Entries.Single(e => e.Name.EndsWith("_paper.pdf"))));
+			}
+		}
+
+		[Fact]
+		public void AResourceThatCannotBeFetchedIsLeftOutAndTheCaptureGoesOn()
+		{
+			Capture(PAGE.Replace("<h1>", "<img src=\"gone.png\"><h1>"), "rivers.html", aView => { });
+
+			using (var aPackage = OpenPackage("Rivers"))
+			{
+				Assert.Contains("src=\"\"", Read(aPackage.GetEntry("page.html")));
+				Assert.Equal(2, aPackage.Entries.Count(e => e.FullName.StartsWith("resources/")));
+				Assert.Single(aPackage.Entries, e => e.Name.EndsWith("_logo.png"));
+			}
+		}
+
+		[Fact]
+		public void CancelStopsTheCapture()
+		{
+			CaptureView aView = Capture(PAGE, "rivers.html", aCapture => anOnRequest = aPath =>
+			{
+				if (aPath == "/logo.png")
+				{
+					aCapture.CancelRunningCapture();
+				}
+			});
+
+			Assert.Equal(Resources.ErrorDialog_EmptyWebDataSet_Stopped, aView.Message);
+			Assert.Empty(Directory.GetFiles(Path.Combine(aRoot, "out")));
+		}
+
+		[Fact]
+		public void AFolderPathTooLongIsRefused()
+		{
+			Assert.True(FileHelper.IsPathTooLong(Path.Combine(aRoot, new string('a', 230))));
+			Assert.False(FileHelper.IsPathTooLong(Path.Combine(aRoot, "out")));
+		}
+
+		private static string Read(ZipArchiveEntry anEntry)
+		{
+			using (var aReader = new StreamReader(anEntry.Open()))
+			{
+				return aReader.ReadToEnd();
+			}
+		}
+
+		private static byte[] ReadBytes(ZipArchiveEntry anEntry)
+		{
+			using (var aStream = new MemoryStream())
+			{
+				anEntry.Open().CopyTo(aStream);
+				return aStream.ToArray();
+			}
+		}
+
+		/// <summary>
+		/// Loads the page (also served at its address) into the IE stand-in and clicks the toolbar button; in the dialog the
+		/// user picks the folder, accepts the licence, makes the choice given, captures and waits for the end.
+		/// </summary>
+		private CaptureView Capture(string aContent, string aName, Action<CaptureView> aChoice)
+		{
+			string aFile = Path.Combine(aRoot, aName);
+			File.WriteAllText(aFile, aContent);
+			aFiles["/" + aName] = Encoding.UTF8.GetBytes(aContent);
+			var aView = new CaptureView();
+			aView.OnShow = () =>
+			{
+				aView.DataProperties.OutputPath = Path.Combine(aRoot, "out");
+				aView.AcceptLicense();
+				aChoice(aView);
+				aView.Capture();
+			};
+
+			var aManager = new ExtensionManager(aView);
+			Assert.Equal(0, aManager.SetSite(new HostSite(new HostBrowser(aFile, new Uri(anAddress + aName)))));
+			Assert.Equal(0, aManager.Exec(IntPtr.Zero, 0, 0, IntPtr.Zero, IntPtr.Zero));
+			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(30)), "The capture did not end.");
+			return aView;
+		}
+
+		private ZipArchive OpenPackage(string aSourceName)
+		{
+			return new ZipArchive(File.OpenRead(Path.Combine(aRoot, "out", aSourceName + ".nvcx")));
+		}
+
+		private void Serve()
+		{
+			while (true)
+			{
+				HttpListenerContext aContext;
+				try
+				{
+					aContext = aServer.GetContext();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+
+				anOnRequest(aContext.Request.Url.AbsolutePath);
+				byte[] aBody;
+				if (!aFiles.TryGetValue(aContext.Request.Url.AbsolutePath, out aBody))
+				{
+					aContext.Response.StatusCode = 404;
+					aBody = new byte[0];
+				}
+
+				aContext.Response.OutputStream.Write(aBody, 0, aBody.Length);
+				aContext.Response.Close();
+			}
+		}
+
+		/// <summary>
+		/// Plays the user on the NCapture dialog; the end of the capture is the dialog closing or showing a message.
+		/// </summary>
+		private class CaptureView : IWebDataCollectorView, IWebDataControllerFactory
+		{
+			public readonly ManualResetEvent Done = new ManualResetEvent(false);
+			public Action OnShow;
+			public List<IDataCollector> Offered;
+			public string Message;
+
+			public event RunningCollectionCancelledDelegate OnRunningCollectionCancelled;
+			public event CaptureDataDelegate OnCaptureData;
+			public event EndUserLicenseAgreementDelegate OnEndUserLicenseAgreementAcceptance;
+			public event CaptureCanceledDelegate OnCaptureCancelled;
+
+			public IEnumerable<IDataCollector> Collectors { set { Offered = value.ToList(); } }
+			public IDataCollector SelectedCollector { get { return DataProperties.SelectedCollector; } }
+			public CapturedDataProperties DataProperties { get; set; }
+			public bool HasAgreeToEndUserLicense { get; set; }
+
+			public WebDataController CreateController() { return new WebDataController(this, null); }
+			public void AcceptLicense() { OnEndUserLicenseAgreementAcceptance(); }
+			public void Capture() { OnCaptureData(); }
+			public void CancelRunningCapture() { OnRunningCollectionCancelled(); }
+			public void ShowAsModal() { OnShow(); }
+			public void CloseForm() { Done.Set(); }
+			public void DisplayErrorMessage(string anErrorMessage) { Message = anErrorMessage; Done.Set(); }
+			public void DisplayInfoMessage(string aMessage) { Message = aMessage; Done.Set(); }
+			public bool DisplayUpdateAvailable(string aMessage, string anUpdateUrl) { return false; }
+			public void BringFormToFront() { }
+			public void ShowProgress() { }
+			public void HideProgress() { }
+			public void UpdateProgressMessage1(string aMessage) { }
+			public void UpdateProgressMessage2(string aMessage) { }
+			public int GetScreenDpi() { return 96; }
+		}
+	}
+}
