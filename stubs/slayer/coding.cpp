@@ -945,7 +945,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		data.ext["separator"] = string(1, sep);
 		auto grid = cells(data);
 		if (grid.empty()) return E_FAILED;
-		bool nodes = o[3] == "0";
+		bool nodes = o[3] == "0", newAttributes = o[7] == "1";
 		string k = o[6];
 		if (k.empty() || !classification(c, k))
 		{
@@ -955,6 +955,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 			cls.parent = cls.owner = nodes ? kNodeClassifications : kSourceClassifications;
 			if (int e = create(c, cls, false)) return e;
 			k = cls.id;
+			newAttributes = true;
 		}
 		else P.change();
 		std::vector<string> attrIds;
@@ -962,7 +963,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		{
 			string name = grid[0][col].text, id;
 			for (Obj* a : attributes(c, k)) if (a->name == name) id = a->id;
-			if (id.empty())
+			if (id.empty() && newAttributes)	// createNewAttributesIfRequired; else the column is left out
 			{
 				Obj a;
 				a.type = T_ATTRIBUTE; a.name = name; a.parent = a.owner = k;
@@ -976,14 +977,27 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		}
 		for (size_t row = 1; row < grid.size(); row++)
 		{
-			string item;
-			for (auto& e : P.s.objs) if (e.second.name == grid[row][0].text && (nodes ? isNode(e.second.type) : isSource(e.second.type))) item = e.first;
+			string item, name = grid[row][0].text;
+			for (auto& e : P.s.objs) if (e.second.name == name && (nodes ? isNode(e.second.type) : isSource(e.second.type))) item = e.first;
+			if (item.empty() && o[12] == "1")	// createNewSourceOrNodeIfNotExist: in the location named, else the nodes or internals folder
+			{
+				Obj n;
+				n.type = nodes ? T_NODE : T_DOCUMENT; n.name = name;
+				n.parent = n.owner = !o[11].empty() ? o[11] : nodes ? kNodes : "89288984-4637-42a8-8999-fcb8334bda68";
+				if (int e = create(c, n, false)) return e;
+				item = n.id;
+			}
 			if (item.empty()) continue;
 			Strs vals;
 			for (size_t col = 1; col < grid[row].size() && col - 1 < attrIds.size(); col++)
 			{
 				string value = grid[row][col].text, vid;
-				for (Obj* v : values(c, attrIds[col - 1])) if (v->name == value) vid = v->id;
+				if (attrIds[col - 1].empty()) continue;
+				for (Obj* v : values(c, attrIds[col - 1]))	// the file's texts for unassigned and not applicable, when given, name the system values
+				{
+					string format = v->x("system") != "1" ? "" : v->name == P.prop("unassignedLabel") ? o[13] : o[14];
+					if (value == (format.empty() ? v->name : format)) vid = v->id;
+				}
 				if (vid.empty()) { vid = newGuid(); newValue(c, attrIds[col - 1], vid, value, "", false, false); }
 				vals.push_back(vid);
 			}
