@@ -226,8 +226,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             Process process = new Process();
             var directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             process.StartInfo.FileName = Path.Combine(directory, NCAPTURE_UTILITY_FILENAME);
-            // the broker checks the folder its argument is in: "<folder>\." names the folder itself, with the quotes balanced
-            process.StartInfo.Arguments = String.Format("\"{0}\"", Path.Combine(aFolderPath, "."));
+            // the broker checks the folder its argument ends in: a trailing '/' is a separator on Windows and here, and leaves the closing quote unescaped
+            process.StartInfo.Arguments = String.Format("\"{0}/\"", aFolderPath);
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.Start();
             process.WaitForExit();
