@@ -13,6 +13,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
     using ZENMEREX.NCapture.IE.Extension.Collector.Document;
     using ZENMEREX.NCapture.IE.Extension.Collector.Facebook;
+    using ZENMEREX.NCapture.IE.Extension.Collector.Twitter;
     using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
     using ZENMEREX.NCapture.IE.Extension.Core.DTO;
     using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
@@ -161,6 +162,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             yield return new ArticleCollector();
             yield return new DocumentCollector();
             yield return new FacebookDataCollector { AuthenticationProvider = myAuthenticationProvider, NotificationToken = myNotificationToken };
+            yield return new TwitterDataCollector(true);
+            yield return new TwitterDataCollector(false);
         }
 
         private void CheckForProductUpdate()
