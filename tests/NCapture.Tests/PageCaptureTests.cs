@@ -132,7 +132,7 @@ namespace ZENMEREX.NCapture.Tests
 			new Thread(() =>
 			{
 				Form aMessage;
-				while ((aMessage = Application.OpenForms.Cast<Form>().FirstOrDefault()) == null)
+				while ((aMessage = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.IsHandleCreated)) == null)
 				{
 					Thread.Sleep(50);
 				}
