@@ -898,7 +898,14 @@ EXPORT uint64_t nvUpdateClassificationLayout_Async(void* pid, const char* classi
 	});
 }
 
-static string csvCell(const string& v) { return v.find_first_of(",\"\n") == string::npos ? v : "\"" + [&] { string o; for (char ch : v) { if (ch == '"') o += '"'; o += ch; } return o; }() + "\""; }
+// a cell in the text qualifier asked for (ExportMatrixTextQualifier: None 0, SingleQuote 1, DoubleQuote 2) when it holds a separator, qualifier or line break
+static string csvCell(const string& v, const string& sep, char q)
+{
+	if (!q || v.find_first_of(sep + q + "\n") == string::npos) return v;
+	string o(1, q);
+	for (char ch : v) { if (ch == q) o += q; o += ch; }
+	return o + q;
+}
 
 // nvExportClassificationMatrixOptions {fileFormat; textEncoding; decimalSymbol; textQualifier; notApplicable; notAssigned; dateFormat; separator}
 EXPORT uint64_t nvExportClassificationMatrix_Async(void* pid, const void* classificationIds, const void* options, CB)
@@ -907,19 +914,25 @@ EXPORT uint64_t nvExportClassificationMatrix_Async(void* pid, const void* classi
 		Strs t = tokens(pack("iwiiwwww", options));
 		if (t[0] != "1") return 2;	// EXPORTCLASSIFICATIONMATRIX_ERROR_UNSUPPORTED_EXPORT_TYPE: ExportMatrixFileFormat.Text (1) only
 		string sep = t[7].empty() ? "," : t[7], out;
+		char q = t[3] == "1" ? '\'' : t[3] == "2" ? '"' : 0;
+		auto cell = [&](const string& v) { return csvCell(v, sep, q); };
+		auto shown = [&](Obj* v) {	// the system values as the texts given for not applicable and unassigned
+			string text = !v ? t[5] : v->x("system") != "1" ? "" : v->name == P.prop("unassignedLabel") ? t[5] : t[4];
+			return text.empty() && v ? v->name : text;
+		};
 		for (auto& id : strs(classificationIds))
 		{
 			Obj* k = classification(c, id);
 			if (!k) return E_FAILED;
 			auto attrs = attributes(c, k->id);
-			out += csvCell(k->name);
-			for (Obj* a : attrs) out += sep + csvCell(a->name);
+			out += cell(k->name);
+			for (Obj* a : attrs) out += sep + cell(a->name);
 			out += "\n";
 			for (auto& e : P.s.objs)
 			{
 				if (e.second.x("classification") != k->id) continue;
-				out += csvCell(e.second.name);
-				for (Obj* a : attrs) { Obj* v = P.get(e.second.x("av:" + a->id)); out += sep + csvCell(v ? v->name : t[5]); }
+				out += cell(e.second.name);
+				for (Obj* a : attrs) out += sep + cell(shown(P.get(e.second.x("av:" + a->id))));
 				out += "\n";
 			}
 		}
@@ -928,6 +941,23 @@ EXPORT uint64_t nvExportClassificationMatrix_Async(void* pid, const void* classi
 		c.w.s16(f);
 		return 0;
 	});
+}
+
+// the rows of a delimited text, a field in the quote character holding separators, line breaks and doubled quotes
+static std::vector<Strs> delimited(const string& text, char sep, char quote)
+{
+	std::vector<Strs> rows(1, Strs(1));
+	bool quoted = false;
+	for (size_t i = 0; i < text.size(); i++)
+	{
+		char ch = text[i];
+		if (quote && ch == quote && (quoted || rows.back().back().empty())) { if (quoted && i + 1 < text.size() && text[i + 1] == quote) rows.back().back() += text[++i]; else quoted = !quoted; }
+		else if (quoted || (ch != sep && ch != '\n' && ch != '\r')) rows.back().back() += ch;
+		else if (ch == sep) rows.back().emplace_back();
+		else if (ch == '\n') rows.emplace_back(1);
+	}
+	while (!rows.empty() && rows.back().size() == 1 && rows.back()[0].empty()) rows.pop_back();
+	return rows;
 }
 
 // a delimited text file: a header of the item column then attribute names, a row per item (named as in the project)
@@ -939,11 +969,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		string text = readFile(url ? url : "", &ok);
 		if (!ok) return E_FAILED;
 		Strs o = tokens(pack("aaaiiaaiiiiaiaaaa", importOptions));
-		char sep = o[2].empty() ? ',' : o[2][0];
-		Obj data;
-		data.content = text;
-		data.ext["separator"] = string(1, sep);
-		auto grid = cells(data);
+		auto grid = delimited(text, o[2].empty() ? ',' : o[2][0], o[1].empty() ? 0 : o[1][0]);
 		if (grid.empty()) return E_FAILED;
 		bool nodes = o[3] == "0", newAttributes = o[7] == "1";
 		string k = o[6];
@@ -961,7 +987,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		std::vector<string> attrIds;
 		for (size_t col = 1; col < grid[0].size(); col++)
 		{
-			string name = grid[0][col].text, id;
+			string name = grid[0][col], id;
 			for (Obj* a : attributes(c, k)) if (a->name == name) id = a->id;
 			if (id.empty() && newAttributes)	// createNewAttributesIfRequired; else the column is left out
 			{
@@ -977,7 +1003,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		}
 		for (size_t row = 1; row < grid.size(); row++)
 		{
-			string item, name = grid[row][0].text;
+			string item, name = grid[row][0];
 			for (auto& e : P.s.objs) if (e.second.name == name && (nodes ? isNode(e.second.type) : isSource(e.second.type))) item = e.first;
 			if (item.empty() && o[12] == "1")	// createNewSourceOrNodeIfNotExist: in the location named, else the nodes or internals folder
 			{
@@ -991,7 +1017,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 			Strs vals;
 			for (size_t col = 1; col < grid[row].size() && col - 1 < attrIds.size(); col++)
 			{
-				string value = grid[row][col].text, vid;
+				string value = grid[row][col], vid;
 				if (attrIds[col - 1].empty()) continue;
 				for (Obj* v : values(c, attrIds[col - 1]))	// the file's texts for unassigned and not applicable, when given, name the system values
 				{

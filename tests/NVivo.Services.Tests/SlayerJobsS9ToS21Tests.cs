@@ -91,13 +91,13 @@ namespace NVivo.Services.Tests
 				var exported = await t.Project.ExportClassificationMatrixAsync(new List<string> { cls }, new ExportClassificationMatrixOptionsDto { fileFormat = 1, textEncoding = "UTF-8",
 					notApplicableString = "", notAssignedString = "", icuDateTimeFormat = "", textFieldSeparator = "," });
 				Assert.Equal("Person,Gender\nInterview 1,Female\n", File.ReadAllText(exported.url));
-				File.WriteAllText(exported.url, "Person,Gender\nInterview 1,Male\nInterview 3,n/a\n");
+				File.WriteAllText(exported.url, "Person,Gender\nInterview 1,Male\n\"Interview 3, pilot\",n/a\n");
 				var imported = await t.Project.ImportClassificationMatrixAsync(exported.url, 0, new ImportClassificationMatrixOptionsDto { textEncoding = "UTF-8", textQuote = "\"",
 					textFieldSeparator = ",", classificationType = 1, classificationName = "", existingClassificationGUID = cls, guidForSourceOrNodeLocation = "",
 					createNewSourceOrNodeIfNotExist = true, attributeValueFormat_Unassigned = "", attributeValueFormat_NotApplicable = "n/a", decimalSymbol = ".", icuDateTimeFormat = "" });
 				Assert.Equal(cls, imported.classificationId);
 				Assert.Equal(male, (await t.Project.GetSourcePropertiesAsync(doc)).assignedClassification.attributeValues.Single().attributeValueId);
-				string created = (await t.Project.GetFolderContentsAsync(Internals, 0)).folderContents.Single(c => c.theBusinessObject.name == "Interview 3").theBusinessObject.identifier;
+				string created = (await t.Project.GetFolderContentsAsync(Internals, 0)).folderContents.Single(c => c.theBusinessObject.name == "Interview 3, pilot").theBusinessObject.identifier;
 				Assert.Equal("Not Applicable", (await t.Project.GetSourcePropertiesAsync(created)).assignedClassification.attributeValues.Single().attributeValue);
 
 				string site = (await t.Project.CreateClassificationAsync("", Item("Site", Slayer.NVIVO_SYSTEM_SOURCE_CLASSIFICATIONS_FOLDER_ID), false)).classificationId;
