@@ -288,8 +288,11 @@ Obj* Project::get(const string& id, std::initializer_list<int> types)
 	return nullptr;
 }
 
+struct ReadOnly {};	// thrown by change() when the access level is below Contrib; the call fails
+
 void Project::change()
 {
+	if (accessLevel < 2) throw ReadOnly();	// UserAccessLevel: a reader or the public changes nothing
 	if (curReq && changedIn == curReq) return;	// one revision a call
 	changedIn = curReq;
 	undo.push_back({rev + 1, s});
@@ -424,7 +427,8 @@ uint64_t run(void* pid, CB, const std::function<int(Ctx&)>& body)
 	Ctx c{*p, w, rid};
 	auto cancelled = [&]() { std::lock_guard<std::mutex> g(p->cm); return p->cancelled.erase(rid) > 0; };
 	bool stop = cancelled();	// cancelled from inside the start callback: the work is not done
-	int err = stop ? 0 : known ? body(c) : E_FAILED;
+	int err = stop ? 0 : E_FAILED;
+	if (!stop && known) try { err = body(c); } catch (const ReadOnly&) { err = E_FAILED; }
 	if (!stop && up) up(ud, 100);
 	stop = stop || cancelled();	// cancelled while reporting progress: the work is undone
 	if (err || stop)

@@ -556,6 +556,7 @@ EXPORT uint64_t nvSetLogFile_Async(void* pid, const char* logFile, CB)
 
 static int undoTo(Ctx& c, uint64_t revision)
 {
+	if (P.accessLevel < 2) return E_FAILED;	// a reader changes nothing
 	if (P.undo.empty() || P.undo.back().first != revision) return 2;	// UNDO_ERROR_REVISION_ID_INVALID
 	P.redo.push_back({revision, P.s});
 	P.s = P.undo.back().second;
@@ -567,6 +568,7 @@ static int undoTo(Ctx& c, uint64_t revision)
 
 static int redoTo(Ctx& c, uint64_t revision)
 {
+	if (P.accessLevel < 2) return E_FAILED;
 	if (P.redo.empty() || P.redo.back().first != revision) return 2;
 	auto keep = P.redo;
 	keep.pop_back();
@@ -593,6 +595,7 @@ EXPORT uint64_t nvUndo_Async(void* pid, uint64_t revisionId, CB) { RUN { return 
 // undoes the revisions named, newest first; all of them or, when one is not among the latest undoable, none (FAILED)
 static int undoAll(Ctx& c, std::vector<uint64_t> ids)
 {
+	if (P.accessLevel < 2) return E_FAILED;
 	std::sort(ids.rbegin(), ids.rend());
 	for (size_t i = 0; i < ids.size(); i++) if (P.undo.size() <= i || P.undo[P.undo.size() - 1 - i].first != ids[i]) return E_FAILED;
 	for (uint64_t id : ids) undoTo(c, id);
@@ -711,9 +714,10 @@ static uint64_t longCall(void* pid, int milliseconds, bool write, CB)
 		std::unique_lock<std::recursive_mutex> lk(p->m);
 		uint64_t before = p->rev;
 		p->curReq = rid;
-		if (write && !cancelled) { p->change(); p->prop("lastWrite") = itos(nowMs()); }
+		int err = write && !cancelled && p->accessLevel < 2 ? E_FAILED : 0;	// a reader changes nothing
+		if (write && !cancelled && !err) { p->change(); p->prop("lastWrite") = itos(nowMs()); }
 		W w(p);
-		w.i32(0).i32(cancelled).u64(rid).u64(p->rev).i32(p->rev != before);
+		w.i32(err).i32(cancelled).u64(rid).u64(p->rev).i32(p->rev != before);
 		void* result = w.done(64);
 		lk.unlock();
 		if (dn) dn(ud, result);

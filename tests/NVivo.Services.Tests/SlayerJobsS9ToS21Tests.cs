@@ -216,8 +216,10 @@ namespace NVivo.Services.Tests
 				t.Project.Close();
 				t.Project = t.Stack.OpenProject(t.FilePath, false, 1, null);
 				Assert.Equal(1, (await t.Project.GetUserRoleLevelAsync()).userRoleLevel);
+				Assert.Equal(1, (await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None)).ErrorCode);
 				Assert.Equal(1, (await t.Project.ChangeAccessLevelAsync("wrong")).ErrorCode);
 				Assert.Equal(3, (await t.Project.ChangeAccessLevelAsync("owl")).updatedAccessLevel);
+				Assert.Equal(0, (await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None)).ErrorCode);
 				Assert.Equal(1, (await t.Project.ChangeAccessLevelAsync("fox")).updatedAccessLevel);
 				Assert.NotEqual(0, (await t.Project.SetWritePasswordHintAsync("a reader may not")).ErrorCode);
 			}
