@@ -554,11 +554,26 @@ EXPORT uint64_t nvSetLogFile_Async(void* pid, const char* logFile, CB)
 
 #pragma region undo, redo, save
 
+// the objects that going from one store to the other creates, destroys or changes, for the subscribers
+static void touchDiff(Project& p, const Store& from, const Store& to)
+{
+	for (auto& e : from.objs)
+	{
+		auto n = to.objs.find(e.first);
+		const Obj& a = e.second;
+		if (n == to.objs.end()) p.touched.push_back({a.id, a.type, F_DESTROY});
+		else if (a.content != n->second.content) p.touched.push_back({a.id, a.type, F_CONTENT});
+		else if (a.name != n->second.name || a.desc != n->second.desc || a.parent != n->second.parent || a.ext != n->second.ext) p.touched.push_back({a.id, a.type, F_PROPS});
+	}
+	for (auto& e : to.objs) if (!from.objs.count(e.first)) p.touched.push_back({e.first, e.second.type, F_CREATE});
+}
+
 static int undoTo(Ctx& c, uint64_t revision)
 {
 	if (P.accessLevel < 2) return E_FAILED;	// a reader changes nothing
 	if (P.undo.empty() || P.undo.back().first != revision) return 2;	// UNDO_ERROR_REVISION_ID_INVALID
 	P.redo.push_back({revision, P.s});
+	touchDiff(P, P.s, P.undo.back().second);
 	P.s = P.undo.back().second;
 	P.undo.pop_back();
 	P.rev++;
@@ -573,6 +588,7 @@ static int redoTo(Ctx& c, uint64_t revision)
 	auto keep = P.redo;
 	keep.pop_back();
 	P.undo.push_back({revision, P.s});
+	touchDiff(P, P.s, P.redo.back().second);
 	P.s = P.redo.back().second;
 	P.redo = keep;
 	P.rev++;

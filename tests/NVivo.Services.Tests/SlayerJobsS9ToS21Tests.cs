@@ -265,7 +265,7 @@ namespace NVivo.Services.Tests
 
 				string doc = await t.Document("Interview", "text");
 				var onDoc = await t.Project.SubscribeToObjectAsync(doc, 4);
-				var onNodes = await t.Project.SubscribeToObjectTypeAsync(16, 1);
+				var onNodes = await t.Project.SubscribeToObjectTypeAsync(16, 1 | 8);
 				await t.Project.UpdateGeneralPropertiesAsync(TestProject.Id(doc), false, new Dictionary<string, object> { { "name", "Interview 1" } });
 				Assert.True(arrives(e => e == (onDoc.subscriptionKey, doc, 2, 4)));
 				string node = await t.Node("Trust");
@@ -274,10 +274,12 @@ namespace NVivo.Services.Tests
 				Assert.Equal(0, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
 				Assert.Equal(1, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
 				await t.Project.UpdateGeneralPropertiesAsync(TestProject.Id(doc), false, new Dictionary<string, object> { { "name", "Interview 2" } });
-				string after = await t.Node("Care");
-				Assert.True(arrives(e => e.guid == after));
+				var after = await t.Project.CreateNodeAsync(TestProject.NodeInfo("Care"), false, TestProject.NoClassification(), new List<BusinessObjectIdDto>(), None);
+				Assert.True(arrives(e => e.guid == after.guid));
 				lock (events)
 					Assert.Single(events, e => e.key == onDoc.subscriptionKey);
+				await t.Project.UndoAsync(after.RevisionId);
+				Assert.True(arrives(e => e == (onNodes.subscriptionKey, after.guid, 16, 8)));
 			}
 		}
 
