@@ -1312,6 +1312,7 @@ static bool parse(const string& predicate, std::vector<std::tuple<string, bool, 
 static int predicate(Ctx& c, int type, const Strs& keys, const char* pred, int start, int count, const void* sortBy, std::vector<void*>& rows)
 {
 	std::vector<std::tuple<string, bool, string>> terms;
+	if (type < 0 || type > 19 || type == 10 || type == 11 || type == 15) return E_FAILED;	// references, memo links, transactions, statistics: not listed here
 	if (!parse(pred ? pred : "", terms)) return E_FAILED;
 	string tmp;
 	for (auto& k : keys) if (!field(Obj(), k, tmp)) return E_FAILED;

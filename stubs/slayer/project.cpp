@@ -771,7 +771,9 @@ EXPORT uint64_t nvGetCurrentStructureAsDotFile_Async(void* pid, CB)
 		string dot = "digraph project {\n";
 		for (auto& e : P.s.objs)
 		{
-			dot += "  \"" + e.first + "\" [label=\"" + e.second.name + "\"];\n";
+			string label;
+			for (char ch : e.second.name) label += ch == '"' || ch == '\\' ? string("\\") + ch : string(1, ch);
+			dot += "  \"" + e.first + "\" [label=\"" + label + "\"];\n";
 			if (!e.second.parent.empty()) dot += "  \"" + e.second.parent + "\" -> \"" + e.first + "\";\n";
 		}
 		for (auto& r : P.s.refs) dot += "  \"" + r.node + "\" -> \"" + r.source + "\" [style=dashed];\n";

@@ -161,6 +161,7 @@ namespace NVivo.Services.Tests
 				Assert.Equal("C notes", solo.result["name"]);
 				Assert.Single(Rows(one.results));
 				Assert.Equal(1, (await t.Project.PredicateQueryAsync(2, new List<string> { "name" }, "name LIKE 'A%'")).ErrorCode);
+				Assert.Equal(1, (await t.Project.PredicateQueryAsync(11, new List<string> { "name" }, "")).ErrorCode);
 			}
 		}
 
@@ -345,6 +346,9 @@ namespace NVivo.Services.Tests
 					Assert.Equal(value, (await test.TestGenericAsync(value)).sameValue);
 				var dictionary = new Dictionary<string, object> { { "name", "Ann" }, { "age", 40 }, { "inner", new Dictionary<string, object> { { "x", 1.5 } } } };
 				Assert.Equal(dictionary, (await test.TestDictionaryAsync(dictionary)).sameDictionary);
+
+				string doc = await t.Document("Say \"hi\"", "text");
+				Assert.Contains("\"" + doc + "\" [label=\"Say \\\"hi\\\"\"]", (await test.GetCurrentStructureAsDotFileAsync()).dot);
 
 				var valid = new List<string> { "a" };
 				Assert.Equal(0, (await test.ArgumentValidationsAsync(5, "name", "short", "", valid, 2, 3u)).ErrorCode);
