@@ -167,7 +167,7 @@ namespace ZENMEREX.NCapture.Tests
 			using (var aPackage = OpenPackage("Rivers"))
 			{
 				Assert.Contains("src=\"\"", Read(aPackage.GetEntry("page.html")));
-				Assert.Equal(2, aPackage.Entries.Count(e => e.FullName.StartsWith("resources/")));
+				Assert.Equal(4, aPackage.Entries.Count);
 				Assert.Single(aPackage.Entries, e => e.Name.EndsWith("_logo.png"));
 			}
 		}

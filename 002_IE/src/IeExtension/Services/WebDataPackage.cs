@@ -13,7 +13,8 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
     /// <summary>
     /// The NCapture package (.nvcx): a zip holding manifest.xml (source name, description, memo, nodes,
-    /// metadata, kind and the list of files) beside the captured page, document, resources or dataset.
+    /// metadata, kind and the list of files) beside the captured page, document, resources or dataset,
+    /// all at its root, where the page's rewritten links name the resources.
     /// </summary>
     public class WebDataPackage : IWebDataPackage
     {
@@ -32,8 +33,6 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
         private const string PAGE_ENTRY = "page.html";
 
         private const string DATASET_ENTRY = "dataset.xml";
-
-        private const string RESOURCES_FOLDER = "resources/";
 
         #endregion constants
 
@@ -201,12 +200,12 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
                 {
                     if (resource.Content != null)
                     {
-                        AddEntry(archive, RESOURCES_FOLDER + resource.FriendlyName, resource.Content);
+                        AddEntry(archive, resource.FriendlyName, resource.Content);
                         files.Add(resource);
                     }
                     else if (File.Exists(resource.LocalPath))
                     {
-                        AddEntry(archive, RESOURCES_FOLDER + resource.FriendlyName, resource.LocalPath);
+                        AddEntry(archive, resource.FriendlyName, resource.LocalPath);
                         files.Add(resource);
                     }
                 }
@@ -243,7 +242,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
                     foreach (DataPackageResource resource in files)
                     {
-                        WriteFile(writer, RESOURCES_FOLDER + resource.FriendlyName, resource.Type.ToString(), resource.Uri);
+                        WriteFile(writer, resource.FriendlyName, resource.Type.ToString(), resource.Uri);
                     }
 
                     writer.WriteEndElement();

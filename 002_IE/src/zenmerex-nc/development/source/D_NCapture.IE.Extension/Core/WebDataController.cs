@@ -262,35 +262,43 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
                                   Nodes = properties.Nodes ?? new string[0]
                               };
 
-            properties.SelectedCollector.CollectData(myContext, package, myAuthenticationProvider, myNotificationToken, properties.IncludeCoordinates, out myIsRefreshRequired);
-
-            // a stopped dataset keeps the rows collected so far, anything else stopped is dropped
-            if (myWorker.CancellationPending && package.Kind != WebDataPackage.KIND_DATASET)
+            try
             {
-                anEventArgs.Cancel = true;
-                return;
-            }
+                properties.SelectedCollector.CollectData(myContext, package, myAuthenticationProvider, myNotificationToken, properties.IncludeCoordinates, out myIsRefreshRequired);
 
-            if (package.IsEmpty || package.Kind == null)
+                // a stopped dataset keeps the rows collected so far, anything else stopped is dropped
+                if (myWorker.CancellationPending && package.Kind != WebDataPackage.KIND_DATASET)
+                {
+                    anEventArgs.Cancel = true;
+                    return;
+                }
+
+                if (package.IsEmpty || package.Kind == null)
+                {
+                    anEventArgs.Result = null;
+                    return;
+                }
+
+                string destination = Path.Combine(properties.OutputPath, properties.SourceName + FileHelper.INTERMEDIATE_FILE_EXTENSION);
+                int result = FileHelper.CopyUsingBrokerProcess(package.OutputPath, destination);
+
+                if (result == FileHelper.ERROR_NO_WRITE_ACCESS)
+                {
+                    throw new NoWriteAccessException(Resources.CollectorForm_NoWriteAccess + properties.OutputPath);
+                }
+
+                if (result != FileHelper.SUCCESSFUL)
+                {
+                    throw new FailToWriteException(Resources.CollectorForm_FailWriting + properties.OutputPath);
+                }
+
+                anEventArgs.Result = destination;
+            }
+            finally
             {
-                anEventArgs.Result = null;
-                return;
+                // the export folder is shared by every IE window: only this capture's package is removed
+                File.Delete(package.OutputPath);
             }
-
-            string destination = Path.Combine(properties.OutputPath, properties.SourceName + FileHelper.INTERMEDIATE_FILE_EXTENSION);
-            int result = FileHelper.CopyUsingBrokerProcess(package.OutputPath, destination);
-
-            if (result == FileHelper.ERROR_NO_WRITE_ACCESS)
-            {
-                throw new NoWriteAccessException(Resources.CollectorForm_NoWriteAccess + properties.OutputPath);
-            }
-
-            if (result != FileHelper.SUCCESSFUL)
-            {
-                throw new FailToWriteException(Resources.CollectorForm_FailWriting + properties.OutputPath);
-            }
-
-            anEventArgs.Result = destination;
         }
 
         private void HandleProgressChanged(object aSender, ProgressChangedEventArgs anEventArgs)
@@ -314,7 +322,6 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
         {
             LocalServices.Instance.CredentialStorageService.Save();
             FileHelper.CleanResourceTempDirectory();
-            FileHelper.CleanExportTempDirectory();
             myView.HideProgress();
 
             // a collector that signed the user in asks for the page to be shown again as the signed-in user sees it
