@@ -33,7 +33,11 @@ namespace ZENMEREX.NCapture.Tests
 
 		private readonly DialogFollower aSignIn = new DialogFollower();
 
+		private readonly ChoosingView aView = new ChoosingView();
+
 		private WebServicesHost aHost;
+
+		private WebDataController aController;
 
 		public FacebookCollectorTests()
 		{
@@ -61,7 +65,7 @@ namespace ZENMEREX.NCapture.Tests
 		public void PageWallOverTwoPagesGivesEveryPostAndCommentWithItsPoster()
 		{
 			StartServices(null);
-			var aView = Capture(PAGE_URL);
+			Capture(PAGE_URL);
 
 			Assert.Null(aView.Message);
 			Assert.Equal(
@@ -78,13 +82,25 @@ namespace ZENMEREX.NCapture.Tests
 		}
 
 		[Fact]
+		public void SignInIsKeptForTheNextCaptureInTheWindow()
+		{
+			StartServices(null);
+			Capture(PAGE_URL);
+			Capture(PAGE_URL);
+
+			Assert.Null(aView.Message);
+			Assert.Equal(2, Directory.GetFiles(Path.Combine(aRoot, "out")).Length);
+			Assert.Equal(1, aSignIn.SignIns);
+		}
+
+		[Fact]
 		public void ExpiredTokenLeadsToSigningInAgain()
 		{
 			StartServices(null);
 			var aStore = LocalServices.Instance.CredentialStorageService;
 
 			// Facebook ends the session while the dialog is open: the token kept at sign-in is now an expired one
-			var aView = Capture(PAGE_URL, () => aStore.AddCredentials(new Credentials(FacebookAuthenticationService.FACEBOOK_SERVICE_GUID, "100001", "EAAexpiredAlice", DateTime.UtcNow.AddHours(1))));
+			Capture(PAGE_URL, () => aStore.AddCredentials(new Credentials(FacebookAuthenticationService.FACEBOOK_SERVICE_GUID, "100001", "EAAexpiredAlice", DateTime.UtcNow.AddHours(1))));
 
 			Assert.Null(aView.Message);
 			Assert.Equal(10, ReadPackageRows().Count);
@@ -96,7 +112,7 @@ namespace ZENMEREX.NCapture.Tests
 		public void UsersOwnWallIsRefused()
 		{
 			StartServices(null);
-			var aView = Capture("https://www.facebook.com/alice.walker");
+			Capture("https://www.facebook.com/alice.walker");
 
 			Assert.NotEmpty(aView.Offered);
 			Assert.DoesNotContain(aView.Offered, c => c is FacebookDataCollector);
@@ -117,7 +133,7 @@ namespace ZENMEREX.NCapture.Tests
 			File.WriteAllText(Path.Combine(aData, "facebook.json"), aGraph.ToString());
 			StartServices(aData);
 
-			var aView = Capture(PAGE_URL);
+			Capture(PAGE_URL);
 
 			Assert.Equal("(#803) Some of the aliases you requested do not exist: 100009", aView.Message);
 			Assert.Empty(Directory.GetFiles(Path.Combine(aRoot, "out")));
@@ -126,6 +142,7 @@ namespace ZENMEREX.NCapture.Tests
 		private void StartServices(string aDataDirectory)
 		{
 			aHost = WebServicesHost.Start(0, aDataDirectory);
+			aController = new WebDataController(aView, aSignIn);
 			Environment.SetEnvironmentVariable("NCAPTURE_SERVICE_URL", aHost.BaseUrl + "ncapture/");
 			Environment.SetEnvironmentVariable("FACEBOOK_GRAPH_URL", aHost.BaseUrl + "graph/v3.3");
 			Environment.SetEnvironmentVariable("FACEBOOK_WWW_URL", aHost.BaseUrl + "facebook");
@@ -134,13 +151,12 @@ namespace ZENMEREX.NCapture.Tests
 		/// <summary>
 		/// The toolbar click on a facebook.com page, the user choosing the Facebook capture (if offered) into the test's folder.
 		/// </summary>
-		private ChoosingView Capture(string aUrl, Action aWhileDialogOpen = null)
+		private void Capture(string aUrl, Action aWhileDialogOpen = null)
 		{
 			SynchronizationContext.SetSynchronizationContext(null);
-			var aView = new ChoosingView { OutputPath = Path.Combine(aRoot, "out"), WhileDialogOpen = aWhileDialogOpen };
-			var aContext = new BrowserContext(new Uri(aUrl), new ResourceProvider(null), null, new NcHtmlDocument("<html><body></body></html>", "Riverside Library"), "HTML Document");
-			new WebDataController(aView, aSignIn).Execute(aContext, null);
-			return aView;
+			aView.OutputPath = Path.Combine(aRoot, "out");
+			aView.WhileDialogOpen = aWhileDialogOpen;
+			aController.Execute(new BrowserContext(new Uri(aUrl), new ResourceProvider(null), null, new NcHtmlDocument("<html><body></body></html>", "Riverside Library"), "HTML Document"), null);
 		}
 
 		/// <summary>
@@ -223,6 +239,7 @@ namespace ZENMEREX.NCapture.Tests
 
 			public void ShowAsModal()
 			{
+				aClosed.Reset();
 				SelectedCollector = Offered.OfType<FacebookDataCollector>().FirstOrDefault();
 				if (SelectedCollector == null)
 				{
