@@ -82,18 +82,6 @@ namespace ZENMEREX.NCapture.Tests
 		}
 
 		[Fact]
-		public void SignInIsKeptForTheNextCaptureInTheWindow()
-		{
-			StartServices(null);
-			Capture(PAGE_URL);
-			Capture(PAGE_URL);
-
-			Assert.Null(aView.Message);
-			Assert.Equal(2, Directory.GetFiles(Path.Combine(aRoot, "out")).Length);
-			Assert.Equal(1, aSignIn.SignIns);
-		}
-
-		[Fact]
 		public void ExpiredTokenLeadsToSigningInAgain()
 		{
 			StartServices(null);

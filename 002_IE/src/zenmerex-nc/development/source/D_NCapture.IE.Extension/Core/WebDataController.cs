@@ -50,8 +50,6 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
         private readonly INotificationToken myNotificationToken;
 
-        private readonly List<IDataCollector> myCollectors;
-
         private BrowserContext myContext;
 
         private InternetExplorer myBrowserInstance;
@@ -87,7 +85,6 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             myWorker.ProgressChanged += HandleProgressChanged;
             myWorker.RunWorkerCompleted += HandleCollectDataCompleted;
             myNotificationToken = new NotificationToken(myWorker);
-            myCollectors = CreateCollectors().ToList();
 
             myView.OnCaptureData += HandleCaptureData;
             myView.OnCaptureCancelled += HandleCaptureCancelled;
@@ -121,7 +118,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             LocalServices.Instance.CredentialStorageService.Load();
             CheckForProductUpdate();
 
-            List<IDataCollector> collectors = myCollectors.Where(c => c.CanCollect(aContext)).ToList();
+            List<IDataCollector> collectors = CreateCollectors().Where(c => c.CanCollect(aContext)).ToList();
 
             var properties = new CapturedDataProperties(collectors)
                                  {
