@@ -6,7 +6,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
 
     public class SettingsConfigurationService : ISettingsConfigurationService
     {
-        private const String ZENMEREX_NCAPTURE_FOLDER_NAME = "ZENMEREX_International\\NCapture";
+        private static readonly String ZENMEREX_NCAPTURE_FOLDER_NAME = Path.Combine("ZENMEREX_International", "NCapture");
 
         public String ApplicationSettingsPath
         {
