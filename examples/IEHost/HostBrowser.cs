@@ -8,11 +8,11 @@ namespace ZENMEREX.NCapture.IEHost
 
 	public class HostBrowser : InternetExplorer
 	{
-		private readonly string aFile;
+		private readonly string myFile;
 
 		public HostBrowser(string aFile, Uri anAddress)
 		{
-			this.aFile = aFile;
+			myFile = aFile;
 			LocationURL = anAddress.AbsoluteUri;
 
 			// a PDF is shown by the PDF reader's control, which is no HTML document (and this host has none)
@@ -25,7 +25,7 @@ namespace ZENMEREX.NCapture.IEHost
 		/// </summary>
 		public void Refresh()
 		{
-			Document = Type == "HTML Document" ? new HostDocument(aFile, new Uri(LocationURL)) : null;
+			Document = Type == "HTML Document" ? new HostDocument(myFile) : null;
 		}
 
 		public object Document { get; private set; }
@@ -49,11 +49,11 @@ namespace ZENMEREX.NCapture.IEHost
 
 		private const int E_NOINTERFACE = unchecked((int)0x80004002);
 
-		private readonly HostBrowser aBrowser;
+		private readonly HostBrowser myBrowser;
 
 		public HostSite(HostBrowser aBrowser)
 		{
-			this.aBrowser = aBrowser;
+			myBrowser = aBrowser;
 		}
 
 		public void QueryService(ref Guid guidService, ref Guid riid, out object ppvObject)
@@ -63,7 +63,7 @@ namespace ZENMEREX.NCapture.IEHost
 				throw new COMException("No such service.", E_NOINTERFACE);
 			}
 
-			ppvObject = aBrowser;
+			ppvObject = myBrowser;
 		}
 	}
 }

@@ -8,17 +8,16 @@ namespace ZENMEREX.NCapture.IEHost
 
 	public class HostElementCollection : IHTMLElementCollection
 	{
-		private readonly List<HostElement> anElements;
+		private readonly List<HostElement> myElements;
 
 		public HostElementCollection(IEnumerable<HostElement> anElements)
 		{
-			this.anElements = anElements.ToList();
+			myElements = anElements.ToList();
 		}
 
 		public int length
 		{
-			get { return anElements.Count; }
-			set { anElements.RemoveRange(value, anElements.Count - value); }
+			get { return myElements.Count; }
 		}
 
 		public object item(object name, object index)
@@ -26,7 +25,7 @@ namespace ZENMEREX.NCapture.IEHost
 			if (name is int)
 			{
 				int aPosition = (int)name;
-				return aPosition >= 0 && aPosition < anElements.Count ? anElements[aPosition] : null;
+				return aPosition >= 0 && aPosition < myElements.Count ? myElements[aPosition] : null;
 			}
 
 			return null;
@@ -35,21 +34,21 @@ namespace ZENMEREX.NCapture.IEHost
 
 	public class HostStyleSheets : IHTMLStyleSheetsCollection
 	{
-		private readonly List<HostStyleSheet> aStyleSheets;
+		private readonly List<HostStyleSheet> myStyleSheets;
 
 		public HostStyleSheets(IEnumerable<HostStyleSheet> aStyleSheets)
 		{
-			this.aStyleSheets = aStyleSheets.ToList();
+			myStyleSheets = aStyleSheets.ToList();
 		}
 
 		public int length
 		{
-			get { return aStyleSheets.Count; }
+			get { return myStyleSheets.Count; }
 		}
 
 		public object item(ref object pvarIndex)
 		{
-			return pvarIndex is int && (int)pvarIndex < aStyleSheets.Count ? aStyleSheets[(int)pvarIndex] : null;
+			return pvarIndex is int && (int)pvarIndex < myStyleSheets.Count ? myStyleSheets[(int)pvarIndex] : null;
 		}
 	}
 
@@ -58,39 +57,22 @@ namespace ZENMEREX.NCapture.IEHost
 	/// </summary>
 	public class HostStyleSheet : IHTMLStyleSheet
 	{
-		private readonly HtmlNode aNode;
+		private readonly HtmlNode myNode;
 
 		public HostStyleSheet(HtmlNode aNode)
 		{
-			this.aNode = aNode;
-		}
-
-		public bool disabled
-		{
-			get { return aNode.Attributes.Contains("disabled"); }
-			set
-			{
-				if (value)
-				{
-					aNode.SetAttributeValue("disabled", "disabled");
-				}
-				else
-				{
-					aNode.Attributes.Remove("disabled");
-				}
-			}
+			myNode = aNode;
 		}
 
 		public string href
 		{
-			get { return aNode.Name == "link" ? aNode.GetAttributeValue("href", string.Empty) : null; }
-			set { aNode.SetAttributeValue("href", value); }
+			get { return myNode.Name == "link" ? myNode.GetAttributeValue("href", string.Empty) : null; }
 		}
 
 		public string cssText
 		{
-			get { return aNode.Name == "style" ? aNode.InnerHtml : string.Empty; }
-			set { aNode.InnerHtml = value; }
+			get { return myNode.Name == "style" ? myNode.InnerHtml : string.Empty; }
+			set { myNode.InnerHtml = value; }
 		}
 	}
 }

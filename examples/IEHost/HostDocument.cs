@@ -10,44 +10,27 @@ namespace ZENMEREX.NCapture.IEHost
 
 	public class HostDocument : IHTMLDocument2, IHTMLDocument3, IHTMLWindow2
 	{
-		private readonly HtmlDocument aDocument = new HtmlDocument();
-		private readonly Dictionary<HtmlNode, HostElement> anElements = new Dictionary<HtmlNode, HostElement>();
+		private readonly HtmlDocument myDocument = new HtmlDocument();
+		private readonly Dictionary<HtmlNode, HostElement> myElements = new Dictionary<HtmlNode, HostElement>();
 
-		public HostDocument(string aFile, Uri anAddress)
+		public HostDocument(string aFile)
 		{
-			aDocument.Load(aFile);
-			url = anAddress.AbsoluteUri;
-		}
-
-		public IHTMLElementCollection all
-		{
-			get { return new HostElementCollection(aDocument.DocumentNode.Descendants().Where(n => n.NodeType == HtmlNodeType.Element).Select(Wrap)); }
+			myDocument.Load(aFile);
 		}
 
 		public IHTMLElement body
 		{
-			get { return Wrap(aDocument.DocumentNode.SelectSingleNode("//body")); }
+			get { return Wrap(myDocument.DocumentNode.SelectSingleNode("//body")); }
 		}
 
 		public string title
 		{
 			get
 			{
-				HtmlNode aTitle = aDocument.DocumentNode.SelectSingleNode("//title");
+				HtmlNode aTitle = myDocument.DocumentNode.SelectSingleNode("//title");
 				return aTitle != null ? HtmlEntity.DeEntitize(aTitle.InnerText).Trim() : string.Empty;
 			}
-
-			set
-			{
-				HtmlNode aTitle = aDocument.DocumentNode.SelectSingleNode("//title");
-				if (aTitle != null)
-				{
-					aTitle.InnerHtml = HtmlEntity.Entitize(value);
-				}
-			}
 		}
-
-		public string url { get; set; }
 
 		public IHTMLWindow2 parentWindow
 		{
@@ -56,35 +39,30 @@ namespace ZENMEREX.NCapture.IEHost
 
 		public IHTMLStyleSheetsCollection styleSheets
 		{
-			get { return new HostStyleSheets(aDocument.DocumentNode.Descendants().Where(IsStyleSheet).Select(n => new HostStyleSheet(n))); }
-		}
-
-		public IHTMLElement documentElement
-		{
-			get { return Wrap(aDocument.DocumentNode.SelectSingleNode("/html")); }
+			get { return new HostStyleSheets(myDocument.DocumentNode.Descendants().Where(IsStyleSheet).Select(n => new HostStyleSheet(n))); }
 		}
 
 		public IHTMLElement createElement(string eTag)
 		{
-			return Wrap(aDocument.CreateElement(eTag));
+			return Wrap(myDocument.CreateElement(eTag));
 		}
 
 		public IHTMLStyleSheet createStyleSheet(string bstrHref = "", int lIndex = -1)
 		{
-			HtmlNode aStyle = aDocument.CreateElement("style");
-			HtmlNode aHead = aDocument.DocumentNode.SelectSingleNode("//head") ?? aDocument.DocumentNode;
+			HtmlNode aStyle = myDocument.CreateElement("style");
+			HtmlNode aHead = myDocument.DocumentNode.SelectSingleNode("//head") ?? myDocument.DocumentNode;
 			aHead.AppendChild(aStyle);
 			return new HostStyleSheet(aStyle);
 		}
 
 		public IHTMLElement getElementById(string v)
 		{
-			return Wrap(aDocument.GetElementbyId(v));
+			return Wrap(myDocument.GetElementbyId(v));
 		}
 
 		public IHTMLElementCollection getElementsByTagName(string v)
 		{
-			return new HostElementCollection(aDocument.DocumentNode.Descendants(v.ToLowerInvariant()).Select(Wrap));
+			return new HostElementCollection(myDocument.DocumentNode.Descendants(v.ToLowerInvariant()).Select(Wrap));
 		}
 
 		/// <summary>
@@ -103,10 +81,10 @@ namespace ZENMEREX.NCapture.IEHost
 			}
 
 			HostElement anElement;
-			if (!anElements.TryGetValue(aNode, out anElement))
+			if (!myElements.TryGetValue(aNode, out anElement))
 			{
 				anElement = new HostElement(this, aNode);
-				anElements.Add(aNode, anElement);
+				myElements.Add(aNode, anElement);
 			}
 
 			return anElement;

@@ -13,41 +13,24 @@ namespace ZENMEREX.NCapture.IEHost
 
 		public const int WINDOW_HEIGHT = 768;
 
-		private readonly HostDocument aDocument;
-		private readonly HtmlNode aNode;
+		private readonly HostDocument myDocument;
+		private readonly HtmlNode myNode;
 
 		public HostElement(HostDocument aDocument, HtmlNode aNode)
 		{
-			this.aDocument = aDocument;
-			this.aNode = aNode;
-		}
-
-		public string tagName
-		{
-			get { return aNode.Name.ToUpperInvariant(); }
+			myDocument = aDocument;
+			myNode = aNode;
 		}
 
 		public IHTMLElement parentElement
 		{
-			get { return aDocument.Wrap(aNode.ParentNode); }
+			get { return myDocument.Wrap(myNode.ParentNode); }
 		}
 
 		public string innerHTML
 		{
-			get { return aNode.InnerHtml; }
-			set { aNode.InnerHtml = value; }
-		}
-
-		public string innerText
-		{
-			get { return HtmlEntity.DeEntitize(aNode.InnerText); }
-			set { aNode.InnerHtml = HtmlEntity.Entitize(value); }
-		}
-
-		public string outerHTML
-		{
-			get { return aNode.OuterHtml; }
-			set { aNode.ParentNode.ReplaceChild(HtmlNode.CreateNode(value), aNode); }
+			get { return myNode.InnerHtml; }
+			set { myNode.InnerHtml = value; }
 		}
 
 		public int scrollHeight
@@ -60,34 +43,22 @@ namespace ZENMEREX.NCapture.IEHost
 			get { return WINDOW_WIDTH; }
 		}
 
-		public string src
-		{
-			get { return aNode.GetAttributeValue("src", string.Empty); }
-			set { aNode.SetAttributeValue("src", value); }
-		}
-
 		/// <summary>
 		/// A script's text is kept as it is, not parsed as HTML.
 		/// </summary>
 		public string text
 		{
-			get { return aNode.InnerHtml; }
+			get { return myNode.InnerHtml; }
 			set
 			{
-				aNode.RemoveAllChildren();
-				aNode.AppendChild(aNode.OwnerDocument.CreateTextNode(value));
+				myNode.RemoveAllChildren();
+				myNode.AppendChild(myNode.OwnerDocument.CreateTextNode(value));
 			}
-		}
-
-		public string type
-		{
-			get { return aNode.GetAttributeValue("type", string.Empty); }
-			set { aNode.SetAttributeValue("type", value); }
 		}
 
 		public IHTMLDOMNode appendChild(IHTMLDOMNode newChild)
 		{
-			aNode.AppendChild(((HostElement)newChild).aNode);
+			myNode.AppendChild(((HostElement)newChild).myNode);
 			return newChild;
 		}
 	}

@@ -12,10 +12,11 @@ namespace SHDocVw
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IWebBrowser2
 	{
-		/// <summary>The active document (an mshtml document for an HTML page).</summary>
+		/// <summary>Loads the current page again.</summary>
 		[DispId(-550)]
 		void Refresh();
 
+		/// <summary>The active document (an mshtml document for an HTML page).</summary>
 		[DispId(203)]
 		object Document { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 

@@ -1,4 +1,4 @@
-// Stands in for Internet Explorer's SHDocVw type library: the READYSTATE values of a document.
+// Stands in for Internet Explorer's SHDocVw type library: the READYSTATE value the NCapture add-on checks.
 namespace SHDocVw
 {
 	/// <summary>
@@ -6,10 +6,6 @@ namespace SHDocVw
 	/// </summary>
 	public enum tagREADYSTATE
 	{
-		READYSTATE_UNINITIALIZED = 0,
-		READYSTATE_LOADING = 1,
-		READYSTATE_LOADED = 2,
-		READYSTATE_INTERACTIVE = 3,
 		READYSTATE_COMPLETE = 4
 	}
 }

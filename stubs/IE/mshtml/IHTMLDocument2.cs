@@ -13,17 +13,11 @@ namespace mshtml
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IHTMLDocument2
 	{
-		[DispId(1003)]
-		IHTMLElementCollection all { [return: MarshalAs(UnmanagedType.Interface)] get; }
-
 		[DispId(1004)]
 		IHTMLElement body { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
 		[DispId(1012)]
-		string title { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
-
-		[DispId(1025)]
-		string url { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
+		string title { [return: MarshalAs(UnmanagedType.BStr)] get; }
 
 		[DispId(1067)]
 		[return: MarshalAs(UnmanagedType.Interface)]

@@ -5,16 +5,13 @@ namespace mshtml
 	using System.Runtime.InteropServices;
 
 	/// <summary>
-	/// The DOM level of the HTML document: its root element and element look-ups.
+	/// The DOM level of the HTML document: element look-ups.
 	/// </summary>
 	[ComImport]
 	[Guid("3050F485-98B5-11CF-BB82-00AA00BDCE0B")]
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IHTMLDocument3
 	{
-		[DispId(1075)]
-		IHTMLElement documentElement { [return: MarshalAs(UnmanagedType.Interface)] get; }
-
 		[DispId(1088)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		IHTMLElement getElementById([In, MarshalAs(UnmanagedType.BStr)] string v);

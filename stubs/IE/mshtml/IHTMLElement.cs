@@ -12,19 +12,10 @@ namespace mshtml
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IHTMLElement
 	{
-		[DispId(-2147417108)]
-		string tagName { [return: MarshalAs(UnmanagedType.BStr)] get; }
-
 		[DispId(-2147418104)]
 		IHTMLElement parentElement { [return: MarshalAs(UnmanagedType.Interface)] get; }
 
 		[DispId(-2147417086)]
 		string innerHTML { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
-
-		[DispId(-2147417085)]
-		string innerText { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
-
-		[DispId(-2147417084)]
-		string outerHTML { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
 	}
 }

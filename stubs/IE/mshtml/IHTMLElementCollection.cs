@@ -13,7 +13,7 @@ namespace mshtml
 	public interface IHTMLElementCollection
 	{
 		[DispId(1500)]
-		int length { set; get; }
+		int length { get; }
 
 		[DispId(0)]
 		[return: MarshalAs(UnmanagedType.IDispatch)]

@@ -12,13 +12,7 @@ namespace mshtml
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IHTMLScriptElement
 	{
-		[DispId(1001)]
-		string src { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
-
 		[DispId(1006)]
 		string text { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
-
-		[DispId(1009)]
-		string type { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
 	}
 }

@@ -12,11 +12,8 @@ namespace mshtml
 	[InterfaceType(ComInterfaceType.InterfaceIsDual)]
 	public interface IHTMLStyleSheet
 	{
-		[DispId(-2147418036)]
-		bool disabled { set; get; }
-
 		[DispId(1006)]
-		string href { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
+		string href { [return: MarshalAs(UnmanagedType.BStr)] get; }
 
 		[DispId(1014)]
 		string cssText { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
