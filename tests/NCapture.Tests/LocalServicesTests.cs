@@ -8,31 +8,12 @@ namespace ZENMEREX.NCapture.Tests
 
 	/// <summary>
 	/// The settings and credentials the add-on keeps between sessions, through LocalServices as the add-on reaches them.
-	/// The application data folder (XDG_CONFIG_HOME under Mono) points at a folder of the test's own;
-	/// other tests that go through the LocalServices singleton join this collection, so they don't run alongside.
+	/// The application data folder (XDG_CONFIG_HOME under Mono) points at a folder of the test's own (AddOnTestHost).
 	/// </summary>
 	[Collection("LocalServices")]
-	public class LocalServicesTests : IDisposable
+	public class LocalServicesTests : AddOnTestHost
 	{
 		private static readonly Guid aService = new Guid("DFE7BD94-5C1F-43F4-9131-0DD1D9702A15");
-
-		private readonly string aRoot = Path.Combine(Path.GetTempPath(), "ncapture-" + Guid.NewGuid().ToString("N"));
-
-		private readonly string aPreviousConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-
-		public LocalServicesTests()
-		{
-			Directory.CreateDirectory(aRoot);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aRoot);
-			LocalServices.Instance.Reset();
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aPreviousConfigHome);
-			LocalServices.Instance.Reset();
-			Directory.Delete(aRoot, true);
-		}
 
 		[Fact]
 		public void SettingsAreRememberedForTheNextSession()

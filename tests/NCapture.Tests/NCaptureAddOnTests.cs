@@ -3,47 +3,20 @@ namespace ZENMEREX.NCapture.Tests
 	using System;
 	using System.Collections.Generic;
 	using System.IO;
-	using System.IO.Compression;
 	using System.Linq;
-	using System.Threading;
 	using Microsoft.Win32;
 	using Xunit;
 	using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
 	using ZENMEREX.NCapture.IE.Extension.Core;
-	using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
 	using ZENMEREX.NCapture.IE.Extension.Properties;
 	using ZENMEREX.NCapture.IE.Extension.ViewModels;
-	using ZENMEREX.NCapture.IEHost;
 
 	/// <summary>
 	/// The IE add-on as Internet Explorer drives it: registration, the toolbar click, the dialog's events, the broker.
 	/// </summary>
 	[Collection("LocalServices")]
-	public class NCaptureAddOnTests : IDisposable
+	public class NCaptureAddOnTests : AddOnTestHost
 	{
-		private readonly string aRoot = Path.Combine(Path.GetTempPath(), "ncapture-" + Guid.NewGuid().ToString("N"));
-
-		private readonly string aPreviousConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-
-		private readonly string aPreviousServiceUrl = Environment.GetEnvironmentVariable("NCAPTURE_SERVICE_URL");
-
-		public NCaptureAddOnTests()
-		{
-			Directory.CreateDirectory(aRoot);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aRoot);
-			// the dialog's update check finds no NCapture service here (a closed loopback port) and carries on
-			Environment.SetEnvironmentVariable("NCAPTURE_SERVICE_URL", "http://127.0.0.1:9/");
-			LocalServices.Instance.Reset();
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aPreviousConfigHome);
-			Environment.SetEnvironmentVariable("NCAPTURE_SERVICE_URL", aPreviousServiceUrl);
-			LocalServices.Instance.Reset();
-			Directory.Delete(aRoot, true);
-		}
-
 		[Fact]
 		public void RegistrationWritesAndRemovesTheInternetExplorerKeys()
 		{
@@ -72,25 +45,25 @@ namespace ZENMEREX.NCapture.Tests
 		public void ToolbarClickOffersThePageCollectorsAndLeavesAPackageInTheChosenFolder()
 		{
 			var aView = new ScriptedView();
-			string aFolder = Path.Combine(aRoot, "out");
+			string aFolder = Path.Combine(aRoot, "chosen");
 			aView.OnShow = () =>
 			{
 				aView.DataProperties.OutputPath = aFolder;
 				aView.DataProperties.Nodes = new[] { "Pages" };
 				aView.AcceptLicense();
-				aView.Capture();
+				CheckFolderAndCapture(aView);
 			};
 
 			ClickToolbarButton(aView);
 
 			Assert.Equal(new[] { WebPageCollector.IDENTIFIER_WEB_PAGE, ArticleCollector.IDENTIFIER_ARTICLE }, aView.Offered.Select(c => c.Identifier));
-			Assert.True(aView.Closed.WaitOne(TimeSpan.FromSeconds(60)), aView.Error);
-			using (var aPackage = new ZipArchive(File.OpenRead(Path.Combine(aFolder, "A quiet page.nvcx"))))
+			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(60)), aView.Message);
+			using (var aPackage = new Package(Path.Combine(aFolder, "A quiet page.nvcx")))
 			{
-				string aManifest = new StreamReader(aPackage.GetEntry("manifest.xml").Open()).ReadToEnd();
+				string aManifest = aPackage.Read("manifest.xml");
 				Assert.Contains("<node>Pages</node>", aManifest);
 				Assert.Contains("kind=\"WebPage\"", aManifest);
-				Assert.Contains("Nothing happens here", new StreamReader(aPackage.GetEntry("page.html").Open()).ReadToEnd());
+				Assert.Contains("Nothing happens here", aPackage.Read("page.html"));
 			}
 		}
 
@@ -98,20 +71,21 @@ namespace ZENMEREX.NCapture.Tests
 		public void CaptureIsRefusedUntilTheLicenseAgreementIsAccepted()
 		{
 			var aView = new ScriptedView();
-			string aFolder = Path.Combine(aRoot, "out");
+			string aFolder = Path.Combine(aRoot, "chosen");
 			aView.OnShow = () =>
 			{
 				aView.DataProperties.OutputPath = aFolder;
-				aView.Capture();
-				Assert.Equal(Resources.EndUserLicenseAgreementControl_Instruction, aView.Error);
+				CheckFolderAndCapture(aView);
+				Assert.Equal(Resources.EndUserLicenseAgreementControl_Instruction, aView.Message);
 				Assert.False(aView.HasAgreeToEndUserLicense);
+				aView.Done.Reset();
 				aView.AcceptLicense();
-				aView.Capture();
+				CheckFolderAndCapture(aView);
 			};
 
 			ClickToolbarButton(aView);
 
-			Assert.True(aView.Closed.WaitOne(TimeSpan.FromSeconds(60)), aView.Error);
+			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(60)), aView.Message);
 			Assert.Single(Directory.GetFiles(aFolder, "*.nvcx"));
 		}
 
@@ -155,69 +129,17 @@ namespace ZENMEREX.NCapture.Tests
 
 		private static void ClickToolbarButton(ScriptedView aView)
 		{
-			string aPage = Path.Combine(Path.GetDirectoryName(typeof(NCaptureAddOnTests).Assembly.Location), "page.html");
-			var aBrowser = new HostBrowser(aPage, new Uri("http://127.0.0.1/quiet.html"));
-			var aManager = new ExtensionManager(new ControllerFactory(aView));
-
-			Assert.Equal(0, aManager.SetSite(new HostSite(aBrowser)));
-			Assert.Equal(0, aManager.Exec(IntPtr.Zero, 0, 0, IntPtr.Zero, IntPtr.Zero));
-		}
-
-		private class ControllerFactory : IWebDataControllerFactory
-		{
-			private readonly IWebDataCollectorView aView;
-
-			public ControllerFactory(IWebDataCollectorView aView)
-			{
-				this.aView = aView;
-			}
-
-			public WebDataController CreateController()
-			{
-				return new WebDataController(aView, null);
-			}
+			aView.ClickToolbarButton(Path.Combine(Path.GetDirectoryName(typeof(NCaptureAddOnTests).Assembly.Location), "page.html"), "http://127.0.0.1/quiet.html");
 		}
 
 		/// <summary>
-		/// Plays the user on the NCapture dialog: what ShowAsModal does is the test's script.
+		/// As the dialog's Capture button does: the save folder is checked (and made) before the capture starts.
 		/// </summary>
-		private class ScriptedView : IWebDataCollectorView
+		private static void CheckFolderAndCapture(ScriptedView aView)
 		{
-			public readonly ManualResetEvent Closed = new ManualResetEvent(false);
-			public Action OnShow;
-			public List<IDataCollector> Offered;
-			public string Error;
-
-			public event RunningCollectionCancelledDelegate OnRunningCollectionCancelled;
-			public event CaptureDataDelegate OnCaptureData;
-			public event EndUserLicenseAgreementDelegate OnEndUserLicenseAgreementAcceptance;
-			public event CaptureCanceledDelegate OnCaptureCancelled;
-
-			public IEnumerable<IDataCollector> Collectors { set { Offered = value.ToList(); } }
-			public IDataCollector SelectedCollector { get { return DataProperties.SelectedCollector; } }
-			public CapturedDataProperties DataProperties { get; set; }
-			public bool HasAgreeToEndUserLicense { get; set; }
-
-			public void AcceptLicense() { OnEndUserLicenseAgreementAcceptance(); }
-			public void Capture()
-			{
-				// as the dialog's Capture button does: the save folder is checked (and made) before the capture starts
-				string aMessage;
-				FileHelper.IsFolderWriteable(DataProperties.OutputPath, true, out aMessage);
-				OnCaptureData();
-			}
-
-			public void ShowAsModal() { OnShow(); }
-			public void CloseForm() { Closed.Set(); }
-			public void DisplayErrorMessage(string anErrorMessage) { Error = anErrorMessage; }
-			public void DisplayInfoMessage(string aMessage) { Error = aMessage; }
-			public void BringFormToFront() { }
-			public void ShowProgress() { }
-			public void HideProgress() { }
-			public void UpdateProgressMessage1(string aMessage) { }
-			public void UpdateProgressMessage2(string aMessage) { }
-			public int GetScreenDpi() { return 96; }
-			public bool DisplayUpdateAvailable(string aMessage, string anUpdateUrl) { return false; }
+			string aMessage;
+			FileHelper.IsFolderWriteable(aView.DataProperties.OutputPath, true, out aMessage);
+			aView.Capture();
 		}
 	}
 }

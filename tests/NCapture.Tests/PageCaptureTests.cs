@@ -15,7 +15,6 @@ namespace ZENMEREX.NCapture.Tests
 	using ZENMEREX.NCapture.IE.Extension.Collector.Document;
 	using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
 	using ZENMEREX.NCapture.IE.Extension.Core;
-	using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
 	using ZENMEREX.NCapture.IE.Extension.Properties;
 	using ZENMEREX.NCapture.IEHost;
 
@@ -24,18 +23,12 @@ namespace ZENMEREX.NCapture.Tests
 	/// click and the dialog drive it: the chosen collector on the controller's worker, then the package in the chosen folder.
 	/// </summary>
 	[Collection("LocalServices")]
-	public class PageCaptureTests : IDisposable
+	public class PageCaptureTests : AddOnTestHost
 	{
 		private const string PAGE = "<html><head><title>Rivers</title><meta name=\"keywords\" content=\"water, rivers\"><meta name=\"description\" content=\"On rivers\">"
 			+ "<link rel=\"stylesheet\" href=\"style.css\"></head><body><h1>Rivers</h1><img src=\"logo.png\"><a href=\"more.html\">more</a></body></html>";
 
 		private static readonly byte[] aLogo = { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10 };
-
-		private readonly string aRoot = Path.Combine(Path.GetTempPath(), "ncapture-" + Guid.NewGuid().ToString("N"));
-
-		private readonly string aPreviousConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-
-		private readonly string aPreviousServiceUrl = Environment.GetEnvironmentVariable("NCAPTURE_SERVICE_URL");
 
 		private readonly Dictionary<string, byte[]> aFiles = new Dictionary<string, byte[]>();
 
@@ -47,10 +40,6 @@ namespace ZENMEREX.NCapture.Tests
 
 		public PageCaptureTests()
 		{
-			Directory.CreateDirectory(Path.Combine(aRoot, "out"));
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aRoot);
-			LocalServices.Instance.Reset();
-
 			var aPort = new TcpListener(IPAddress.Loopback, 0);
 			aPort.Start();
 			anAddress = "http://127.0.0.1:" + ((IPEndPoint)aPort.LocalEndpoint).Port + "/";
@@ -63,13 +52,10 @@ namespace ZENMEREX.NCapture.Tests
 			aFiles["/style.css"] = Encoding.UTF8.GetBytes("h1 { color: teal; }");
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			aServer.Close();
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", aPreviousConfigHome);
-			Environment.SetEnvironmentVariable("NCAPTURE_SERVICE_URL", aPreviousServiceUrl);
-			LocalServices.Instance.Reset();
-			Directory.Delete(aRoot, true);
+			base.Dispose();
 		}
 
 		[Fact]
@@ -79,16 +65,16 @@ namespace ZENMEREX.NCapture.Tests
 
 			using (var aPackage = OpenPackage("Rivers"))
 			{
-				string aPage = Read(aPackage.GetEntry("page.html"));
+				string aPage = aPackage.Read("page.html");
 				ZipArchiveEntry anImage = aPackage.Entries.Single(e => e.Name.EndsWith("_logo.png"));
 				ZipArchiveEntry aStyle = aPackage.Entries.Single(e => e.Name.EndsWith(".zenmerex.css"));
 				Assert.Contains("src=\"" + anImage.Name + "\"", aPage);
 				Assert.Contains("href=\"" + aStyle.Name + "\"", aPage);
 				Assert.Contains("href=\"" + anAddress + "more.html\"", aPage);
-				Assert.Equal(aLogo, ReadBytes(anImage));
-				Assert.Equal("h1 { color: teal; }", Read(aStyle));
+				Assert.Equal(aLogo, Package.ReadBytes(anImage));
+				Assert.Equal("h1 { color: teal; }", Package.Read(aStyle));
 
-				string aManifest = Read(aPackage.GetEntry("manifest.xml"));
+				string aManifest = aPackage.Read("manifest.xml");
 				Assert.Contains("kind=\"WebPage\"", aManifest);
 				foreach (string anItem in new[] { "\"url\" value=\"" + anAddress + "rivers.html\"", "\"title\" value=\"Rivers\"", "\"keywords\" value=\"water, rivers\"", "\"description\" value=\"On rivers\"", "\"width\" value=\"1024\"", "\"accessDate\"" })
 				{
@@ -114,7 +100,7 @@ namespace ZENMEREX.NCapture.Tests
 			Assert.Equal(Resources.ReadabilityJs, ((IHTMLScriptElement)aScripts.item(aScripts.length - 1, 0)).text);
 			using (var aPackage = OpenPackage("Rivers"))
 			{
-				string aPage = Read(aPackage.GetEntry("page.html"));
+				string aPage = aPackage.Read("page.html");
 				Assert.Contains("#readability-content img { max-width: 100%; height: auto; }", aPage);
 				Assert.DoesNotContain("<script", aPage);
 			}
@@ -154,8 +140,8 @@ namespace ZENMEREX.NCapture.Tests
 
 			using (var aPackage = OpenPackage(Resources.SourceName_Untitled))
 			{
-				Assert.Contains("kind=\"Document\"", Read(aPackage.GetEntry("manifest.xml")));
-				Assert.Equal(aPdf, Read(aPackage.Entries.Single(e => e.Name.EndsWith("_paper.pdf"))));
+				Assert.Contains("kind=\"Document\"", aPackage.Read("manifest.xml"));
+				Assert.Equal(aPdf, Package.Read(aPackage.Entries.Single(e => e.Name.EndsWith("_paper.pdf"))));
 			}
 		}
 
@@ -166,7 +152,7 @@ namespace ZENMEREX.NCapture.Tests
 
 			using (var aPackage = OpenPackage("Rivers"))
 			{
-				Assert.Contains("src=\"\"", Read(aPackage.GetEntry("page.html")));
+				Assert.Contains("src=\"\"", aPackage.Read("page.html"));
 				Assert.Equal(4, aPackage.Entries.Count);
 				Assert.Single(aPackage.Entries, e => e.Name.EndsWith("_logo.png"));
 			}
@@ -175,7 +161,7 @@ namespace ZENMEREX.NCapture.Tests
 		[Fact]
 		public void CancelStopsTheCapture()
 		{
-			CaptureView aView = Capture(PAGE, "rivers.html", aCapture => anOnRequest = aPath =>
+			ScriptedView aView = Capture(PAGE, "rivers.html", aCapture => anOnRequest = aPath =>
 			{
 				if (aPath == "/logo.png")
 				{
@@ -194,33 +180,16 @@ namespace ZENMEREX.NCapture.Tests
 			Assert.False(FileHelper.IsPathTooLong(Path.Combine(aRoot, "out")));
 		}
 
-		private static string Read(ZipArchiveEntry anEntry)
-		{
-			using (var aReader = new StreamReader(anEntry.Open()))
-			{
-				return aReader.ReadToEnd();
-			}
-		}
-
-		private static byte[] ReadBytes(ZipArchiveEntry anEntry)
-		{
-			using (var aStream = new MemoryStream())
-			{
-				anEntry.Open().CopyTo(aStream);
-				return aStream.ToArray();
-			}
-		}
-
 		/// <summary>
 		/// Loads the page (also served at its address) into the IE stand-in and clicks the toolbar button; in the dialog the
 		/// user picks the folder, accepts the licence, makes the choice given, captures and waits for the end.
 		/// </summary>
-		private CaptureView Capture(string aContent, string aName, Action<CaptureView> aChoice)
+		private ScriptedView Capture(string aContent, string aName, Action<ScriptedView> aChoice)
 		{
 			string aFile = Path.Combine(aRoot, aName);
 			File.WriteAllText(aFile, aContent);
 			aFiles["/" + aName] = Encoding.UTF8.GetBytes(aContent);
-			var aView = new CaptureView();
+			var aView = new ScriptedView();
 			aView.OnShow = () =>
 			{
 				aView.DataProperties.OutputPath = Path.Combine(aRoot, "out");
@@ -229,16 +198,14 @@ namespace ZENMEREX.NCapture.Tests
 				aView.Capture();
 			};
 
-			var aManager = new ExtensionManager(aView);
-			Assert.Equal(0, aManager.SetSite(new HostSite(new HostBrowser(aFile, new Uri(anAddress + aName)))));
-			Assert.Equal(0, aManager.Exec(IntPtr.Zero, 0, 0, IntPtr.Zero, IntPtr.Zero));
+			aView.ClickToolbarButton(aFile, anAddress + aName);
 			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(30)), "The capture did not end.");
 			return aView;
 		}
 
-		private ZipArchive OpenPackage(string aSourceName)
+		private Package OpenPackage(string aSourceName)
 		{
-			return new ZipArchive(File.OpenRead(Path.Combine(aRoot, "out", aSourceName + ".nvcx")));
+			return new Package(Path.Combine(aRoot, "out", aSourceName + ".nvcx"));
 		}
 
 		private void Serve()
@@ -266,43 +233,6 @@ namespace ZENMEREX.NCapture.Tests
 				aContext.Response.OutputStream.Write(aBody, 0, aBody.Length);
 				aContext.Response.Close();
 			}
-		}
-
-		/// <summary>
-		/// Plays the user on the NCapture dialog; the end of the capture is the dialog closing or showing a message.
-		/// </summary>
-		private class CaptureView : IWebDataCollectorView, IWebDataControllerFactory
-		{
-			public readonly ManualResetEvent Done = new ManualResetEvent(false);
-			public Action OnShow;
-			public List<IDataCollector> Offered;
-			public string Message;
-
-			public event RunningCollectionCancelledDelegate OnRunningCollectionCancelled;
-			public event CaptureDataDelegate OnCaptureData;
-			public event EndUserLicenseAgreementDelegate OnEndUserLicenseAgreementAcceptance;
-			public event CaptureCanceledDelegate OnCaptureCancelled;
-
-			public IEnumerable<IDataCollector> Collectors { set { Offered = value.ToList(); } }
-			public IDataCollector SelectedCollector { get { return DataProperties.SelectedCollector; } }
-			public CapturedDataProperties DataProperties { get; set; }
-			public bool HasAgreeToEndUserLicense { get; set; }
-
-			public WebDataController CreateController() { return new WebDataController(this, null); }
-			public void AcceptLicense() { OnEndUserLicenseAgreementAcceptance(); }
-			public void Capture() { OnCaptureData(); }
-			public void CancelRunningCapture() { OnRunningCollectionCancelled(); }
-			public void ShowAsModal() { OnShow(); }
-			public void CloseForm() { Done.Set(); }
-			public void DisplayErrorMessage(string anErrorMessage) { Message = anErrorMessage; Done.Set(); }
-			public void DisplayInfoMessage(string aMessage) { Message = aMessage; Done.Set(); }
-			public bool DisplayUpdateAvailable(string aMessage, string anUpdateUrl) { return false; }
-			public void BringFormToFront() { }
-			public void ShowProgress() { }
-			public void HideProgress() { }
-			public void UpdateProgressMessage1(string aMessage) { }
-			public void UpdateProgressMessage2(string aMessage) { }
-			public int GetScreenDpi() { return 96; }
 		}
 	}
 }
