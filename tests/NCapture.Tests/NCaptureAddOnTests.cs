@@ -58,6 +58,9 @@ namespace ZENMEREX.NCapture.Tests
 
 			Assert.Equal(new[] { WebPageCollector.IDENTIFIER_WEB_PAGE, ArticleCollector.IDENTIFIER_ARTICLE }, aView.Offered.Select(c => c.Identifier));
 			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(60)), aView.Message);
+
+			// N13's error path on the way: the update check found no NCapture service (AddOnTestHost's closed port) and the capture went on
+			Assert.Null(aView.UpdateMessage);
 			using (var aPackage = new Package(Path.Combine(aFolder, "A quiet page.nvcx")))
 			{
 				string aManifest = aPackage.Read("manifest.xml");

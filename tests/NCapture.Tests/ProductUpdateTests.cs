@@ -59,28 +59,9 @@ namespace ZENMEREX.NCapture.Tests
 			Assert.True(LocalServices.Instance.SettingsStorageService.NextCheckForUpdate > DateTime.Now.AddDays(WebDataController.UPDATE_CHECK_INTERVAL_DAYS - 1));
 		}
 
-		[Fact]
-		public void AnUnreachableServiceDoesNotStopACapture()
-		{
-			StartServices().Dispose();
-			string aFolder = Path.Combine(aRoot, "out");
-			var aView = new ScriptedView();
-			aView.OnShow = () =>
-			{
-				aView.DataProperties.OutputPath = aFolder;
-				aView.AcceptLicense();
-				aView.Capture();
-			};
-			aView.OpenOn("http://127.0.0.1/update.html", "<html><head><title>Update</title></head><body><p>Nothing new here.</p></body></html>", "Update");
-			Assert.True(aView.Shown);
-
-			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(30)), aView.Message);
-			Assert.Null(aView.UpdateMessage);
-			Assert.Single(Directory.GetFiles(aFolder, "*.nvcx"));
-		}
-
 		/// <summary>
 		/// Clicks the toolbar button on a small page; the user skips an update offered when aSkip is set.
+		/// (That an unreachable service doesn't stop a capture is seen by NCaptureAddOnTests' toolbar click.)
 		/// </summary>
 		private static ScriptedView OpenDialog(bool aSkip)
 		{
