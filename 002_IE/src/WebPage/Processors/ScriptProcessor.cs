@@ -10,6 +10,21 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
     /// </summary>
     public class ScriptProcessor : IWebPageProcessor
     {
+        private readonly string myXPath;
+
+        public ScriptProcessor()
+            : this("//script")
+        {
+        }
+
+        /// <summary>
+        /// Removes the elements the path selects instead.
+        /// </summary>
+        protected ScriptProcessor(string anXPath)
+        {
+            myXPath = anXPath;
+        }
+
         public void Process(HtmlDocument aDocument, Uri aLocation, IWebDataPackage aPackage, IResourceProvider aResourceProvider, IProcessingCache aProcessingCache)
         {
             if (aDocument == null)
@@ -17,7 +32,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
                 throw new ArgumentNullException("aDocument");
             }
 
-            var nodes = aDocument.DocumentNode.SelectNodes("//script");
+            var nodes = aDocument.DocumentNode.SelectNodes(myXPath);
 
             if (nodes == null)
             {
