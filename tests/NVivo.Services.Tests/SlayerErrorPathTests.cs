@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using ZENMEREX.NVivo.Services;
+using static NVivo.Services.Tests.TestProject;
 
 namespace NVivo.Services.Tests
 {
@@ -59,7 +60,7 @@ namespace NVivo.Services.Tests
 			using (var cancel = new CancellationTokenSource())
 			{
 				var report = new Report { OnReport = cancel.Cancel };
-				var result = await t.Project.CreateFolderAsync(TestProject.General("Round 1", Slayer.NVIVO_SYSTEM_INTERNALS_FOLDER_ID), false, new Dictionary<string, object>(), cancel.Token, report);
+				var result = await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None, cancel.Token, report);
 				Assert.True(result.Cancelled);
 				Assert.Null(result.guid);
 				Assert.DoesNotContain((await t.Project.GetAllFoldersAsync()).folders, f => f.name == "Round 1");
@@ -72,7 +73,7 @@ namespace NVivo.Services.Tests
 			using (var t = new TestProject())
 			{
 				var report = new Report();
-				var result = await t.Project.GetFolderContentsAsync(Slayer.NVIVO_SYSTEM_INTERNALS_FOLDER_ID, 0, CancellationToken.None, report);
+				var result = await t.Project.GetFolderContentsAsync(Internals, 0, CancellationToken.None, report);
 				Assert.Equal(0, result.ErrorCode);
 				Assert.Equal(new[] { 100 }, report.Values);
 			}

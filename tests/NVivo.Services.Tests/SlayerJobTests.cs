@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using ZENMEREX.NVivo.Services;
+using static NVivo.Services.Tests.TestProject;
 
 namespace NVivo.Services.Tests
 {
@@ -15,9 +16,6 @@ namespace NVivo.Services.Tests
 	/// </summary>
 	public class SlayerJobTests
 	{
-		private const string Internals = Slayer.NVIVO_SYSTEM_INTERNALS_FOLDER_ID;
-		private static readonly Dictionary<string, object> None = new Dictionary<string, object>();
-
 		[Fact]
 		public async Task S1_CreateOpenCloseProject()
 		{
@@ -60,7 +58,7 @@ namespace NVivo.Services.Tests
 				await t.Project.ResetStopWordsForIndexLanguageAsync(2);
 				Assert.Equal((await t.Project.GetDefaultStopWordsForIndexLanguageAsync(2)).stopWords, (await t.Project.GetStopWordsForIndexLanguageAsync(2)).stopWords);
 
-				await t.Project.UpdateGeneralPropertiesAsync(TestProject.Id(doc), false, new Dictionary<string, object> { { "name", "Field notes" } });
+				await t.Project.UpdateGeneralPropertiesAsync(Id(doc), false, new Dictionary<string, object> { { "name", "Field notes" } });
 				Assert.Equal("Internals\\Field notes", (await t.Project.GetAbsolutePathToObjectAsync(doc)).path);
 				Assert.Equal(0, (await t.Project.DeleteAsync(new List<string> { doc }, false)).ErrorCode);
 				Assert.Equal(2, (await t.Project.GetSourceAsync(doc)).ErrorCode);
@@ -72,9 +70,9 @@ namespace NVivo.Services.Tests
 		{
 			using (var t = new TestProject())
 			{
-				var folder = await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None);
+				var folder = await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None);
 				Assert.Equal(0, folder.ErrorCode);
-				Assert.Equal(3, (await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None)).ErrorCode);
+				Assert.Equal(3, (await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None)).ErrorCode);
 				await t.Project.RenameFolderAsync(folder.guid, "First round");
 				await t.Project.UpdateFolderNameAndDescriptionAsync(folder.guid, "First round", "Spring interviews");
 				Assert.Equal("Spring interviews", (await t.Project.GetFolderPropertiesAsync(folder.guid)).folderProperties.theBusObjCommonProperties.description);
@@ -100,7 +98,7 @@ namespace NVivo.Services.Tests
 			{
 				string theme = await t.Node("Theme");
 				string other = await t.Node("Other");
-				var update = TestProject.NodeInfo("Trust");
+				var update = NodeInfo("Trust");
 				update.parentId = other;
 				await t.Project.UpdateNodePropertiesAsync(theme, update);
 				var read = (await t.Project.GetNodePropertiesAsync(theme)).nodeProperties;
@@ -109,7 +107,7 @@ namespace NVivo.Services.Tests
 				Assert.Equal(theme, (await t.Project.FindNodeIdByNameAsync("Trust", other)).nodeId);
 
 				string doc = await t.Document("Interview", "I trust them.");
-				await t.Project.CodeEntireOnExistingNodesAsync(new List<BusinessObjectIdDto> { TestProject.Id(theme) }, new List<BusinessObjectIdDto> { TestProject.Id(doc) });
+				await t.Project.CodeEntireOnExistingNodesAsync(new List<BusinessObjectIdDto> { Id(theme) }, new List<BusinessObjectIdDto> { Id(doc) });
 				await t.Project.MergeNodesAsync(new List<string> { theme }, other, 0, true);
 				var counts = await t.Project.GetNodeRelatedCountsAsync(other);
 				Assert.Equal(1, counts.nodeReferenceCount);
@@ -125,8 +123,8 @@ namespace NVivo.Services.Tests
 			{
 				string doc = await t.Document("Interview", "Money was tight. Family helped.");
 				string node = await t.Node("Support");
-				var range = new SourceRangesDto { sourceId = TestProject.Id(doc), ranges = new List<RangeDto> { new RangeDto { start = 17, length = 14 } }, referenceTypeId = 0 };
-				Assert.Equal(0, (await t.Project.CodeOnExistingNodesAsync(new List<BusinessObjectIdDto> { TestProject.Id(node) }, new List<SourceRangesDto> { range })).ErrorCode);
+				var range = new SourceRangesDto { sourceId = Id(doc), ranges = new List<RangeDto> { new RangeDto { start = 17, length = 14 } }, referenceTypeId = 0 };
+				Assert.Equal(0, (await t.Project.CodeOnExistingNodesAsync(new List<BusinessObjectIdDto> { Id(node) }, new List<SourceRangesDto> { range })).ErrorCode);
 
 				var coding = (await t.Project.FindNodesCodingSourceAsync(doc, new List<string>(), false)).codingNodes.Single();
 				Assert.Equal("Support", coding.nodeName);
@@ -139,7 +137,7 @@ namespace NVivo.Services.Tests
 				Assert.Equal(7, (await t.Project.FindNodesCodingSourceAsync(doc, new List<string>(), false)).codingNodes.Single().referenceRanges.Single().range.length);
 
 				Assert.False((await t.Project.HasCodeEntireAsync(doc, new List<string> { node })).hasCodeEntire);
-				await t.Project.CodeEntireOnExistingNodesAsync(new List<BusinessObjectIdDto> { TestProject.Id(node) }, new List<BusinessObjectIdDto> { TestProject.Id(doc) });
+				await t.Project.CodeEntireOnExistingNodesAsync(new List<BusinessObjectIdDto> { Id(node) }, new List<BusinessObjectIdDto> { Id(doc) });
 				Assert.True((await t.Project.HasCodeEntireAsync(doc, new List<string> { node })).hasCodeEntire);
 				Assert.Equal(new[] { node }, (await t.Project.FindNodesCodingSourcesAsync(new List<string> { doc })).nodeIds);
 			}
@@ -151,18 +149,18 @@ namespace NVivo.Services.Tests
 			using (var t = new TestProject())
 			{
 				var noData = new DataSourceDto { buffer = new byte[0], plainText = "" };
-				var audio = await t.Project.CreateAudioAsync(TestProject.General("Call", ""), noData, false, TestProject.NoClassification());
-				var video = await t.Project.CreateVideoAsync(TestProject.General("Focus group", ""), noData, false, TestProject.NoClassification());
-				var external = await t.Project.CreateExternalAsync(new ExternalPropertiesDto { generalProperties = TestProject.General("Book", ""), filePath = "/books/b.pdf",
-					contentType = "", unitType = "page", locationDescription = "shelf", mimeType = "application/pdf" }, noData, false, TestProject.NoClassification(), None);
+				var audio = await t.Project.CreateAudioAsync(General("Call", ""), noData, false, NoClassification());
+				var video = await t.Project.CreateVideoAsync(General("Focus group", ""), noData, false, NoClassification());
+				var external = await t.Project.CreateExternalAsync(new ExternalPropertiesDto { generalProperties = General("Book", ""), filePath = "/books/b.pdf",
+					contentType = "", unitType = "page", locationDescription = "shelf", mimeType = "application/pdf" }, noData, false, NoClassification(), None);
 
 				string pdfFile = (await t.Project.ImportFileRequestAsync()).url;
 				File.WriteAllText(pdfFile, "%PDF-1.4 report");
-				var pdf = await t.Project.ImportPDFAsync(pdfFile, "Report", TestProject.Id(""), 42, "");
+				var pdf = await t.Project.ImportPDFAsync(pdfFile, "Report", Id(""), 42, "");
 				string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
 				File.WriteAllText(csv, "Name,Age\nAnn,40\nBob,31\n");
-				var dataset = await t.Project.ImportDatasetAsync(csv, "Survey", TestProject.Id(""), 0, new List<ImportDatasetColumnDto>(), None);
-				var stream = await t.Project.ImportStreamAsync(csv, "Recording", TestProject.Id(""), 31, 60, 0, 7, 0, "", "", "");
+				var dataset = await t.Project.ImportDatasetAsync(csv, "Survey", Id(""), 0, new List<ImportDatasetColumnDto>(), None);
+				var stream = await t.Project.ImportStreamAsync(csv, "Recording", Id(""), 31, 60, 0, 7, 0, "", "", "");
 				File.Delete(csv);
 
 				Assert.All(new ResultBase[] { audio, video, external, pdf, dataset, stream }, r => Assert.Equal(0, r.ErrorCode));
@@ -179,8 +177,8 @@ namespace NVivo.Services.Tests
 		{
 			using (var t = new TestProject())
 			{
-				var doc = await t.Project.CreateDocumentAsync(TestProject.General("Memo to self", Internals), new DataSourceDto { buffer = new byte[0], plainText = "Line one.\n\n  Line two." },
-					false, TestProject.NoClassification(), new Dictionary<string, object> { { "mimeType", "text/plain" } });
+				var doc = await t.Project.CreateDocumentAsync(General("Memo to self", Internals), new DataSourceDto { buffer = new byte[0], plainText = "Line one.\n\n  Line two." },
+					false, NoClassification(), new Dictionary<string, object> { { "mimeType", "text/plain" } });
 				Assert.Equal("Memo to self", (await t.Project.GetSourcePropertiesAsync(doc.guid)).sourceProperties.name);
 				Assert.Equal("text/plain", (await t.Project.GetDocumentExtendedPropertiesAsync(doc.guid)).properties.mimeType);
 				Assert.Equal("Line one. Line two.", File.ReadAllText((await t.Project.GetPlainTextAsync(doc.guid, true)).url));
@@ -189,14 +187,14 @@ namespace NVivo.Services.Tests
 				Assert.Equal(2, (await t.Project.EnterEditModeAsync(doc.guid, None)).ErrorCode);
 				string edited = (await t.Project.ImportFileRequestAsync()).url;
 				File.WriteAllText(edited, "Rewritten.");
-				await t.Project.UpdateDocumentAsync(edited, TestProject.Id(doc.guid), new DocumentPropertiesDto { mimeType = "text/plain" }, new List<ReferenceRangeIdDto>(),
+				await t.Project.UpdateDocumentAsync(edited, Id(doc.guid), new DocumentPropertiesDto { mimeType = "text/plain" }, new List<ReferenceRangeIdDto>(),
 					new List<ReferenceRangeDto>(), new List<string>(), None);
 				Assert.Equal(0, (await t.Project.LeaveEditModeAsync(doc.guid)).result);
 				Assert.Equal("Rewritten.", File.ReadAllText((await t.Project.GetPlainTextAsync(doc.guid, false)).url));
 
 				string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
 				File.WriteAllText(csv, "Name,Age\nCy,52\nAnn,40\nBob,31\n");
-				string dataset = (await t.Project.ImportDatasetAsync(csv, "Survey", TestProject.Id(""), 0, new List<ImportDatasetColumnDto>(), None)).guid;
+				string dataset = (await t.Project.ImportDatasetAsync(csv, "Survey", Id(""), 0, new List<ImportDatasetColumnDto>(), None)).guid;
 				File.Delete(csv);
 				var page = await t.Project.GetDatasetPageAsync(dataset, 2, 0, new List<int> { 0 }, new List<ColumnSortDto> { new ColumnSortDto { columnIndex = 0, ascending = true } }, new List<ColumnFilterDto>());
 				var rows = ((List<object>)page.pageContent).Cast<List<object>>().Select(r => (string)r.Single());

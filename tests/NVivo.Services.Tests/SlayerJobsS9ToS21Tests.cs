@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using ZENMEREX.NVivo.Services;
+using static NVivo.Services.Tests.TestProject;
 
 namespace NVivo.Services.Tests
 {
@@ -15,12 +16,6 @@ namespace NVivo.Services.Tests
 	/// </summary>
 	public class SlayerJobsS9ToS21Tests
 	{
-		private const string Internals = Slayer.NVIVO_SYSTEM_INTERNALS_FOLDER_ID;
-		private static readonly Dictionary<string, object> None = new Dictionary<string, object>();
-
-		private static ItemGeneralPropertiesDto Item(string name, string ownerId = "") =>
-			new ItemGeneralPropertiesDto { name = name, description = "", ownerId = ownerId };
-
 		private static QueryExtendedPropertiesDto Query(int queryType, string criteria, int topWordCount = 0, int minWordLength = 0) =>
 			new QueryExtendedPropertiesDto
 			{
@@ -49,16 +44,16 @@ namespace NVivo.Services.Tests
 			using (var t = new TestProject())
 			{
 				string doc = await t.Document("Interview 1", "We met on Monday.");
-				var memo = await t.Project.CreateMemoAsync(TestProject.General("Thoughts", Slayer.NVIVO_SYSTEM_MEMOS_FOLDER_ID),
-					new DataSourceDto { buffer = new byte[0], plainText = "Follow up." }, false, TestProject.NoClassification(), None);
-				Assert.Equal(0, (await t.Project.LinkMemoAsync(TestProject.Id(doc), TestProject.Id(memo.guid))).ErrorCode);
+				var memo = await t.Project.CreateMemoAsync(General("Thoughts", Slayer.NVIVO_SYSTEM_MEMOS_FOLDER_ID),
+					new DataSourceDto { buffer = new byte[0], plainText = "Follow up." }, false, NoClassification(), None);
+				Assert.Equal(0, (await t.Project.LinkMemoAsync(Id(doc), Id(memo.guid))).ErrorCode);
 				Assert.Equal(memo.guid, (await t.Project.FindLinkedMemoAsync(doc)).memoId);
 				Assert.Equal(doc, (await t.Project.FindLinkedBusinessObjectAsync(memo.guid)).businessObjectId);
 				var link = (await t.Project.GetMemoLinkFolderContentsAsync()).memoLinkFolderContents.Single();
 				Assert.Equal(("Interview 1", "Internals", "Thoughts", "Memos"), (link.fromObjectName, link.fromObjectFolder, link.memoName, link.memoFolder));
 
-				Assert.Equal(0, (await t.Project.UnlinkMemoAsync(TestProject.Id(doc))).ErrorCode);
-				Assert.Equal(2, (await t.Project.UnlinkMemoAsync(TestProject.Id(doc))).ErrorCode);
+				Assert.Equal(0, (await t.Project.UnlinkMemoAsync(Id(doc))).ErrorCode);
+				Assert.Equal(2, (await t.Project.UnlinkMemoAsync(Id(doc))).ErrorCode);
 				Assert.True(string.IsNullOrEmpty((await t.Project.FindLinkedMemoAsync(doc)).memoId));
 				Assert.Empty((await t.Project.GetMemoLinkFolderContentsAsync()).memoLinkFolderContents);
 			}
@@ -189,8 +184,8 @@ namespace NVivo.Services.Tests
 			{
 				string doc = await t.Document("Interview", "I trust them.");
 				string node = await t.Node("Trust");
-				await t.Project.CodeEntireOnExistingNodesAsync(new List<BusinessObjectIdDto> { TestProject.Id(node) }, new List<BusinessObjectIdDto> { TestProject.Id(doc) });
-				string folder = (await t.Project.CreateFolderAsync(TestProject.General("Favourites", Internals), false, None)).guid;
+				await t.Project.CodeEntireOnExistingNodesAsync(new List<BusinessObjectIdDto> { Id(node) }, new List<BusinessObjectIdDto> { Id(doc) });
+				string folder = (await t.Project.CreateFolderAsync(General("Favourites", Internals), false, None)).guid;
 				Assert.Equal(2, (await t.Project.CreateShortcutsAsync(new List<string> { doc, node }, folder)).businessObjectIds.Count);
 				var contents = (await t.Project.GetShortcutFolderContentsAsync(folder, 0)).folderContents;
 				Assert.Equal(new[] { doc, node }.OrderBy(id => id), contents.Select(c => c.targetObject.identifier).OrderBy(id => id));
@@ -217,10 +212,10 @@ namespace NVivo.Services.Tests
 				t.Project.Close();
 				t.Project = t.Stack.OpenProject(t.FilePath, false, 1, null);
 				Assert.Equal(1, (await t.Project.GetUserRoleLevelAsync()).userRoleLevel);
-				Assert.Equal(1, (await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None)).ErrorCode);
+				Assert.Equal(1, (await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None)).ErrorCode);
 				Assert.Equal(1, (await t.Project.ChangeAccessLevelAsync("wrong")).ErrorCode);
 				Assert.Equal(3, (await t.Project.ChangeAccessLevelAsync("owl")).updatedAccessLevel);
-				Assert.Equal(0, (await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None)).ErrorCode);
+				Assert.Equal(0, (await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None)).ErrorCode);
 				Assert.Equal(1, (await t.Project.ChangeAccessLevelAsync("fox")).updatedAccessLevel);
 				Assert.NotEqual(0, (await t.Project.SetWritePasswordHintAsync("a reader may not")).ErrorCode);
 			}
@@ -233,15 +228,15 @@ namespace NVivo.Services.Tests
 			{
 				IUndoService undo = t.Project;
 				ITransactionService transactions = t.Project;
-				var folder = await t.Project.CreateFolderAsync(TestProject.General("Round 1", Internals), false, None);
+				var folder = await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None);
 				Assert.True(folder.Undoable);
 				Assert.Equal(0, (await undo.UndoAsync(folder.RevisionId)).ErrorCode);
 				Assert.Equal(2, (await t.Project.GetAbsolutePathToObjectAsync(folder.guid)).ErrorCode);
 				Assert.Equal(2, (await undo.UndoAsync(folder.RevisionId)).ErrorCode);
 				Assert.Equal(0, (await undo.RedoOldAsync(folder.RevisionId.ToString())).ErrorCode);
 				Assert.Equal("Internals\\Round 1", (await t.Project.GetAbsolutePathToObjectAsync(folder.guid)).path);
-				var second = await t.Project.CreateFolderAsync(TestProject.General("Round 2", Internals), false, None);
-				var third = await t.Project.CreateFolderAsync(TestProject.General("Round 3", Internals), false, None);
+				var second = await t.Project.CreateFolderAsync(General("Round 2", Internals), false, None);
+				var third = await t.Project.CreateFolderAsync(General("Round 3", Internals), false, None);
 				Assert.Equal(0, (await undo.UndoGroupAsync(new List<ulong> { second.RevisionId, third.RevisionId })).ErrorCode);
 				Assert.Equal(2, (await t.Project.GetAbsolutePathToObjectAsync(second.guid)).ErrorCode);
 
@@ -256,26 +251,23 @@ namespace NVivo.Services.Tests
 		[Fact]
 		public async Task S17_SubscriptionsAndChangeEvents()
 		{
-			using (var t = new TestProject())
+			var events = new List<(string key, string guid, int type, int flags)>();
+			using (var t = new TestProject((key, guid, type, flags, request, stack) => { lock (events) events.Add((key, guid, type, flags)); }))
 			{
-				var events = new List<(string key, string guid, int type, int flags)>();
-				SubscriptionCallback callback = (key, guid, type, flags, request, stack) => { lock (events) events.Add((key, guid, type, flags)); };
-				t.Project.Close();
-				t.Project = t.Stack.OpenProject(t.FilePath, false, 1, callback);
 				Func<Func<(string key, string guid, int type, int flags), bool>, bool> arrives = match => SpinWait.SpinUntil(() => { lock (events) return events.Any(match); }, 5000);
 
 				string doc = await t.Document("Interview", "text");
 				var onDoc = await t.Project.SubscribeToObjectAsync(doc, 4);
 				var onNodes = await t.Project.SubscribeToObjectTypeAsync(16, 1 | 8);
-				await t.Project.UpdateGeneralPropertiesAsync(TestProject.Id(doc), false, new Dictionary<string, object> { { "name", "Interview 1" } });
+				await t.Project.UpdateGeneralPropertiesAsync(Id(doc), false, new Dictionary<string, object> { { "name", "Interview 1" } });
 				Assert.True(arrives(e => e == (onDoc.subscriptionKey, doc, 2, 4)));
 				string node = await t.Node("Trust");
 				Assert.True(arrives(e => e == (onNodes.subscriptionKey, node, 16, 1)));
 
 				Assert.Equal(0, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
 				Assert.Equal(1, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
-				await t.Project.UpdateGeneralPropertiesAsync(TestProject.Id(doc), false, new Dictionary<string, object> { { "name", "Interview 2" } });
-				var after = await t.Project.CreateNodeAsync(TestProject.NodeInfo("Care"), false, TestProject.NoClassification(), new List<BusinessObjectIdDto>(), None);
+				await t.Project.UpdateGeneralPropertiesAsync(Id(doc), false, new Dictionary<string, object> { { "name", "Interview 2" } });
+				var after = await t.Project.CreateNodeAsync(NodeInfo("Care"), false, NoClassification(), new List<BusinessObjectIdDto>(), None);
 				Assert.True(arrives(e => e.guid == after.guid));
 				lock (events)
 					Assert.Single(events, e => e.key == onDoc.subscriptionKey);
