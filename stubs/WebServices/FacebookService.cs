@@ -176,12 +176,12 @@ namespace WebServices
 		{
 			string q = (aCall.Query["q"] ?? string.Empty).ToLowerInvariant();
 			string type = aCall.Query["type"];
-			if (type != "page" && type != "group" && type != "user")
+			if (type != "page")
 			{
 				GraphError(aCall, 400, 100, "(#100) Unsupported search type: " + type);
 				return;
 			}
-			var found = Collection(type + "s").Where(n => ((string)n["name"] ?? string.Empty).ToLowerInvariant().Contains(q)
+			var found = Collection("pages").Where(n => ((string)n["name"] ?? string.Empty).ToLowerInvariant().Contains(q)
 				|| ((string)n["username"] ?? string.Empty).ToLowerInvariant() == q || (string)n["id"] == q);
 			aCall.Json(200, new JObject { { "data", new JArray(found.Select(n => Project(new JObject { { "name", n["name"] }, { "id", n["id"] }, { "privacy", n["privacy"] } }, null))) } });
 		}
@@ -280,8 +280,7 @@ namespace WebServices
 				{ "from", Reference((string)aComment["from"]) },
 				{ "message", aComment["message"] },
 				{ "created_time", aComment["created_time"] },
-				{ "like_count", aComment["likes"] ?? 0 },
-				{ "user_likes", false }
+				{ "like_count", aComment["likes"] ?? 0 }
 			};
 			JObject replies = Comments(aCall, (string)aComment["id"], null, null, "id,from,message,created_time,like_count");
 			if (((JArray)replies["data"]).Count > 0)
@@ -399,7 +398,7 @@ namespace WebServices
 		private static void GraphError(ServiceCall aCall, int aStatus, int aCode, string aMessage)
 		{
 			string type = aCode == 190 || aCode == 104 || aCode == 10 || aCode == 803 ? "OAuthException" : "GraphMethodException";
-			aCall.Json(aStatus, new JObject { { "error", new JObject { { "message", aMessage }, { "type", type }, { "code", aCode }, { "fbtrace_id", Guid.NewGuid().ToString("N").Substring(0, 11) } } } });
+			aCall.Json(aStatus, new JObject { { "error", new JObject { { "message", aMessage }, { "type", type }, { "code", aCode } } } });
 		}
 
 		#endregion

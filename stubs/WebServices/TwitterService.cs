@@ -7,7 +7,6 @@ namespace WebServices
 	using System;
 	using System.Collections.Concurrent;
 	using System.Collections.Generic;
-	using System.Collections.Specialized;
 	using System.Globalization;
 	using System.Linq;
 	using System.Security.Cryptography;
@@ -47,7 +46,7 @@ namespace WebServices
 			{
 				RequestToken(aCall);
 			}
-			else if (step == "authorize" || step == "authenticate")
+			else if (step == "authorize")
 			{
 				Authorize(aCall);
 			}
@@ -102,11 +101,7 @@ namespace WebServices
 			string verifier = NewSecret().Substring(0, 7), callback = (string)request["callback"];
 			request["verifier"] = verifier;
 			request["screen_name"] = user["screen_name"];
-			if (callback == "oob")
-			{
-				aCall.Text(200, "<html><body>PIN: <code>" + verifier + "</code></body></html>", "text/html; charset=utf-8");
-			}
-			else if (!ServiceCall.IsLoopback(callback))
+			if (!ServiceCall.IsLoopback(callback))
 			{
 				aCall.Text(400, "The callback must point at this machine: " + callback);
 			}
@@ -133,7 +128,6 @@ namespace WebServices
 			}
 			string verifier;
 			oauth.TryGetValue("oauth_verifier", out verifier);
-			verifier = verifier ?? aCall.Query["oauth_verifier"];
 			if (request["verifier"] == null || verifier != (string)request["verifier"])
 			{
 				Error(aCall, 401, 32, "Could not authenticate you: wrong oauth_verifier.");
@@ -170,13 +164,10 @@ namespace WebServices
 				return null;
 			}
 
-			var parameters = oauth.Where(p => p.Key != "oauth_signature" && p.Key != "realm").ToList();
-			foreach (NameValueCollection source in new[] { aCall.Query, aCall.Form() })
+			var parameters = oauth.Where(p => p.Key != "oauth_signature").ToList();
+			foreach (string key in aCall.Query.AllKeys.Where(k => k != null))
 			{
-				foreach (string key in source.AllKeys.Where(k => k != null))
-				{
-					parameters.AddRange(source.GetValues(key).Select(v => new KeyValuePair<string, string>(key, v)));
-				}
+				parameters.AddRange(aCall.Query.GetValues(key).Select(v => new KeyValuePair<string, string>(key, v)));
 			}
 			string normalised = string.Join("&", parameters.Select(p => Encode(p.Key) + "=" + Encode(p.Value)).OrderBy(p => p, StringComparer.Ordinal));
 			string baseString = aCall.Method.ToUpperInvariant() + "&" + Encode(aCall.Origin + aCall.RawPath) + "&" + Encode(normalised);
@@ -280,15 +271,14 @@ namespace WebServices
 				count = search ? 15 : 20;
 			}
 			count = Math.Min(Math.Min(count, search ? 100 : 200), (long)myTwitter["maxPageSize"]);
-			bool extended = query["tweet_mode"] == "extended";
-			var page = new JArray(matching.Take((int)count).Select(t => RenderStatus(t, extended)));
+			var page = new JArray(matching.Take((int)count).Select(RenderStatus));
 			if (!search)
 			{
 				aCall.Json(200, page);
 				return;
 			}
 
-			var metadata = new JObject { { "query", query["q"] }, { "count", count } };
+			var metadata = new JObject();
 			if (matching.Count > count)
 			{
 				metadata["next_results"] = string.Format("?max_id={0}&q={1}&count={2}&include_entities=1", (long)page.Last["id"] - 1, Uri.EscapeDataString(query["q"]), count);
@@ -338,53 +328,45 @@ namespace WebServices
 				: text.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0);
 		}
 
-		private JObject RenderStatus(JObject aTweet, bool anExtended)
+		/// <summary>
+		/// A tweet as the add-on asks for it (tweet_mode=extended: the whole text in full_text).
+		/// </summary>
+		private JObject RenderStatus(JObject aTweet)
 		{
 			JObject original = aTweet["retweet_of"] == null ? null : Tweets().First(t => (long)t["id"] == (long)aTweet["retweet_of"]);
 			string text = Text(aTweet);
-			bool truncated = !anExtended && text.Length > 140;
 			var status = new JObject
 			{
 				{ "created_at", DateTimeOffset.Parse((string)aTweet["created_at"], CultureInfo.InvariantCulture).UtcDateTime.ToString("ddd MMM dd HH:mm:ss +0000 yyyy", CultureInfo.InvariantCulture) },
 				{ "id", aTweet["id"] },
-				{ "id_str", ((long)aTweet["id"]).ToString(CultureInfo.InvariantCulture) },
-				{ anExtended ? "full_text" : "text", truncated ? text.Substring(0, 139) + "\u2026" : text },
-				{ "truncated", truncated },
+				{ "full_text", text },
 				{ "entities", Entities(text) },
-				{ "in_reply_to_screen_name", aTweet["in_reply_to"] },
 				{ "user", RenderUser(User((string)aTweet["user"])) },
-				{ "retweet_count", Tweets().Count(t => t["retweet_of"] != null && (long)t["retweet_of"] == (long)(original ?? aTweet)["id"]) },
-				{ "favorite_count", Users().Count(u => u["favorites"] != null && u["favorites"].Any(f => (long)f == (long)(original ?? aTweet)["id"])) }
+				{ "retweet_count", Tweets().Count(t => t["retweet_of"] != null && (long)t["retweet_of"] == (long)(original ?? aTweet)["id"]) }
 			};
 			if (original != null)
 			{
-				status["retweeted_status"] = RenderStatus(original, anExtended);
+				status["retweeted_status"] = RenderStatus(original);
 			}
 			return status;
 		}
 
 		/// <summary>
-		/// The hashtags and the mentions of known users in a text, with their positions.
+		/// The hashtags and the mentions of known users in a text.
 		/// </summary>
 		private JObject Entities(string aText)
 		{
 			var hashtags = Regex.Matches(aText, @"(?<![\w&])#(\w+)").Cast<Match>()
-				.Select(m => new JObject { { "text", m.Groups[1].Value }, { "indices", new JArray(m.Index, m.Index + m.Length) } });
-			var mentions = Regex.Matches(aText, @"(?<!\w)@(\w{1,15})").Cast<Match>().Where(m => User(m.Groups[1].Value) != null)
-				.Select(m =>
-				{
-					JObject user = User(m.Groups[1].Value);
-					return new JObject { { "screen_name", user["screen_name"] }, { "name", user["name"] }, { "id", user["id"] }, { "id_str", ((long)user["id"]).ToString(CultureInfo.InvariantCulture) }, { "indices", new JArray(m.Index, m.Index + m.Length) } };
-				});
-			return new JObject { { "hashtags", new JArray(hashtags) }, { "user_mentions", new JArray(mentions) }, { "urls", new JArray() } };
+				.Select(m => new JObject { { "text", m.Groups[1].Value } });
+			var mentions = Regex.Matches(aText, @"(?<!\w)@(\w{1,15})").Cast<Match>().Select(m => User(m.Groups[1].Value)).Where(u => u != null)
+				.Select(u => new JObject { { "screen_name", u["screen_name"] }, { "name", u["name"] } });
+			return new JObject { { "hashtags", new JArray(hashtags) }, { "user_mentions", new JArray(mentions) } };
 		}
 
 		private JObject RenderUser(JObject aUser)
 		{
 			var user = new JObject(aUser.Properties().Where(p => p.Name != "favorites"));
-			user["id_str"] = ((long)aUser["id"]).ToString(CultureInfo.InvariantCulture);
 			user["statuses_count"] = Tweets().Count(t => Same((string)t["user"], (string)aUser["screen_name"]));
-			user["favourites_count"] = aUser["favorites"] != null ? aUser["favorites"].Count() : 0;
 			return user;
 		}
 

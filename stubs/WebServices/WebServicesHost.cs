@@ -192,22 +192,6 @@ namespace WebServices
 			return myContext.Request.Headers[aName];
 		}
 
-		/// <summary>
-		/// The body read as form parameters (for OAuth steps sent by POST).
-		/// </summary>
-		public NameValueCollection Form()
-		{
-			var request = myContext.Request;
-			if (!request.HasEntityBody || request.ContentType == null || !request.ContentType.StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
-			{
-				return new NameValueCollection();
-			}
-			using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
-			{
-				return HttpUtility.ParseQueryString(reader.ReadToEnd());
-			}
-		}
-
 		public void Consume(int aCount)
 		{
 			myConsumed.AddRange(Segments.Take(aCount));
