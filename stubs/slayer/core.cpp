@@ -203,13 +203,6 @@ std::map<string, string> dict(const void* d)
 	return o;
 }
 
-const void* dictValue(const void* d, const string& key)
-{
-	const void* found = nullptr;
-	each(d, [&](const void* kv) { R r(kv); if (r.s8() == key) found = r.ptr(); });
-	return found;
-}
-
 void* arr(Project& p, const std::vector<void*>& items)
 {
 	void** a = (void**)p.alloc(items.size() * sizeof(void*));
@@ -233,7 +226,6 @@ void* gen(Project& p, int type, const std::function<void(W&)>& value)
 }
 
 void* genStr(Project& p, const string& v) { return gen(p, 12, [&](W& w) { w.s8(v); }); }
-void* genI64(Project& p, int64_t v) { return gen(p, 8, [&](W& w) { w.i64(v); }); }
 void* genArr(Project& p, const std::vector<void*>& items) { void* a = arr(p, items); return gen(p, 15, [&](W& w) { w.ptr(a); }); }
 void* genDict(Project& p, const std::vector<std::pair<string, void*>>& kv) { void* d = dictStruct(p, kv); return gen(p, 16, [&](W& w) { w.ptr(d); }); }
 
@@ -400,7 +392,7 @@ static void notify(Project* p, const std::vector<Project::Touch>& touched, uint6
 	for (auto& h : hits) p->subCb(h.first.key.c_str(), h.second.id.c_str(), h.second.type, h.second.flags & h.first.flags, (int64_t)rid, p->stack);
 }
 
-void logCall(Project& p, uint64_t rid, int err)
+static void logCall(Project& p, uint64_t rid, int err)
 {
 	string file = p.prop("logFile");
 	int level = p.prop("logLevel").empty() ? 1 : (int)stoi64(p.prop("logLevel"));

@@ -157,8 +157,6 @@ void* refRangeId(Project& p, const Ref& r)
 	return W(&p).ptr(boid(p, r.id)).i32(r.type).ptr(boid(p, r.source)).ptr(boid(p, r.node)).ptr(rangeStruct(p, r)).i64(r.created).done();
 }
 
-void* generalPropsStruct(Project& p, const Obj& o) { return W(&p).s16(o.name).s16(o.desc).ptr(boid(p, o.owner)).done(); }
-
 #pragma region structs kept as text
 
 static const char* closing(const char* sp)

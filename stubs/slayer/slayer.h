@@ -135,14 +135,12 @@ void each(const void* arr, const std::function<void(const void*)>& f);
 Strs strs(const void* arr);	// nvStringArray of UTF-8
 std::vector<int32_t> ints(const void* arr);	// nvInt32Array
 std::map<string, string> dict(const void* d);	// NvDictionaryStruct, values as text
-const void* dictValue(const void* d, const string& key);
 
 // result helpers
 void* arr(Project& p, const std::vector<void*>& items);
 void* sarr(Project& p, const Strs& items);
 void* gen(Project& p, int type, const std::function<void(W&)>& value);	// NvGenericStruct
 void* genStr(Project& p, const string& v);
-void* genI64(Project& p, int64_t v);
 void* genArr(Project& p, const std::vector<void*>& items);
 void* genDict(Project& p, const std::vector<std::pair<string, void*>>& kv);
 void* dictStruct(Project& p, const std::vector<std::pair<string, void*>>& kv);
@@ -178,7 +176,6 @@ void* nodeStruct(Project& p, const Obj& o);
 void* assignedClass(Project& p, const Obj& o);
 void* rangeStruct(Project& p, const Ref& r);
 void* refRangeId(Project& p, const Ref& r);
-void* generalPropsStruct(Project& p, const Obj& o);	// nvGeneralProperties
 // a struct kept as text: spec letters i int32, b U1 bool, q int64, u uint64, d double, w UTF-16 string, a UTF-8 string,
 // S string array, I int32 array, [..] pointer to a struct, {..} array of struct pointers
 string pack(const char* spec, const void* ptr);
