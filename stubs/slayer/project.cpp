@@ -705,7 +705,7 @@ EXPORT uint64_t nvUnsubscribeFromSubscriptions_Async(void* pid, const void* subs
 
 EXPORT uint64_t nvTestGeneric_Async(void* pid, const void* value, CB) { RUN { c.w.ptr(genCopy(P, value)); return 0; }); }
 EXPORT uint64_t nvTestDictionary_Async(void* pid, const void* dictionary, CB) { RUN { c.w.ptr(dictCopy(P, dictionary)); return 0; }); }
-EXPORT uint64_t nvUnimplementedCall_Async(void* pid, CB) { RUN { return 0; }); }
+EXPORT uint64_t nvUnimplementedCall_Async(void* pid, CB) { RUN { return E_FAILED; }); }	// always the unimplemented-service answer
 
 // runs on its own thread: progress every tenth of the time, stops early when the request is cancelled
 static uint64_t longCall(void* pid, int milliseconds, bool write, CB)
