@@ -600,29 +600,6 @@ extern "C" BOOL GetUrlCacheEntryInfoW(const WCHAR *, void *, DWORD *)
 	return 0;
 }
 
-extern "C" BOOL GetUrlCacheEntryInfoA(const char *, void *, DWORD *)
-{
-	errno = ERROR_FILE_NOT_FOUND;
-	return 0;
-}
-
-extern "C" BOOL GetUrlCacheEntryInfo(const WCHAR *anUrl, void *anEntry, DWORD *aSize)
-{
-	return GetUrlCacheEntryInfoW(anUrl, anEntry, aSize);
-}
-
-extern "C" BOOL GetUrlCacheEntryInfoExW(const WCHAR *, void *, DWORD *, WCHAR *, DWORD *, void *, DWORD)
-{
-	errno = ERROR_FILE_NOT_FOUND;
-	return 0;
-}
-
-extern "C" BOOL GetUrlCacheEntryInfoExA(const char *, void *, DWORD *, char *, DWORD *, void *, DWORD)
-{
-	errno = ERROR_FILE_NOT_FOUND;
-	return 0;
-}
-
 // The LocalLow known folder: $HOME/.local/share/LocalLow (beside the folder Mono gives for LocalApplicationData),
 // created when missing. The path is allocated with malloc, which Mono's Marshal.FreeCoTaskMem releases.
 extern "C" HRESULT SHGetKnownFolderPath(const GUID *aFolderId, DWORD, void *, WCHAR **aPath)
