@@ -180,7 +180,7 @@ static void enc(const char* sp, const char* end, R& r, Strs& out)
 			case 'b': out.push_back(itos(r.u8())); break;
 			case 'q': out.push_back(itos(r.i64())); break;
 			case 'u': out.push_back(itos((int64_t)r.get<uint64_t>())); break;
-			case 'd': { double v = r.f64(); string s((const char*)&v, 8); out.push_back(itos(*(const int64_t*)s.data())); break; }
+			case 'd': { double v = r.f64(); int64_t bits; memcpy(&bits, &v, 8); out.push_back(itos(bits)); break; }
 			case 'w': out.push_back(r.s16()); break;
 			case 'a': out.push_back(r.s8()); break;
 			case 'S': { Strs v = strs(r.ptr()); out.push_back(itos(v.size())); out.insert(out.end(), v.begin(), v.end()); break; }

@@ -11,6 +11,7 @@ static const char* kInternals = "89288984-4637-42a8-8999-fcb8334bda68";
 static const char* kExternals = "ef0b2cde-0011-4402-b2da-a46835002ee8";
 static const char* kMemos = "873a1261-0a3e-4aad-ba0b-ed541eb4d56f";
 static const char* kExternalSpec = "[ww[wu]]iwwwwiiw";	// nvExternalProperties
+static const char* kExternalKeys[] = {"externalType", "contentType", "unitType", "file", "location", "start", "end", "mime"};	// its fields after the general properties
 static const char* kColumnSpec = "iiwiiii";	// nvDatasetColumn
 static const char* kSettingSpec = "{iiwiiii}{ib}{iibwibwb}";	// nvDatasetColumnSetting
 
@@ -64,8 +65,7 @@ static uint64_t createSource(void* pid, int type, const char* folder, const void
 		{
 			Strs t = tokens(external);
 			o.name = t[0]; o.desc = t[1]; o.parent = t[2];
-			o.ext["externalType"] = t[4]; o.ext["contentType"] = t[5]; o.ext["unitType"] = t[6]; o.ext["file"] = t[7];
-			o.ext["location"] = t[8]; o.ext["start"] = t[9]; o.ext["end"] = t[10]; o.ext["mime"] = t[11];
+			for (int i = 0; i < 8; i++) o.ext[kExternalKeys[i]] = t[4 + i];
 		}
 		else { R r(gp); o.name = r.s16(); o.desc = r.s16(); o.parent = r.id(); }
 		if (o.parent.empty()) o.parent = folder;
@@ -513,10 +513,8 @@ EXPORT uint64_t nvGetExternalProperties_Async(void* pid, const char* id, CB)
 	RUN {
 		Obj* o = P.get(id ? id : "", {T_EXTERNAL});
 		if (!o) return E_NOSUCH;
-		string packed;
-		for (auto& v : Strs{o->name, o->desc, o->owner, "0", o->x("externalType"), o->x("contentType"), o->x("unitType"), o->x("file"), o->x("location"),
-				 o->x("start"), o->x("end"), o->x("mime")})
-			packed += v + '\x1f';
+		string packed = o->name + '\x1f' + o->desc + '\x1f' + o->owner + "\x1f" "0\x1f";
+		for (const char* k : kExternalKeys) packed += o->x(k) + '\x1f';
 		c.w.ptr(unpack(P, kExternalSpec, packed)).ptr(assignedClass(P, *o));
 		return 0;
 	});
@@ -529,9 +527,7 @@ EXPORT uint64_t nvUpdateExternalProperties_Async(void* pid, const void* id, cons
 		if (!o) return E_NOSUCH;
 		Strs t = tokens(pack(kExternalSpec, externalProperties));
 		if (int e = rename(c, *o, t[0], t[1], true)) return e;
-		Obj& x = P.s.objs[o->id];
-		x.ext["externalType"] = t[4]; x.ext["contentType"] = t[5]; x.ext["unitType"] = t[6]; x.ext["file"] = t[7];
-		x.ext["location"] = t[8]; x.ext["start"] = t[9]; x.ext["end"] = t[10]; x.ext["mime"] = t[11];
+		for (int i = 0; i < 8; i++) P.s.objs[o->id].ext[kExternalKeys[i]] = t[4 + i];
 		return 0;
 	});
 }
