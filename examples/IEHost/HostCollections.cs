@@ -1,36 +1,10 @@
-// Stands in for Internet Explorer's element and style sheet collections (mshtml) of a HostDocument.
+// Stands in for Internet Explorer's style sheet collection (mshtml) of a HostDocument.
 namespace ZENMEREX.NCapture.IEHost
 {
 	using System.Collections.Generic;
 	using System.Linq;
 	using HtmlAgilityPack;
 	using mshtml;
-
-	public class HostElementCollection : IHTMLElementCollection
-	{
-		private readonly List<HostElement> myElements;
-
-		public HostElementCollection(IEnumerable<HostElement> anElements)
-		{
-			myElements = anElements.ToList();
-		}
-
-		public int length
-		{
-			get { return myElements.Count; }
-		}
-
-		public object item(object name, object index)
-		{
-			if (name is int)
-			{
-				int aPosition = (int)name;
-				return aPosition >= 0 && aPosition < myElements.Count ? myElements[aPosition] : null;
-			}
-
-			return null;
-		}
-	}
 
 	public class HostStyleSheets : IHTMLStyleSheetsCollection
 	{

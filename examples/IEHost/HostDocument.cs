@@ -60,11 +60,6 @@ namespace ZENMEREX.NCapture.IEHost
 			return Wrap(myDocument.GetElementbyId(v));
 		}
 
-		public IHTMLElementCollection getElementsByTagName(string v)
-		{
-			return new HostElementCollection(myDocument.DocumentNode.Descendants(v.ToLowerInvariant()).Select(Wrap));
-		}
-
 		/// <summary>
 		/// No script engine here: the script is not run.
 		/// </summary>

@@ -48,7 +48,6 @@ namespace ZENMEREX.NCapture.IEHost
 		/// </summary>
 		public string text
 		{
-			get { return myNode.InnerHtml; }
 			set
 			{
 				myNode.RemoveAllChildren();

@@ -54,7 +54,7 @@ namespace ZENMEREX.NCapture.Tests
 			var anAlice = aReloaded.GetCredentials(aService, "alice");
 			Assert.Equal("token-alice", anAlice.OAuthToken);
 			Assert.Equal("secret-alice", anAlice.OAuthTokenSecret);
-			Assert.False(aReloaded.Exists(aService, "Bob"));
+			Assert.Null(aReloaded.GetCredentials(aService, "Bob"));
 		}
 	}
 }

@@ -96,8 +96,7 @@ namespace ZENMEREX.NCapture.Tests
 				aDocument = (HostDocument)aView.DataProperties.Context.BrowserInstance.Document;
 			});
 
-			IHTMLElementCollection aScripts = aDocument.getElementsByTagName("script");
-			Assert.Equal(Resources.ReadabilityJs, ((IHTMLScriptElement)aScripts.item(aScripts.length - 1, 0)).text);
+			Assert.EndsWith("<script>" + Resources.ReadabilityJs + "</script>", aDocument.body.innerHTML);
 			using (var aPackage = OpenPackage("Rivers"))
 			{
 				string aPage = aPackage.Read("page.html");

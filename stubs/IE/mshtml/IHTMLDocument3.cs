@@ -15,9 +15,5 @@ namespace mshtml
 		[DispId(1088)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		IHTMLElement getElementById([In, MarshalAs(UnmanagedType.BStr)] string v);
-
-		[DispId(1087)]
-		[return: MarshalAs(UnmanagedType.Interface)]
-		IHTMLElementCollection getElementsByTagName([In, MarshalAs(UnmanagedType.BStr)] string v);
 	}
 }

@@ -13,6 +13,6 @@ namespace mshtml
 	public interface IHTMLScriptElement
 	{
 		[DispId(1006)]
-		string text { [param: MarshalAs(UnmanagedType.BStr)] set; [return: MarshalAs(UnmanagedType.BStr)] get; }
+		string text { [param: MarshalAs(UnmanagedType.BStr)] set; }
 	}
 }

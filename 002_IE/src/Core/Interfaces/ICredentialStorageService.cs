@@ -23,11 +23,6 @@ namespace ZENMEREX.NCapture.IE.Extension.Core.Interfaces
         void Remove(Guid aService, string aUser);
 
         /// <summary>
-        /// Whether there are credentials for a user of a service.
-        /// </summary>
-        bool Exists(Guid aService, string aUser);
-
-        /// <summary>
         /// Adds credentials, replacing those of the same user and service.
         /// </summary>
         void AddCredentials(Credentials aCredentials);
