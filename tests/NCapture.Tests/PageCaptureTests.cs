@@ -10,7 +10,6 @@ namespace ZENMEREX.NCapture.Tests
 	using System.Text;
 	using System.Threading;
 	using System.Windows.Forms;
-	using mshtml;
 	using Xunit;
 	using ZENMEREX.NCapture.IE.Extension.Collector.Document;
 	using ZENMEREX.NCapture.IE.Extension.Collector.WebPage;
