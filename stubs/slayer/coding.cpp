@@ -3,7 +3,6 @@
 // classifications and attributes, queries over the stored text, predicate queries and framework matrices.
 #include "slayer.h"
 #include <algorithm>
-#include <sstream>
 
 static const char* kNodes = "f1450eed-d162-4cc9-b45d-6724156f7220";
 static const char* kResults = "1caff737-3567-4f9c-8cbf-af8d162daee2";
@@ -20,7 +19,6 @@ enum { REF_TEXT = 0, REF_ENTIRE = 3 };
 
 #pragma region nodes
 
-static string stem(const string& url) { string f = pathOf(url); f = f.substr(f.find_last_of('/') + 1); return f.substr(0, f.find_last_of('.')); }
 
 static Obj* node(Ctx& c, const string& id) { Obj* o = P.get(id); return o && isNode(o->type) ? o : nullptr; }
 // the codes of create()/rename() as the call's own error enum numbers them
@@ -1136,11 +1134,7 @@ static int runQuery(Ctx& c, const string& packed)
 	}
 	else if (type == T_WORDFREQQUERY)
 	{
-		Strs stop;
-		string lang = P.prop("indexLanguage");
-		auto own = P.s.props.find("stop." + lang);
-		if (own == P.s.props.end()) stop = defaultStopWords((int)stoi64(lang));
-		else { std::istringstream in(own->second); string w; while (std::getline(in, w)) stop.push_back(w); }
+		Strs stop = stopWords(P, (int)stoi64(P.prop("indexLanguage")));
 		std::map<string, int> n;
 		int total = 0;
 		for (auto& s : sources)

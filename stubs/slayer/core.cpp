@@ -88,6 +88,7 @@ string itos(int64_t v) { return std::to_string(v); }
 int64_t stoi64(const string& v) { return strtoll(v.c_str(), nullptr, 10); }
 
 string pathOf(const string& url) { return url.rfind("file://", 0) == 0 ? url.substr(7) : url; }
+string stem(const string& url) { return fs::path(pathOf(url)).stem().string(); }
 
 string readFile(const string& path, bool* ok)
 {

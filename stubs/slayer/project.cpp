@@ -9,7 +9,7 @@
 
 #pragma region project properties and settings
 
-Strs defaultStopWords(int language)
+static Strs defaultStopWords(int language)
 {
 	switch (language)
 	{
@@ -32,6 +32,12 @@ static Strs lines(const string& v)
 }
 
 static string joined(const Strs& v) { string o; for (auto& s : v) o += s + "\n"; return o; }
+
+Strs stopWords(Project& p, int language)
+{
+	auto it = p.s.props.find("stop." + itos(language));
+	return it == p.s.props.end() ? defaultStopWords(language) : lines(it->second);
+}
 
 EXPORT uint64_t nvGetProjectProperties_Async(void* pid, CB)
 {
@@ -115,8 +121,7 @@ EXPORT uint64_t nvGetStopWordsForIndexLanguage_Async(void* pid, int32_t language
 {
 	RUN {
 		if (language < 0 || language > 9) return E_FAILED;
-		auto it = P.s.props.find("stop." + itos(language));
-		c.w.ptr(sarr(P, it == P.s.props.end() ? defaultStopWords(language) : lines(it->second)));
+		c.w.ptr(sarr(P, stopWords(P, language)));
 		return 0;
 	});
 }

@@ -129,6 +129,7 @@ string readFile(const string& path, bool* ok = nullptr);
 bool writeFile(const string& path, const string& data);
 string tempFile(Project& p, const string& ext);
 string pathOf(const string& url);	// accepts a path or a file:// url
+string stem(const string& url);	// the file name without its folder and extension
 
 // argument arrays: {T** array; int32 count}
 void each(const void* arr, const std::function<void(const void*)>& f);
@@ -158,8 +159,8 @@ Project* project(void* pid);
 bool isSource(int type);
 bool isNode(int type);
 bool isClassification(int type);
-string user(Project& p);
-Strs defaultStopWords(int language);	// initials of the current user
+string user(Project& p);	// initials of the current user
+Strs stopWords(Project& p, int language);	// the project's own list for the language, else its defaults
 int create(Ctx& c, Obj& o, bool absoluteName);	// checks the name, places the object, new revision
 int rename(Ctx& c, Obj& o, const string& name, const string& desc, bool setDesc);
 void removeObj(Project& p, const string& id);	// with its children, references and links

@@ -107,8 +107,6 @@ EXPORT uint64_t nvImportFileRequest_Async(void* pid, CB)
 	RUN { string f = tempFile(P, ".import"); if (!writeFile(f, "")) return E_FAILED; c.w.s16(f); return 0; });
 }
 
-static string stem(const string& url) { return std::filesystem::path(pathOf(url)).stem().string(); }
-
 // reads the file at url into a new source below owner (default folder when none); name defaults to the file name
 static int importFile(Ctx& c, Obj& o, const char* url, const char* name, const void* owner, const char* folder, bool embed)
 {
