@@ -941,23 +941,6 @@ EXPORT uint64_t nvExportClassificationMatrix_Async(void* pid, const void* classi
 	});
 }
 
-// the rows of a delimited text, a field in the quote character holding separators, line breaks and doubled quotes
-static std::vector<Strs> delimited(const string& text, char sep, char quote)
-{
-	std::vector<Strs> rows(1, Strs(1));
-	bool quoted = false;
-	for (size_t i = 0; i < text.size(); i++)
-	{
-		char ch = text[i];
-		if (quote && ch == quote && (quoted || rows.back().back().empty())) { if (quoted && i + 1 < text.size() && text[i + 1] == quote) rows.back().back() += text[++i]; else quoted = !quoted; }
-		else if (quoted || (ch != sep && ch != '\n' && ch != '\r')) rows.back().back() += ch;
-		else if (ch == sep) rows.back().emplace_back();
-		else if (ch == '\n') rows.emplace_back(1);
-	}
-	while (!rows.empty() && rows.back().size() == 1 && rows.back()[0].empty()) rows.pop_back();
-	return rows;
-}
-
 // a delimited text file: a header of the item column then attribute names, a row per item (named as in the project)
 EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, int32_t importFileType, const void* importOptions, CB)
 {

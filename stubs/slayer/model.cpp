@@ -157,6 +157,23 @@ void* refRangeId(Project& p, const Ref& r)
 	return W(&p).ptr(boid(p, r.id)).i32(r.type).ptr(boid(p, r.source)).ptr(boid(p, r.node)).ptr(rangeStruct(p, r)).i64(r.created).done();
 }
 
+// the rows of a delimited text, a field in the quote character holding separators, line breaks and doubled quotes
+std::vector<Strs> delimited(const string& text, char sep, char quote)
+{
+	std::vector<Strs> rows(1, Strs(1));
+	bool quoted = false;
+	for (size_t i = 0; i < text.size(); i++)
+	{
+		char ch = text[i];
+		if (quote && ch == quote && (quoted || rows.back().back().empty())) { if (quoted && i + 1 < text.size() && text[i + 1] == quote) rows.back().back() += text[++i]; else quoted = !quoted; }
+		else if (quoted || (ch != sep && ch != '\n' && ch != '\r')) rows.back().back() += ch;
+		else if (ch == sep) rows.back().emplace_back();
+		else if (ch == '\n') rows.emplace_back(1);
+	}
+	while (!rows.empty() && rows.back().size() == 1 && rows.back()[0].empty()) rows.pop_back();
+	return rows;
+}
+
 #pragma region structs kept as text
 
 static const char* closing(const char* sp)

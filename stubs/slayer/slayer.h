@@ -167,6 +167,7 @@ void removeObj(Project& p, const string& id);	// with its children, references a
 std::vector<Obj*> children(Project& p, const string& parent, const std::function<bool(const Obj&)>& pred = nullptr);
 string folderPath(Project& p, const string& id);
 std::u16string text16(const Obj& o);
+std::vector<Strs> delimited(const string& text, char sep, char quote);	// rows of fields; quote 0 for none
 string slice(const Obj& o, int start, int length);
 int refCount(Project& p, const string& nodeOrSource, bool node, std::set<string>* others = nullptr);
 void* boid(Project& p, const string& id);

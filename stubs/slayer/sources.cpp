@@ -175,29 +175,7 @@ EXPORT uint64_t nvImportStreamAsExternalLink_Async(void* pid, const char* source
 }
 
 // datasets: the content is the delimited text (first line the header); columns as packed nvDatasetColumn lines
-static Strs splitRow(const string& line, char sep)
-{
-	Strs cells(1);
-	bool quoted = false;
-	for (size_t i = 0; i < line.size(); i++)
-	{
-		char ch = line[i];
-		if (ch == '"') { if (quoted && i + 1 < line.size() && line[i + 1] == '"') { cells.back() += '"'; i++; } else quoted = !quoted; }
-		else if (ch == sep && !quoted) cells.emplace_back();
-		else if (ch != '\r') cells.back() += ch;
-	}
-	return cells;
-}
-
-static std::vector<Strs> rows(const Obj& o)
-{
-	char sep = o.x("separator").empty() ? ',' : o.x("separator")[0];
-	std::vector<Strs> out;
-	std::istringstream in(o.content);
-	string line;
-	while (std::getline(in, line)) if (!line.empty()) out.push_back(splitRow(line, sep));
-	return out;
-}
+static std::vector<Strs> rows(const Obj& o) { return delimited(o.content, o.x("separator").empty() ? ',' : o.x("separator")[0], '"'); }
 
 EXPORT uint64_t nvImportDataset_Async(void* pid, const char* url, const char* name, const void* owner, int32_t dataSourceType, const void* columnList, const void* options, CB)
 {
@@ -339,7 +317,6 @@ EXPORT uint64_t nvGetDatasetExtendedProperties_Async(void* pid, const char* id, 
 		if (!o) return E_NOSUCH;
 		std::vector<void*> cols;
 		for (auto& l : columns(*o)) { string s; for (auto& t : l) s += t + '\x1f'; cols.push_back(unpack(P, kColumnSpec, s)); }
-		Strs settings = tokens(o->x("settings"));
 		void* st = unpack(P, kSettingSpec, o->x("settings"));
 		R r(st);
 		r.ptr();
