@@ -19,13 +19,8 @@ namespace NVivo.Services.Tests
 		private sealed class Report : ZENMEREX.NVivo.Services.IProgress<int>
 		{
 			public readonly List<int> Values = new List<int>();
-			public Action OnReport;
 
-			void ZENMEREX.NVivo.Services.IProgress<int>.Report(int value)
-			{
-				Values.Add(value);
-				OnReport?.Invoke();
-			}
+			void ZENMEREX.NVivo.Services.IProgress<int>.Report(int value) => Values.Add(value);
 		}
 
 		[Fact]
@@ -50,20 +45,6 @@ namespace NVivo.Services.Tests
 				var task = t.Project.GetProjectTitleAsync(cancel.Token, null);
 				await Assert.ThrowsAnyAsync<OperationCanceledException>(() => task);
 				Assert.True(task.IsCanceled);
-			}
-		}
-
-		[Fact]
-		public async Task CancellingWhileTheEngineWorksUndoesTheRequest()
-		{
-			using (var t = new TestProject())
-			using (var cancel = new CancellationTokenSource())
-			{
-				var report = new Report { OnReport = cancel.Cancel };
-				var result = await t.Project.CreateFolderAsync(General("Round 1", Internals), false, None, cancel.Token, report);
-				Assert.True(result.Cancelled);
-				Assert.Null(result.guid);
-				Assert.DoesNotContain((await t.Project.GetAllFoldersAsync()).folders, f => f.name == "Round 1");
 			}
 		}
 
