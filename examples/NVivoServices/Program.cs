@@ -22,7 +22,7 @@ namespace NVivoServicesExample
 				Console.WriteLine("Stack {0}, schema {1}", stack.VersionString, stack.ProjectSchemaVersion);
 				int created = stack.CreateProject(file, "Example project", "Made by the example", Environment.UserName, "EX", true, 1 << 20, none);
 				Console.WriteLine("CreateProject {0} -> {1}", file, created);
-				using (ISlayerProject project = stack.OpenProject(file, false, 1, (key, guid, type, flags, request, stackId) => { }))
+				using (ISlayerProject project = stack.OpenProject(file, false, 1, null))
 				{
 					Console.WriteLine("Opened \"{0}\"", (await project.GetProjectPropertiesAsync()).projectProperties.title);
 
