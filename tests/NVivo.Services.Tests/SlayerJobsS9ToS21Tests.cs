@@ -264,7 +264,7 @@ namespace NVivo.Services.Tests
 				string node = await t.Node("Trust");
 				Assert.True(arrives(e => e == (onNodes.subscriptionKey, node, 16, 1)));
 
-				Assert.Equal(0, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
+				Assert.Equal(0, (await t.Project.UnsubscribeFromSubscriptionsAsync(new List<ulong> { onDoc.subscriptionID })).ErrorCode);
 				Assert.Equal(1, (await t.Project.UnsubscribeAsync(onDoc.subscriptionID)).ErrorCode);
 				await t.Project.UpdateGeneralPropertiesAsync(Id(doc), false, new Dictionary<string, object> { { "name", "Interview 2" } });
 				var after = await t.Project.CreateNodeAsync(NodeInfo("Care"), false, NoClassification(), new List<BusinessObjectIdDto>(), None);
