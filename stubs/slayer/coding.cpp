@@ -85,10 +85,7 @@ EXPORT uint64_t nvCreateNode_Async(void* pid, const void* nodeInfo, BOOL32 absol
 		Obj o;
 		R cls(nodeClassification);
 		string k = cls.id();
-		Strs values;
-		each(cls.ptr(), [&](const void* v) { values.push_back(R(v).s16()); });
-		Strs from;
-		each(fromItemIds, [&](const void* v) { from.push_back(R(v).s16()); });
+		Strs values = ids(cls.ptr()), from = ids(fromItemIds);
 		for (auto& f : from) if (!P.get(f)) return E_NOSUCH;
 		if (int e = makeNode(c, nodeInfo, absoluteName, dict(options)["guid"], o)) return e;
 		if (int e = assign(c, o.id, k, values)) return e;
@@ -261,8 +258,6 @@ static int codeSpans(Ctx& c, const Strs& nodes, const std::vector<Span>& list)
 	for (auto& n : nodes) for (auto& s : list) addRef(P, n, s.source, s.start, s.length, s.type);
 	return 0;
 }
-
-static Strs ids(const void* boidArray) { Strs v; each(boidArray, [&](const void* e) { v.push_back(R(e).s16()); }); return v; }
 
 static int itemClassification(Ctx& c, const string& item, const void* cls)
 {

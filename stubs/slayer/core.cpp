@@ -165,6 +165,13 @@ Strs strs(const void* a)
 	return o;
 }
 
+Strs ids(const void* a)
+{
+	Strs o;
+	each(a, [&](const void* id) { o.push_back(R(id).s16()); });
+	return o;
+}
+
 std::vector<int32_t> ints(const void* a)
 {
 	std::vector<int32_t> o;

@@ -134,6 +134,7 @@ string stem(const string& url);	// the file name without its folder and extensio
 // argument arrays: {T** array; int32 count}
 void each(const void* arr, const std::function<void(const void*)>& f);
 Strs strs(const void* arr);	// nvStringArray of UTF-8
+Strs ids(const void* arr);	// nvBusinessObjectIdArray
 std::vector<int32_t> ints(const void* arr);	// nvInt32Array
 std::map<string, string> dict(const void* d);	// NvDictionaryStruct, values as text
 

@@ -38,9 +38,7 @@ static int classifyArg(Project& p, Obj& o, const void* classification)
 {
 	R r(classification);
 	string cls = r.id();
-	Strs values;
-	each(r.ptr(), [&](const void* id) { values.push_back(R(id).s16()); });
-	return classify(p, o, cls, values);
+	return classify(p, o, cls, ids(r.ptr()));
 }
 
 // nvDataSource {int32 type; Buffer* buffer; char16 plainText}
