@@ -8,6 +8,7 @@ namespace ZENMEREX.NCapture.Tests
 	using System.Net;
 	using System.Net.Sockets;
 	using System.Text;
+	using System.Text.RegularExpressions;
 	using System.Threading;
 	using System.Windows.Forms;
 	using Xunit;
@@ -153,6 +154,21 @@ namespace ZENMEREX.NCapture.Tests
 				Assert.Contains("src=\"\"", aPackage.Read("page.html"));
 				Assert.Equal(4, aPackage.Entries.Count);
 				Assert.Single(aPackage.Entries, e => e.Name.EndsWith("_logo.png"));
+			}
+		}
+
+		[Fact]
+		public void AStylesheetImageThatIsNotFoundLeavesNoNameThePackageLacks()
+		{
+			aFiles["/style.css"] = Encoding.UTF8.GetBytes("body { background: url(bg.png); }");
+			Capture(PAGE.Replace("</head>", "<style>h1 { background: url(stripe.png); }</style></head>"), "rivers.html", aView => { });
+
+			using (var aPackage = OpenPackage("Rivers"))
+			{
+				string aText = aPackage.Read("page.html") + Package.Read(aPackage.Entries.Single(e => e.Name.EndsWith(".zenmerex.css")));
+				MatchCollection aNames = Regex.Matches(aText, @"[0-9a-f-]{36}_[\w.]+");
+				Assert.Contains(aNames.Cast<Match>(), m => m.Value.EndsWith("_logo.png"));
+				Assert.All(aNames.Cast<Match>(), m => Assert.Contains(aPackage.Entries, e => e.Name == m.Value));
 			}
 		}
 

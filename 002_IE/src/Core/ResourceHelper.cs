@@ -77,7 +77,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
           processedFile = aResourceProvider.RetrieveFromCacheAsPath(absoluteUri);
         }
 
-        if (processedFile != null)
+        if (!string.IsNullOrEmpty(processedFile))
         {
           // Put the filename bit into a format which can be used when writing to the temp folder
           var fileName = Uri.UnescapeDataString(absoluteUri.Segments.Last());
