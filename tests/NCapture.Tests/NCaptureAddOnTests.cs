@@ -28,11 +28,17 @@ namespace ZENMEREX.NCapture.Tests
 			string aMenu = @"Software\Microsoft\Internet Explorer\MenuExt\" + Resources.IE_Toolbar_ButtonText;
 
 			ExtensionManager.Register(typeof(ExtensionManager));
+			ExtensionManager.Register(typeof(ExtensionManager)); // a repair or upgrade registers again
 
 			Assert.Equal("{b9c5d5a9-2b89-427d-bb30-32f567eaa60d}", Registry.LocalMachine.OpenSubKey(anExtension).GetValue("ClsidExtension"));
 			Assert.Equal(Resources.IE_Toolbar_ButtonText, Registry.LocalMachine.OpenSubKey(anExtension).GetValue("ButtonText"));
 			Assert.Equal("ZENMEREX.NCapture.IE.Utility.exe", Registry.LocalMachine.OpenSubKey(aPolicy).GetValue("AppName"));
-			Assert.NotNull(Registry.CurrentUser.OpenSubKey(aMenu));
+
+			// the toolbar icon (<dll>,102) and the context menu's script (res://<dll>/101) are in the resources beside the add-on
+			string anIcon = (string)Registry.LocalMachine.OpenSubKey(anExtension).GetValue("Icon");
+			Assert.True(File.Exists(anIcon.Substring(0, anIcon.LastIndexOf(','))), anIcon);
+			string aScript = (string)Registry.CurrentUser.OpenSubKey(aMenu).GetValue(string.Empty);
+			Assert.Contains("Exec(external.menuArguments)", File.ReadAllText(aScript.Substring(6, aScript.LastIndexOf('/') - 6)));
 
 			ExtensionManager.Unregister(typeof(ExtensionManager));
 

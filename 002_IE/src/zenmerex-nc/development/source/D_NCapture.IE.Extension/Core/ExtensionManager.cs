@@ -455,7 +455,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
                 extensionKey = Registry.LocalMachine.CreateSubKey(IE_EXTENSIONS_REGISTRY_PATH);
             }
 
-            RegistryKey subkey = extensionKey.OpenSubKey(guid);
+            RegistryKey subkey = extensionKey.OpenSubKey(guid, true);
             if (subkey == null)
             {
                 subkey = extensionKey.CreateSubKey(guid);
