@@ -37,8 +37,8 @@ namespace ZENMEREX.NCapture.Tests
 			// the toolbar icon (<dll>,102) and the context menu's script (res://<dll>/101) are in the resources beside the add-on
 			string anIcon = (string)Registry.LocalMachine.OpenSubKey(anExtension).GetValue("Icon");
 			Assert.True(File.Exists(anIcon.Substring(0, anIcon.LastIndexOf(','))), anIcon);
-			string aScript = (string)Registry.CurrentUser.OpenSubKey(aMenu).GetValue(string.Empty);
-			Assert.Contains("Exec(external.menuArguments)", File.ReadAllText(aScript.Substring(6, aScript.LastIndexOf('/') - 6)));
+			string aScript = ((string)Registry.CurrentUser.OpenSubKey(aMenu).GetValue(string.Empty)).Substring("res://".Length);
+			Assert.Contains("Exec(external.menuArguments)", File.ReadAllText(aScript.Substring(0, aScript.LastIndexOf('/'))));
 
 			ExtensionManager.Unregister(typeof(ExtensionManager));
 
