@@ -66,8 +66,13 @@ namespace ZENMEREX.NCapture.IE.Extension.GeoCoder
                     return JsonConvert.DeserializeObject<GeoName>(reader.ReadToEnd());
                 }
             }
-            catch (WebException)
+            catch (WebException ex)
             {
+                if (ex.Response != null)
+                {
+                    ex.Response.Close();
+                }
+
                 // an unknown place, or no geocoder: the place stays without coordinates
                 return null;
             }
