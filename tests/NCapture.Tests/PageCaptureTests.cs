@@ -142,6 +142,9 @@ namespace ZENMEREX.NCapture.Tests
 				Assert.Contains("kind=\"Document\"", aPackage.Read("manifest.xml"));
 				Assert.Equal(aPdf, Package.Read(aPackage.Entries.Single(e => e.Name.EndsWith("_paper.pdf"))));
 			}
+
+			// a document the browser shows without HTML that is no PDF either is not one for the PDF capture
+			Assert.False(new DocumentCollector().CanCollect(new BrowserContext(new Uri(anAddress + "notes.xml"), null, aType: "XML Document")));
 		}
 
 		[Fact]

@@ -89,6 +89,10 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Document
                 return ZENMEREX.NCapture.IE.Extension.Core.WebResourceType.PDF;
             }
             // If we don't see a conclusive proof the resource is a PDF, let's look for other hints...
+            if (aContext.HtmlDocument == null)
+            {
+                return ZENMEREX.NCapture.IE.Extension.Core.WebResourceType.HtmlDocument;
+            }
             HtmlNodeCollection body = aContext.HtmlDocument.Document.DocumentNode.SelectNodes("//body/*");
 
             // If the body element is an <embed src="..." type="application/pdf"></embed>, this is a direct PDF document
