@@ -228,7 +228,7 @@ namespace ZENMEREX.NCapture.IE.Extension.NativeMethods
         [PreserveSig]
         [return: MarshalAs(UnmanagedType.I4)]
         int GetSizeMax(
-                       [Out, MarshalAs(UnmanagedType.LPArray)] long aPcbSize);
+                       [Out] out long aPcbSize);
 
         //Initializes an object to a default state.
         [PreserveSig]
