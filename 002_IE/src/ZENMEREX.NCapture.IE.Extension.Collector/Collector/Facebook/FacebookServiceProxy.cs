@@ -605,6 +605,12 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 				List<Comment> comments = aPost.Comments == null ? null : aPost.Comments.Data;
 				retVal = (comments == null || comments.Count == 0) || RetrieveComments(anAccessToken, aPost, restClient, localServiceResponse, aNotificationToken);
 			}
+			catch (Exception ex)
+			{
+				localServiceResponse.StatusCode = HttpStatusCode.InternalServerError;
+				localServiceResponse.InnerException = ex;
+				retVal = false;
+			}
 			finally
 			{
 				if (!myHasErrors && localServiceResponse.StatusCode != HttpStatusCode.OK)
@@ -703,8 +709,18 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Facebook
 				}
 				else
 				{
-					var error = (Error)JsonConvert.DeserializeObject(response.Content, typeof(Error));
-					aServiceResponse.ErrorDetail = error.ErrorDetail;
+					Error error = null;
+					if (!string.IsNullOrEmpty(response.Content))
+					{
+						try
+						{
+							error = (Error)JsonConvert.DeserializeObject(response.Content, typeof(Error));
+						}
+						catch (JsonReaderException)
+						{
+						}
+					}
+					aServiceResponse.ErrorDetail = error != null ? error.ErrorDetail : null;
 					aServiceResponse.StatusCode = response.StatusCode;
 					aServiceResponse.InnerException = response.InnerException;
 				}
