@@ -453,10 +453,11 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.LinkedIn
                                                                           path,
                                                                           aRestClient,
                                                                           aServiceResponse);
-            if (collection != null && collection.Count != 0)
+            if (collection != null)
             {
-                int itemsPerPage = collection.Count == -1
-                                       ? collection.Values.Count
+                List<Comment> values = collection.Values ?? new List<Comment>();
+                int itemsPerPage = collection.Count <= 0
+                                       ? values.Count
                                        : collection.Count;
 
                 page = new LinkedInPage<Comment>
@@ -465,7 +466,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.LinkedIn
                                    aStartIndex + itemsPerPage,
                                NumberOfItemsAttemptedForRetrieval =
                                    itemsPerPage,
-                               Values = collection.Values,
+                               Values = values,
                                RemainingNumberOfItems = collection.Total - (aStartIndex + itemsPerPage)
                            };
             }
