@@ -27,7 +27,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             {
                 try
                 {
-                    retrieved = new FileStream(fileName, FileMode.Open);
+                    retrieved = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 }
                 catch
                 {
