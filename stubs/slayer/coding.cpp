@@ -944,7 +944,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 		bool ok;
 		string text = readFile(url ? url : "", &ok);
 		if (!ok) return E_FAILED;
-		Strs o = tokens(pack("aaaiiaaiiiiaiaaaa", importOptions));
+		Strs o = tokens(pack("wwwiiwwiiiiwiwwww", importOptions));
 		auto grid = delimited(text, o[2].empty() ? ',' : o[2][0], o[1].empty() ? 0 : o[1][0]);
 		if (grid.empty()) return E_FAILED;
 		bool nodes = o[3] == "0", newAttributes = o[7] == "1";
@@ -1005,7 +1005,7 @@ EXPORT uint64_t nvImportClassificationMatrix_Async(void* pid, const char* url, i
 			}
 			if (int e = assign(c, item, k, vals)) return e;
 		}
-		c.w.s8(k);
+		c.w.s16(k);
 		return 0;
 	});
 }

@@ -947,22 +947,32 @@ namespace ZENMEREX.NVivo.Services
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct nvImportClassificationMatrixOptions {
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string textEncoding;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string textQuote;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string textFieldSeparator;
         public Int32 classificationType;
         public Int32 textFileClassificationType;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string classificationName;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string existingClassificationGUID;
         public bool createNewAttributesIfRequired;
         public bool updateClassificationOfExistingSourceOrNode;
         public bool replaceAttributeValues;
         public Int32 howAreSourceOrNodesRepresentedInFile;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string guidForSourceOrNodeLocation;
         public bool createNewSourceOrNodeIfNotExist;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string attributeValueFormat_Unassigned;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string attributeValueFormat_NotApplicable;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string decimalSymbol;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string icuDateTimeFormat;
     }
 
@@ -973,13 +983,16 @@ namespace ZENMEREX.NVivo.Services
         public UInt64 RequestId;
         public UInt64 RevisionId;
         public bool Undoable;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string classificationId;
     }
 
     [StructLayout(LayoutKind.Sequential)]
     internal struct nvImportDatasetColumn {
         public IntPtr baseDatasetColumn;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string icuDateTimeFormat;
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string decimalSeparator;
     }
 
