@@ -10,7 +10,7 @@ namespace ZENMEREX.NCapture.Tests
 	using ZENMEREX.NCapture.IE.Extension.Core;
 
 	/// <summary>
-	/// N6 and N9 for Facebook: a wall captured as a dataset through WebDataController and FacebookDataCollector,
+	/// A Facebook wall captured as a dataset through WebDataController and FacebookDataCollector,
 	/// signing in through the web services stand-in (NCapture service app keys, Facebook dialog, Graph API).
 	/// </summary>
 	[Collection("LocalServices")]

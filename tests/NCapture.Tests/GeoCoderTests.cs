@@ -13,7 +13,7 @@ namespace ZENMEREX.NCapture.Tests
 	using ZENMEREX.NCapture.IE.Extension.GeoCoder;
 
 	/// <summary>
-	/// N8: "include coordinates" ticked in the NCapture dialog geocodes the posters' and tweeters' places into the dataset
+	/// "Include coordinates" ticked in the NCapture dialog geocodes the posters' and tweeters' places into the dataset
 	/// (through WebDataController, the collectors, the proxies and GeoCoderService against the stand-in's gazetteer).
 	/// </summary>
 	[Collection("LocalServices")]

@@ -65,7 +65,7 @@ namespace ZENMEREX.NCapture.Tests
 			Assert.Equal(new[] { WebPageCollector.IDENTIFIER_WEB_PAGE, ArticleCollector.IDENTIFIER_ARTICLE }, aView.Offered.Select(c => c.Identifier));
 			Assert.True(aView.Done.WaitOne(TimeSpan.FromSeconds(60)), aView.Message);
 
-			// N13's error path on the way: the update check found no NCapture service (AddOnTestHost's closed port) and the capture went on
+			// the update check's error path on the way: it found no NCapture service (AddOnTestHost's closed port) and the capture went on
 			Assert.Null(aView.UpdateMessage);
 			using (var aPackage = new Package(Path.Combine(aFolder, "A quiet page.nvcx")))
 			{

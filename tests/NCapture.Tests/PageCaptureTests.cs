@@ -19,7 +19,7 @@ namespace ZENMEREX.NCapture.Tests
 	using ZENMEREX.NCapture.IEHost;
 
 	/// <summary>
-	/// N3-N5: a page loaded into the IE stand-in, its images, CSS and PDF served on loopback, captured as the toolbar
+	/// A page loaded into the IE stand-in, its images, CSS and PDF served on loopback, captured as the toolbar
 	/// click and the dialog drive it: the chosen collector on the controller's worker, then the package in the chosen folder.
 	/// </summary>
 	[Collection("LocalServices")]

@@ -8,7 +8,7 @@ namespace ZENMEREX.NCapture.Tests
 	using ZENMEREX.NCapture.IE.Extension.Properties;
 
 	/// <summary>
-	/// N13: the NCapture dialog asks the NCapture service (the stand-in, started here) for a newer version.
+	/// The NCapture dialog asks the NCapture service (the stand-in, started here) for a newer version.
 	/// </summary>
 	[Collection("LocalServices")]
 	public class ProductUpdateTests : AddOnTestHost

@@ -10,7 +10,7 @@ namespace ZENMEREX.NCapture.Tests
 	using ZENMEREX.NCapture.IE.Extension.Properties;
 
 	/// <summary>
-	/// Tweets as a dataset (N7) and the Twitter sign-in (N9), through the NCapture dialog's controller and the
+	/// Tweets as a dataset and the Twitter sign-in, through the NCapture dialog's controller and the
 	/// Twitter collectors it offers, against the web services stand-in started here (NCAPTURE_SERVICE_URL, TWITTER_API_URL).
 	/// </summary>
 	[Collection("LocalServices")]

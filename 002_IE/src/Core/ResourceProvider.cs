@@ -80,14 +80,14 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             return fileName;
         }
 
-        //// NCAP-1017 download with urlmon, falling back to WebClient on an access violation
+        //// download with urlmon, falling back to WebClient on an access violation
         [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", Justification = "Disposed in finally.")]
         private string DownloadResource(Uri aLocation, INotificationToken aNotificationToken)
         {
             var cacheDirectory = FileHelper.GetResourceTempDirectory();
             var fileName = Path.Combine(cacheDirectory, Guid.NewGuid().ToString());
 
-            //// NCAP-400: Resource names contain HTML encoding for GET Variables separators. 
+            //// Resource names contain HTML encoding for GET Variables separators. 
             //// Code execution is slowed (timeout) and the original URL encoded required by server.
             var url = System.Web.HttpUtility.HtmlDecode(aLocation.AbsoluteUri);
 
@@ -163,14 +163,13 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             return fileName;
         }
 
-        ////NCAP-175
         private string GetCacheFilePathByUrl(Uri aLocation)
         {
             var result = string.Empty;
 
             if (aLocation != null)
             {
-                //// NCAP-400: Resource names contain HTML encoding for GET Variables separators. 
+                //// Resource names contain HTML encoding for GET Variables separators. 
                 //// Code execution is slowed (timeout) and the original URL encoded required by server.
                 var url = System.Web.HttpUtility.HtmlDecode(aLocation.AbsoluteUri);
                 result = WinInetTools.GetCacheFilePathByUrl(url);
