@@ -232,13 +232,13 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             process.Start();
             process.WaitForExit();
 
-            if (process.ExitCode == 0)
+            if (process.ExitCode == SUCCESSFUL)
             {
                 aMessage = string.Empty;
                 return true;
             }
 
-            if (process.ExitCode == 2)
+            if (process.ExitCode == ERROR_NO_WRITE_ACCESS)
             {
                 aMessage = Properties.Resources.CollectorForm_NoWriteAccess + aFolderPath;
             }

@@ -155,10 +155,10 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Twitter
 				}
 
 				// Favorites path is different in new UI - has form /[screen-name]/favorites
-				if (string.Compare(urlElements[0], TWITTER_FAVORITES_URL_PATH, ignoreCase: true) == 0)
+				if (string.Compare(urlElements[TWITTER_PROFILE_USERNAME_INDEX], TWITTER_FAVORITES_URL_PATH, ignoreCase: true) == 0)
 				{
-					urlElements.Insert(0, loggedInUserScreenName);
-					screenName = urlElements[0];
+					urlElements.Insert(TWITTER_PROFILE_USERNAME_INDEX, loggedInUserScreenName);
+					screenName = urlElements[TWITTER_PROFILE_USERNAME_INDEX];
 				}
 
 
@@ -194,11 +194,11 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.Twitter
                 // urlElements would be [0] { username } [1] { list name }
                 // 3 https://twitter.com/{ username }/lists
                 // it will be ignored because the {list name} is missing
-                bool isListsUrl = (urlElements.Count == 3 && urlElements[1].ToLower() == "lists")
-                    || (urlElements.Count == 2 && urlElements[1].ToLower() != "lists");
+                bool isListsUrl = (urlElements.Count == 3 && urlElements[TWITTER_PROFILE_PAGE_INDEX].ToLower() == "lists")
+                    || (urlElements.Count == 2 && urlElements[TWITTER_PROFILE_PAGE_INDEX].ToLower() != "lists");
                 if (isListsUrl)
                 {
-                    return new TwitterContext { IsProfilePage = true, ScreenName = screenName, ProfilePage = TwitterProfilePage.List, ListName = urlElements.Count == 2 ? urlElements[1]: urlElements[2], LoggedInUserScreenName = loggedInUserScreenName};
+                    return new TwitterContext { IsProfilePage = true, ScreenName = screenName, ProfilePage = TwitterProfilePage.List, ListName = urlElements.Count == 2 ? urlElements[TWITTER_PROFILE_PAGE_INDEX]: urlElements[TWITTER_PROFILE_SUBPAGE_INDEX], LoggedInUserScreenName = loggedInUserScreenName};
                 } 
 			}
 			return null;
