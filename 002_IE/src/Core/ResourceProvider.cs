@@ -154,7 +154,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Core
             finally
             {
                 if (loader != null)
-                    ((IDisposable)loader).Dispose();
+                    loader.Dispose();
             }
 
             if (error || aborted || aNotificationToken.CancellationPending)

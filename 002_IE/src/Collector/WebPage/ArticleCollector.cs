@@ -1,7 +1,6 @@
 using ZENMEREX.NCapture.IE.Extension.Core;
 using ZENMEREX.NCapture.IE.Extension.ExtensionMethods;
 using ZENMEREX.NCapture.IE.Extension.Properties;
-using SHDocVw;
 using System;
 using System.Windows.Forms;
 
@@ -73,13 +72,13 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         /// </summary>
         public override bool PreparePage(BrowserContext aContext)
         {
-            var document = ((IWebBrowser2)aContext.BrowserInstance).Document as mshtml.IHTMLDocument2;
+            var document = aContext.BrowserInstance.Document as mshtml.IHTMLDocument2;
 
             if (!document.InsertScript(Resources.ReadabilityJs) || !document.InsertStyle(Resources.ReadabilityCss))
             {
                 throw new ApplicationException("Failed to extract important content");
             }
-            var doc = ((IWebBrowser2)aContext.BrowserInstance).Document as mshtml.IHTMLDocument3;
+            var doc = aContext.BrowserInstance.Document as mshtml.IHTMLDocument3;
             if (doc != null && doc.getElementById(ERROR_DIV_ID) != null)
             {
                 MessageBox.Show(Resources.ArticleCollector_ReadabilityScriptError, Resources.ArticleCollector_ReadabilityScriptErrorTitle, MessageBoxButtons.OK,

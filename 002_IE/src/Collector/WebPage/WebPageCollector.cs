@@ -4,7 +4,6 @@ using ZENMEREX.NCapture.IE.Extension.Core;
 using ZENMEREX.NCapture.IE.Extension.Core.Interfaces;
 using ZENMEREX.NCapture.IE.Extension.ExtensionMethods;
 using ZENMEREX.NCapture.IE.Extension.Properties;
-using SHDocVw;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -117,7 +116,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         /// </summary>
         public virtual bool PreparePage(BrowserContext aContext)
         {
-            var document = ((IWebBrowser2)aContext.BrowserInstance).Document as mshtml.IHTMLDocument2;
+            var document = aContext.BrowserInstance.Document as mshtml.IHTMLDocument2;
 
             if (document != null)
             {
