@@ -24,7 +24,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.Description"/>.
+        /// See <see cref="WebPageCollector.Description"/>.
         /// </summary>
         public override string Description
         {
@@ -35,7 +35,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.DescriptionForProgressDialog"/>.
+        /// See <see cref="WebPageCollector.DescriptionForProgressDialog"/>.
         /// </summary>
         public override string DescriptionForProgressDialog
         {
@@ -46,7 +46,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.ImageUrl"/>.
+        /// See <see cref="WebPageCollector.ImageUrl"/>.
         /// </summary>
         public override string ImageUrl
         {
@@ -57,7 +57,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.Identifier"/>.
+        /// See <see cref="WebPageCollector.Identifier"/>.
         /// </summary>
         public override string Identifier
         {
@@ -68,7 +68,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.PreparePage"/>.
+        /// See <see cref="WebPageCollector.PreparePage"/>.
         /// </summary>
         public override bool PreparePage(BrowserContext aContext)
         {
@@ -92,7 +92,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.CanCollect"/>.
+        /// See <see cref="WebPageCollector.CanCollect"/>.
         /// </summary>
         public override bool CanCollect(BrowserContext aContext)
         {

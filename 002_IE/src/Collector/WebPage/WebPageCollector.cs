@@ -57,7 +57,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.Name"/>.
+        /// See <see cref="IDataCollector.Name"/>.
         /// </summary>
         public virtual string Name
         {
@@ -68,7 +68,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.Description"/>.
+        /// See <see cref="IDataCollector.Description"/>.
         /// </summary>
         public virtual string Description
         {
@@ -79,7 +79,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.DescriptionForProgressDialog"/>.
+        /// See <see cref="IDataCollector.DescriptionForProgressDialog"/>.
         /// </summary>
         public virtual string DescriptionForProgressDialog
         {
@@ -90,7 +90,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.ImageUrl"/>.
+        /// See <see cref="IDataCollector.ImageUrl"/>.
         /// </summary>
         public virtual string ImageUrl
         {
@@ -101,7 +101,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.Identifier"/>.
+        /// See <see cref="IDataCollector.Identifier"/>.
         /// </summary>
         public virtual string Identifier
         {
@@ -112,7 +112,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.PreparePage"/>.
+        /// Puts the page the browser loaded back (its stylesheets and body) and serialises its DOM for the capture.
         /// </summary>
         public virtual bool PreparePage(BrowserContext aContext)
         {
@@ -133,7 +133,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.CanCollect"/>.
+        /// See <see cref="IDataCollector.CanCollect"/>.
         /// </summary>
         public virtual bool CanCollect(BrowserContext aContext)
         {
@@ -146,7 +146,7 @@ namespace ZENMEREX.NCapture.IE.Extension.Collector.WebPage
         }
 
         /// <summary>
-        /// See <see cref="IWebCollector.CollectData"/>.
+        /// See <see cref="IDataCollector.CollectData"/>.
         /// </summary>
         public virtual void CollectData(BrowserContext aContext, IWebDataPackage aPackage, IAuthenticationProvider anAuthenticationProvider, INotificationToken aNotificationToken,
                                         bool anIncludeCoordinate, out bool aRefreshRequired)
