@@ -549,7 +549,7 @@ namespace ZENMEREX.NVivo.Services
             ReleaseArray(otherPtr);
         }
 
-        public static IntPtr SourceRangesArrayDeprecatedFromSourceRangesArrayDepreList(List<SourceRangesDeprecatedDto> theList)
+        public static IntPtr SourceRangesArrayDeprecatedFromSourceRangesDeprecatedList(List<SourceRangesDeprecatedDto> theList)
         {
             return ArrayFromList(theList.Cast<SlayerDtoBase>().ToList());  
         }
@@ -1032,7 +1032,7 @@ namespace ZENMEREX.NVivo.Services
         #endregion
         
 
-        #region Tentclasos Blittables
+        #region Buffer, Epoch, Generic and Dictionary Blittables
 
         public static byte[] BufferToByteArray(IntPtr bufPtr)
         {
@@ -1064,7 +1064,7 @@ namespace ZENMEREX.NVivo.Services
         public static DateTime EpochToDateTime(Int64 milliseconds)
         {
             DateTime dtEpoch = new DateTime(1970, 1, 1);
-            return dtEpoch.AddMilliseconds((double)milliseconds);
+            return dtEpoch.AddMilliseconds(milliseconds);
         }
 
         public static Int64 DateTimeToEpoch(DateTime dateTime)
@@ -1121,8 +1121,7 @@ namespace ZENMEREX.NVivo.Services
         {
             var list = new List<object>();
             NvGenericStructArray structArray = (NvGenericStructArray)Marshal.PtrToStructure(genericStruct.array, typeof(NvGenericStructArray));
-            IntPtr pos = new IntPtr( structArray.array.ToInt64());           
-            Int64 pos64 = pos.ToInt64();
+            Int64 pos64 = structArray.array.ToInt64();
             
             for (int i = 0; i < structArray.count; i++)
             {
@@ -1139,8 +1138,7 @@ namespace ZENMEREX.NVivo.Services
         {
             var list = new List<object>();
             NvGenericStructArray structArray = (NvGenericStructArray)Marshal.PtrToStructure(genericStruct.array, typeof(NvGenericStructArray));
-            IntPtr pos = new IntPtr(structArray.array.ToInt64());
-            int pos32 = pos.ToInt32();
+            int pos32 = structArray.array.ToInt32();
             
             for (int i = 0; i < structArray.count; i++)
             {

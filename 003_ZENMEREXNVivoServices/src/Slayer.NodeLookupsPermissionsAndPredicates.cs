@@ -14,7 +14,7 @@ namespace ZENMEREX.NVivo.Services
         public Task<FindNodesCodingSourceRangesResult> FindNodesCodingSourceRangesAsync(List<SourceRangesDeprecatedDto> sourceRanges, CancellationToken cancellationToken, IProgress<int> progress)
         {
             ThrowIfDisposed();
-            global::System.IntPtr tempsourceRanges = Conversions.SourceRangesArrayDeprecatedFromSourceRangesArrayDepreList(sourceRanges);
+            global::System.IntPtr tempsourceRanges = Conversions.SourceRangesArrayDeprecatedFromSourceRangesDeprecatedList(sourceRanges);
 
             var startCallback = new InternalStartCallback(ExecuteStartCallback);
             var completionCallback = new InternalCompletionCallback(ExecuteCompletion<FindNodesCodingSourceRangesResult>);

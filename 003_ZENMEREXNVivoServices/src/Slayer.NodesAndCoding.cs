@@ -127,7 +127,7 @@ namespace ZENMEREX.NVivo.Services {
         public Task<CodeOnNewNodeResult> CodeOnNewNodeAsync(NodeDto nodeInfo, List<SourceRangesDeprecatedDto> sourceRanges, bool absoluteName, ItemClassificationDto nodeClassification, CancellationToken cancellationToken = default(CancellationToken), IProgress<int> progress = null) {
             ThrowIfDisposed();
             IntPtr tempnodeInfo = nodeInfo.AsStruct();
-            IntPtr tempsourceRanges = Conversions.SourceRangesArrayDeprecatedFromSourceRangesArrayDepreList(sourceRanges);
+            IntPtr tempsourceRanges = Conversions.SourceRangesArrayDeprecatedFromSourceRangesDeprecatedList(sourceRanges);
             bool tempabsoluteName = absoluteName;
             IntPtr tempnodeClassification = nodeClassification.AsStruct();
             InternalStartCallback startCallback = new InternalStartCallback(ExecuteStartCallback);
@@ -148,7 +148,7 @@ namespace ZENMEREX.NVivo.Services {
         public Task<UncodeResult> UncodeAsync(List<string> nodeIds, List<SourceRangesDeprecatedDto> sourceRanges, CancellationToken cancellationToken = default(CancellationToken), IProgress<int> progress = null) {
             ThrowIfDisposed();
             IntPtr tempnodeIds = Conversions.StringArrayFromStringList(nodeIds);
-            IntPtr tempsourceRanges = Conversions.SourceRangesArrayDeprecatedFromSourceRangesArrayDepreList(sourceRanges);
+            IntPtr tempsourceRanges = Conversions.SourceRangesArrayDeprecatedFromSourceRangesDeprecatedList(sourceRanges);
             InternalStartCallback startCallback = new InternalStartCallback(ExecuteStartCallback);
             InternalCompletionCallback completionCallback = new InternalCompletionCallback(ExecuteCompletion<UncodeResult>);
             InternalUpdateCallback updateCallback = new InternalUpdateCallback(ExecuteProgressUpdate<UncodeResult>);
