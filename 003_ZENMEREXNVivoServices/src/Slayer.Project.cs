@@ -2,9 +2,6 @@ using System;
 using System.Threading;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using arg_Vector = System.Collections.Generic.Dictionary<string, object>;
-using argret_Vector = System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>;
-using arg_Timestamp = System.DateTime;
 namespace ZENMEREX.NVivo.Services {
     public partial class Slayer : ISlayerProject, Services.IClassificationService, Services.IContainerService, Services.IFolderService, Services.IFrameworkMatrixService, Services.ILoggingService, Services.INodeService, Services.IPermissionsService, Services.IPretzelService, Services.IProjectService, Services.IQueryService, Services.IShortcutService, Services.ISourceService, Services.ISubscriptionService, Services.ITestService, Services.ITransactionService, Services.IUndoService, Services.IServiceEvents, IDisposable {
         /// <summary>
@@ -343,7 +340,7 @@ namespace ZENMEREX.NVivo.Services {
         /// <param name="maxLength">For Nvivo documents, the number of slides that should be placed in each document ("by slide" placement type)</param>
         /// <returns>list of files created</returns>
 
-        public System.Threading.Tasks.Task<ExportResult> ExportAsync(string id, string mimeType, arg_Vector optionalArguments) {
+        public System.Threading.Tasks.Task<ExportResult> ExportAsync(string id, string mimeType, Dictionary<string, object> optionalArguments) {
             return ExportAsync(id, mimeType, optionalArguments, CancellationToken.None, null);
         }
 
@@ -360,7 +357,7 @@ namespace ZENMEREX.NVivo.Services {
         /// <param name="cancellationToken">A token that can be use to cancel the task.</param>
         /// <param name="progress">Progress percentage returned during the operation. Set to < 0 to disable progress reporting.</param>
         /// <returns>list of files created</returns>
-        public System.Threading.Tasks.Task<ExportResult> ExportAsync(string id, string mimeType, arg_Vector optionalArguments, CancellationToken cancellationToken, IProgress<int> progress) {
+        public System.Threading.Tasks.Task<ExportResult> ExportAsync(string id, string mimeType, Dictionary<string, object> optionalArguments, CancellationToken cancellationToken, IProgress<int> progress) {
             ThrowIfDisposed();
 
             // Take a local copy of all parameters to the call in case the caller decides to reuse them before
@@ -924,7 +921,7 @@ namespace ZENMEREX.NVivo.Services {
         /// </param>
         /// <returns>structure containing the id, display name and internal name of object or the relevant error.</returns>
 
-        public System.Threading.Tasks.Task<UpdateGeneralPropertiesResult> UpdateGeneralPropertiesAsync(BusinessObjectIdDto id, bool absoluteName, arg_Vector optionalArguments) {
+        public System.Threading.Tasks.Task<UpdateGeneralPropertiesResult> UpdateGeneralPropertiesAsync(BusinessObjectIdDto id, bool absoluteName, Dictionary<string, object> optionalArguments) {
             return UpdateGeneralPropertiesAsync(id, absoluteName, optionalArguments, CancellationToken.None, null);
         }
 
@@ -944,7 +941,7 @@ namespace ZENMEREX.NVivo.Services {
         /// <param name="cancellationToken">A token that can be use to cancel the task.</param>
         /// <param name="progress">Progress percentage returned during the operation. Set to < 0 to disable progress reporting.</param>
         /// <returns>structure containing the id, display name and internal name of object or the relevant error.</returns>
-        public System.Threading.Tasks.Task<UpdateGeneralPropertiesResult> UpdateGeneralPropertiesAsync(BusinessObjectIdDto id, bool absoluteName, arg_Vector optionalArguments, CancellationToken cancellationToken, IProgress<int> progress) {
+        public System.Threading.Tasks.Task<UpdateGeneralPropertiesResult> UpdateGeneralPropertiesAsync(BusinessObjectIdDto id, bool absoluteName, Dictionary<string, object> optionalArguments, CancellationToken cancellationToken, IProgress<int> progress) {
             ThrowIfDisposed();
 
             // Take a local copy of all parameters to the call in case the caller decides to reuse them before
