@@ -12,9 +12,9 @@ using static NVivo.Services.Tests.TestProject;
 namespace NVivo.Services.Tests
 {
 	/// <summary>
-	/// Jobs S9-S21: StackServices -> Slayer -> the slayer.dll stand-in.
+	/// Memos, classifications, queries, matrices, shortcuts, permissions, undo, subscriptions, logging, export, conversion and diagnostics: StackServices -> Slayer -> the slayer.dll stand-in.
 	/// </summary>
-	public class SlayerJobsS9ToS21Tests
+	public class SlayerAnalysisAndServiceTests
 	{
 		private static QueryExtendedPropertiesDto Query(int queryType, string criteria, int topWordCount = 0, int minWordLength = 0) =>
 			new QueryExtendedPropertiesDto
@@ -39,7 +39,7 @@ namespace NVivo.Services.Tests
 		private static string Name(object row) => (string)((Dictionary<string, object>)row)["name"];
 
 		[Fact]
-		public async Task S9_MemosAndMemoLinks()
+		public async Task MemosAndMemoLinks()
 		{
 			using (var t = new TestProject())
 			{
@@ -60,7 +60,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S10_ClassificationsAndAttributes()
+		public async Task ClassificationsAndAttributes()
 		{
 			using (var t = new TestProject())
 			{
@@ -110,7 +110,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S11_Queries()
+		public async Task Queries()
 		{
 			using (var t = new TestProject())
 			{
@@ -139,7 +139,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S12_PredicateQueries()
+		public async Task PredicateQueries()
 		{
 			using (var t = new TestProject())
 			{
@@ -161,7 +161,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S13_FrameworkMatrices()
+		public async Task FrameworkMatrices()
 		{
 			using (var t = new TestProject())
 			{
@@ -178,7 +178,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S14_Shortcuts()
+		public async Task Shortcuts()
 		{
 			using (var t = new TestProject())
 			{
@@ -194,7 +194,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S15_PermissionsPasswordsAndUserProfile()
+		public async Task PermissionsPasswordsAndUserProfile()
 		{
 			using (var t = new TestProject())
 			{
@@ -222,7 +222,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S16_UndoRedoAndSave()
+		public async Task UndoRedoAndSave()
 		{
 			using (var t = new TestProject())
 			{
@@ -249,7 +249,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S17_SubscriptionsAndChangeEvents()
+		public async Task SubscriptionsAndChangeEvents()
 		{
 			var events = new List<(string key, string guid, int type, int flags)>();
 			using (var t = new TestProject((key, guid, type, flags, request, stack) => { lock (events) events.Add((key, guid, type, flags)); }))
@@ -277,7 +277,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S18_Logging()
+		public async Task Logging()
 		{
 			using (var t = new TestProject())
 			{
@@ -298,7 +298,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S19_ExportSources()
+		public async Task ExportSources()
 		{
 			using (var t = new TestProject())
 			{
@@ -312,7 +312,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S20_DocumentConversion()
+		public async Task DocumentConversion()
 		{
 			using (var t = new TestProject())
 			{
@@ -328,7 +328,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S21_Diagnostics()
+		public async Task Diagnostics()
 		{
 			using (var t = new TestProject())
 			using (var cancel = new CancellationTokenSource())

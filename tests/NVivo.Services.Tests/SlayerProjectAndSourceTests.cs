@@ -12,12 +12,12 @@ using static NVivo.Services.Tests.TestProject;
 namespace NVivo.Services.Tests
 {
 	/// <summary>
-	/// Jobs S1-S8: StackServices -> Slayer -> the slayer.dll stand-in.
+	/// Projects, folders, nodes, coding and sources: StackServices -> Slayer -> the slayer.dll stand-in.
 	/// </summary>
-	public class SlayerJobTests
+	public class SlayerProjectAndSourceTests
 	{
 		[Fact]
-		public async Task S1_CreateOpenCloseProject()
+		public async Task CreateOpenCloseProject()
 		{
 			using (var t = new TestProject())
 			{
@@ -34,7 +34,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S2_ProjectPropertiesAndSettings()
+		public async Task ProjectPropertiesAndSettings()
 		{
 			using (var t = new TestProject())
 			{
@@ -66,7 +66,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S3_FoldersAndContainers()
+		public async Task FoldersAndContainers()
 		{
 			using (var t = new TestProject())
 			{
@@ -92,7 +92,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S4_Nodes()
+		public async Task Nodes()
 		{
 			using (var t = new TestProject())
 			{
@@ -117,7 +117,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S5_CodingSourceContentAtNodes()
+		public async Task CodingSourceContentAtNodes()
 		{
 			using (var t = new TestProject())
 			{
@@ -144,7 +144,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S6_CreateAndImportSources()
+		public async Task CreateAndImportSources()
 		{
 			using (var t = new TestProject())
 			{
@@ -173,7 +173,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S7_ReadAndEditSources()
+		public async Task ReadAndEditSources()
 		{
 			using (var t = new TestProject())
 			{
@@ -203,7 +203,7 @@ namespace NVivo.Services.Tests
 		}
 
 		[Fact]
-		public async Task S8_FetchSourceData()
+		public async Task FetchSourceData()
 		{
 			using (var t = new TestProject())
 			{
